@@ -1,0 +1,31 @@
+using UnityEngine;
+
+/// <summary>
+/// Pocket zoom holding wrong card 3.
+/// </summary>
+public class Scene_03_zoom_pocket_3 : ZoomSceneTall
+{
+	[SerializeField] private ActiveZone	m_zoneFindBadge;
+	[SerializeField] private ActiveZone	m_zoneTip;
+	[SerializeField] private Sprite		m_layerCard;
+	
+    public override void Awake()
+	{
+		base.Awake();
+		ShowTipOnClick(m_zoneTip, "03_zoom_pocket_3");
+	}
+    	
+	public override void Start()
+	{	
+		base.Start();
+		AddFindToolTask("03_wrong_card3", m_layerCard.gameObject, m_zoneFindBadge,
+		delegate(Task task)
+		{
+			if (!task.complete)
+			{ 
+				// Closes the zoom only after a live find.
+				DisableAt(ZoomDisablingTime); 
+			}
+		});
+	}
+}
