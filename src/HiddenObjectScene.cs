@@ -238,7 +238,7 @@ public class HiddenObjectScene : Scene {
     // tag. Because the tag is kept, an opened item stays opened when the scene is visited again.
     findTask.enclosed = !GameState.Has(FindObjectActivateTag(refObjectName));
     if (!findTask.complete && findTask.enclosed) {
-      HiddenObjectPanel.HighlightAZEnclosedItem(refObjectName);
+      HiddenObjectPanel.HighlightAZEnclosedItem(refObjectName, true);
     }
     return findTask;
   }

@@ -6,7 +6,6 @@ using Vector2 = UnityEngine.Vector2;
 using Vector3 = UnityEngine.Vector3;
 using Color = UnityEngine.Color;
 using Debug = UnityEngine.Debug;
-using Timer = Actions.Timer;
 
 public partial class InventoryPanel : GenericPanel<InventoryPanel>
 {
@@ -110,6 +109,8 @@ public partial class InventoryPanel : GenericPanel<InventoryPanel>
 
 	#region
 	static void GetIconSeek(ref Vector2 iconSeek)
+	{}
+	static void GetTitleSeek(ref Vector3 titleSeek)
 	{}
 	public static Vector2 iconSeek 
 	{
@@ -375,7 +376,7 @@ public partial class InventoryPanel : GenericPanel<InventoryPanel>
         if (!s_instance.m_invLocked)
             s_instance.m_anim_inv_open.Rewind(false);
     }
-    public void LockInventory(MouseResponder responder)
+    public void LockInventory(MouseResponder responder = null)
     {
         GameState.Set("inventory_locked", true);
         AudioSystem.PlaySound("common/inventory_lock", false);
@@ -383,7 +384,7 @@ public partial class InventoryPanel : GenericPanel<InventoryPanel>
         m_btnInventoryUnlocked.Hide();
         m_btnInventoryLocked.Show();
     }
-    public void UnlockInventory(MouseResponder responder)
+    public void UnlockInventory(MouseResponder responder = null)
     {
         GameState.Remove("inventory_locked");
         AudioSystem.PlaySound("common/inventory_unlock", false);

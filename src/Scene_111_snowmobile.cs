@@ -144,7 +144,7 @@ public class Scene_111_snowmobile : QuestScene
             {
                 ToolFoundScreen.Show(Tools.Add("108_hook"), c=>
 					{
-						InventoryPanel.Reload(forceShow: true);
+						InventoryPanel.Reload(withFlyingTools: true);
 					}, true);
             }
 			);

@@ -123,7 +123,7 @@ public class Scene_30_zoom_baloon : ZoomSceneTall
     /// Both tools share m_zoneApply, so one tool's task sees the other as wrong. Here the matching
     /// task is completed, and the base wrong-tool reaction never runs for either tool.
     /// </summary>
-    public override void OnWrongTool(Scene.ApplyToolTask task)
+    public override void OnWrongTool(ApplyToolTask task)
     {
         var name = InventoryPanel.instance.activeTool.name;
 

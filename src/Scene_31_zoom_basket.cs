@@ -162,7 +162,7 @@ public class Scene_31_zoom_basket : ZoomSceneWide
       })));
       // Disables the zoom once the take animation and the zoom's own closing time have both
       // elapsed.
-      this.DisableAt(this.m_animTakeSausage.duration + this.ZoomDisablingTime);
+      this.DisableAt(this.m_animTakeSausage.duration + ZoomDisablingTime);
     })), new Cursor.Type?(Cursor.Type.HandAnimated));
   }
 }

@@ -133,6 +133,6 @@ public class Scene_32_zoom_mailbox : ZoomSceneWide
       this.PlaySound(this.m_sounds["open_mail"], false);
     })), new Cursor.Type?(Cursor.Type.HandAnimated));
     // Finding the valve ends the zoom after its normal closing delay.
-    this.AddFindToolTask("32_valve", ((Component) this.m_layerValve).gameObject, this.m_zoneFindValve, ((System.Action<Task>) (task => this.DisableAt(this.ZoomDisablingTime))));
+    this.AddFindToolTask("32_valve", ((Component) this.m_layerValve).gameObject, this.m_zoneFindValve, ((System.Action<Task>) (task => this.DisableAt(ZoomDisablingTime))));
   }
 }

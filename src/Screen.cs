@@ -376,14 +376,14 @@ public class Screen : GameElement
         sound.PlayAt(Randomizer.Float(4.0f, 10.0f));
     }
 
-    public Movie PlayMovie(string movieName, float duration, Action onstart)
+    public Movie PlayMovie(string movieName, float duration, System.Action onstart = null)
     {
         Movie m = Movie.Play(movieName, duration, onstart);
         m.transform.parent = this.transform;
         return m;
     }
 
-    public Movie PlayMovie(string movieName, float duration, string subtitles, Action onstart)
+    public Movie PlayMovie(string movieName, float duration, string subtitles, System.Action onstart = null)
     {
         Movie m = Movie.Play(movieName, duration, onstart);
         m.transform.parent = this.transform;
@@ -407,7 +407,7 @@ public class Screen : GameElement
         m_inputBlocker.visible = m_inputBlockerCounter.used;
     }
 
-    protected CompositionSequence PlayAnimWithSound(CompositionSequence anim, string sound, bool cyclic = false)
+    protected CompositionSequence PlayAnimWithSound(CompositionSequence anim, string sound = "", bool cyclic = false)
     {
         anim.ShowAndPlay();
         // With an empty sound name the animation plays silently; otherwise the sound stops when

@@ -179,7 +179,7 @@ public class TutorialDisplay
 	{
 		layer.opacity = opacity;
 		
-		GameElement[] elements = layer.GetObjects<GameElement>(true);
+		List<GameElement> elements = layer.GetObjects<GameElement>(true);
 		foreach (GameElement element in elements)
 		{
 			element.opacity = opacity;

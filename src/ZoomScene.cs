@@ -350,7 +350,7 @@ public class ZoomScene : Scene
         gameEvent.processed = m_closing;
     }
 
-    public void CloseAt(float time)
+    public void CloseAt(float time = 0)
     {
         Invoke("DoClose", time);
     }

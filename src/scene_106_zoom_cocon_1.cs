@@ -36,7 +36,7 @@ public class scene_106_zoom_cocon_1 : ZoomSceneTall
 
         FindToolTask ft = this.AddFindToolTask("106_fridge_handle", m_layerHandle.gameObject, m_zoneFindHandle, (task) =>
         {
-            if (GameState.Has("106_apply_mirror_1")) DisableAt(this.ZoomDisablingTime);
+            if (GameState.Has("106_apply_mirror_1")) DisableAt(ZoomDisablingTime);
 
             // A find callback with complete false means the handle was taken just now rather than
             // on a reload, and that raises the fridge-door flag for scene 104.
@@ -56,7 +56,7 @@ public class scene_106_zoom_cocon_1 : ZoomSceneTall
 
                 m_layerMirror.Show();
 
-                if (ft.complete) DisableAt(this.ZoomDisablingTime);
+                if (ft.complete) DisableAt(ZoomDisablingTime);
             });
 
             m_tasks.Add((ApplyToolTask)task);

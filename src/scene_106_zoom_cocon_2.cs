@@ -36,7 +36,7 @@ public class scene_106_zoom_cocon_2 : ZoomSceneTall
 
         FindToolTask ft = this.AddFindToolTask("106_stone", m_lauerStone.gameObject, m_zoneFindStone, (task) =>
         {
-            if (GameState.Has("106_apply_mirror_2")) DisableAt(this.ZoomDisablingTime);
+            if (GameState.Has("106_apply_mirror_2")) DisableAt(ZoomDisablingTime);
         });
 
         // Any of the four mirror items is accepted in this slot.
@@ -49,7 +49,7 @@ public class scene_106_zoom_cocon_2 : ZoomSceneTall
                 GameState.SetIfNot("106_apply_mirror_2");
                 m_layerMirror.Show();
 
-                if (ft.complete) DisableAt(this.ZoomDisablingTime);
+                if (ft.complete) DisableAt(ZoomDisablingTime);
             });
 
             m_tasks.Add((ApplyToolTask)task);

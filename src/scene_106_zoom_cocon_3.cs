@@ -39,7 +39,7 @@ public class scene_106_zoom_cocon_3 : ZoomSceneTall
 
                 this.m_layerMirror.Show();
 
-                this.DisableAt(this.ZoomDisablingTime);
+                this.DisableAt(ZoomDisablingTime);
             });
 
             m_tasks.Add((ApplyToolTask)task);

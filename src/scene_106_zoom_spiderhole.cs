@@ -56,7 +56,7 @@ public class scene_106_zoom_spiderhole : ZoomSceneWide
 
         AddFindToolTask("106_hose", m_layerHose.gameObject, m_zoneFindHose, (task) =>
         {
-            DisableAt(this.ZoomDisablingTime);
+            DisableAt(ZoomDisablingTime);
         });
     }
 }

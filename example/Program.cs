@@ -1,0 +1,42 @@
+using System.IO;
+using UnityEngine;
+
+/// <summary>
+/// Starts the game as Unity's first scene would: the data folder, the app_root object with the
+/// components Screen.InitApp lists, then the player loop fed by standard input.
+/// </summary>
+public static class Program
+{
+	public static void Main(string[] args)
+	{
+		string root = Path.GetDirectoryName(Path.GetFullPath(typeof(Program).Assembly.Location));
+		string example = args.Length > 0 ? args[0] : FindExample(root);
+		Application.dataPath = Path.Combine(example, "Data");
+
+		// Mono's emulated registry lacks the key that Windows always has and App.Awake opens.
+		Microsoft.Win32.Registry.CurrentUser.CreateSubKey("Software").Close();
+
+		GameObject go = new GameObject("app_root");
+		go.AddComponent<Console>();
+		go.AddComponent<DebugInformer>();
+		go.AddComponent<AudioSystem>();
+		go.AddComponent<App>();
+		Camera gameCamera = go.AddComponent<Camera>();
+		gameCamera.orthographic = true;
+		gameCamera.orthographicSize = App.ScreenHeight / 2;
+		gameCamera.transform.position = new Vector3(App.ScreenWidth / 2, App.ScreenHeight / 2, -10000);
+		gameCamera.far = 11000;
+		go.AddComponent<AudioListener>();
+
+		Host.Run(System.Console.In);
+	}
+
+	static string FindExample(string dir)
+	{
+		while (dir != null && !File.Exists(Path.Combine(dir, "example", "app.ini")))
+		{
+			dir = Path.GetDirectoryName(dir);
+		}
+		return Path.Combine(dir ?? ".", "example");
+	}
+}

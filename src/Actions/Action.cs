@@ -1,0 +1,44 @@
+using UnityEngine;
+
+namespace Actions
+{
+	/// <summary>
+	/// Base of every action: a piece of timed behaviour that an ActionManager runs on a GameObject.
+	/// The manager calls StartWithTarget once, then Step every frame until isDone. Step returns
+	/// the part of the frame time the action did not need, so a Sequence can hand it on to the next
+	/// action. An action instance runs on one target at a time; Clone gives a fresh copy to run
+	/// elsewhere.
+	/// </summary>
+	public abstract class Action
+	{
+		protected GameObject m_target;
+
+		public GameObject target
+		{
+			get { return m_target; }
+		}
+
+		/// <summary>
+		/// Length in seconds; 0 for instant actions, infinity for endless ones.
+		/// </summary>
+		public virtual float duration
+		{
+			get { return 0; }
+		}
+
+		public abstract bool isDone { get; }
+
+		public virtual void StartWithTarget(GameObject target)
+		{
+			m_target = target;
+		}
+
+		/// <summary>
+		/// Advances by dt seconds and returns the time left over once the action is done (0 while
+		/// it runs).
+		/// </summary>
+		public abstract float Step(float dt);
+
+		public abstract Action Clone();
+	}
+}

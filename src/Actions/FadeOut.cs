@@ -1,0 +1,23 @@
+namespace Actions
+{
+	/// <summary>
+	/// FadeTo zero opacity.
+	/// </summary>
+	public class FadeOut : FadeTo
+	{
+		private FadeOut(float duration)
+			: base(duration, 0)
+		{
+		}
+
+		public static FadeOut Create(float duration)
+		{
+			return new FadeOut(duration);
+		}
+
+		public override Action Clone()
+		{
+			return new FadeOut(m_duration);
+		}
+	}
+}

@@ -1,0 +1,62 @@
+using System.Collections.Generic;
+
+/// <summary>
+/// A task that completes when all its subtasks are complete. It is not saved: built from subtasks
+/// restored as complete, it starts complete, and a handler attached then is called at once.
+/// </summary>
+public class CompositeTask : Task
+{
+	private List<Task> m_subTasks = new List<Task>();
+
+	public CompositeTask(string name) : base(name, false)
+	{
+	}
+
+	public List<Task> subTasks
+	{
+		get { return m_subTasks; }
+	}
+
+	public void AddSubtask(Task task)
+	{
+		if (task == null || m_subTasks.Contains(task))
+		{
+			return;
+		}
+		m_subTasks.Add(task);
+		task.AddParent(this);
+		// Building the list only restores the state; no handler runs here.
+		SetCompleteQuietly(AllSubtasksComplete());
+	}
+
+	internal void OnSubtaskComplete()
+	{
+		if (!complete && AllSubtasksComplete())
+		{
+			Complete();
+		}
+	}
+
+	private bool AllSubtasksComplete()
+	{
+		if (m_subTasks.Count == 0)
+		{
+			return false;
+		}
+		foreach (Task task in m_subTasks)
+		{
+			if (!task.complete)
+			{
+				return false;
+			}
+		}
+		return true;
+	}
+
+	private void SetCompleteQuietly(bool value)
+	{
+		// complete = true would tell the parents; a composite inside a composite is restored the
+		// same way, so telling them is right.
+		complete = value;
+	}
+}

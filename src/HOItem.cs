@@ -1,0 +1,7 @@
+/// <summary>
+/// An item of a hidden-object round; zone is the enclosing area it must be found in, if any.
+/// </summary>
+public class HOItem : Sprite
+{
+	public HiddenObjectActiveZone zone;
+}

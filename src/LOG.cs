@@ -1,0 +1,20 @@
+/// <summary>
+/// Plain log lines to standard output, tagged by kind.
+/// </summary>
+public static class LOG
+{
+	public static void Log(string s)
+	{
+		System.Console.WriteLine("[log] " + s);
+	}
+
+	public static void LogWarning(string s)
+	{
+		System.Console.WriteLine("[warning] " + s);
+	}
+
+	public static void LogError(string s)
+	{
+		System.Console.WriteLine("[error] " + s);
+	}
+}

@@ -1,0 +1,18 @@
+using System.Xml;
+
+/// <summary>
+/// Small helpers for reading XML nodes.
+/// </summary>
+public static class XMLTools
+{
+	/// <summary>
+	/// The attribute's value, or string.Empty when the node has no such attribute.
+	/// </summary>
+	public static string GetAttributeString(XmlNode node, string attribute)
+	{
+		if (node == null || node.Attributes == null)
+			return string.Empty;
+		XmlAttribute attr = node.Attributes[attribute];
+		return attr != null ? attr.Value : string.Empty;
+	}
+}
