@@ -10,8 +10,17 @@ public static class Program
 	public static void Main(string[] args)
 	{
 		string root = Path.GetDirectoryName(Path.GetFullPath(typeof(Program).Assembly.Location));
-		string example = args.Length > 0 ? args[0] : FindExample(root);
-		Application.dataPath = Path.Combine(example, "Data");
+		Boot(args.Length > 0 ? args[0] : FindExample(root));
+		Host.Run(System.Console.In);
+	}
+
+	/// <summary>
+	/// Builds app_root over the data folder `folder`/Data (app.ini, splash.ini and localization.xml
+	/// sit in `folder`); the game starts with the next frame.
+	/// </summary>
+	public static GameObject Boot(string folder)
+	{
+		Application.dataPath = Path.Combine(folder, "Data");
 
 		// Mono's emulated registry lacks the key that Windows always has and App.Awake opens.
 		Microsoft.Win32.Registry.CurrentUser.CreateSubKey("Software").Close();
@@ -27,8 +36,7 @@ public static class Program
 		gameCamera.transform.position = new Vector3(App.ScreenWidth / 2, App.ScreenHeight / 2, -10000);
 		gameCamera.far = 11000;
 		go.AddComponent<AudioListener>();
-
-		Host.Run(System.Console.In);
+		return go;
 	}
 
 	static string FindExample(string dir)

@@ -37,6 +37,18 @@ public class CompositionElement : Sprite
 	}
 
 	/// <summary>
+	/// Every element carries its keyframe animator from the start; builders fetch it with GetComponent.
+	/// </summary>
+	public override void Awake()
+	{
+		base.Awake();
+		if (GetComponent<Animator>() == null)
+		{
+			gameObject.AddComponent<Animator>().manualUpdate = m_manualUpdate;
+		}
+	}
+
+	/// <summary>
 	/// The element's keyframe animator, added on first use.
 	/// </summary>
 	public Animator animator

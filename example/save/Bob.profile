@@ -1,5 +1,5 @@
 <?xml version="1.0" encoding="utf-8"?>
 <Profile name="Bob" lastLevel="">
-  <Options fullScreen="true" gameType="-1" />
+  <Options fullScreen="false" gameType="2" />
   <GameState />
 </Profile>

@@ -69,6 +69,7 @@ namespace UnityEngine
 						FillFields(made[i], made);
 					}
 				}
+				Host.RaiseLevelBuilt(root);
 			}
 			finally
 			{
@@ -173,7 +174,23 @@ namespace UnityEngine
 					}
 					else if (ft == typeof(GameObject))
 					{
-						f.SetValue(owner, MakeChild(owner, f.Name));
+						// A bare object is a container or a look-at point: it stands far behind the
+						// screen centre, where a scene's own camera would aim.
+						GameObject child = MakeChild(owner, f.Name);
+						child.transform.position = new Vector3(960f, 540f, 10000f);
+						f.SetValue(owner, child);
+					}
+					else if (ft == typeof(Camera))
+					{
+						// A scene's own camera frames the design screen as the main camera does.
+						GameObject child = MakeChild(owner, f.Name);
+						Object.DestroyImmediate(child.GetComponent<BoxCollider>());
+						child.transform.position = new Vector3(960f, 540f, -10000f);
+						Camera c = child.AddComponent<Camera>();
+						c.orthographic = true;
+						c.orthographicSize = 540f;
+						made.Add(c);
+						f.SetValue(owner, c);
 					}
 					else if (typeof(Component).IsAssignableFrom(ft))
 					{

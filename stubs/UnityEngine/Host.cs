@@ -17,6 +17,18 @@ namespace UnityEngine
 
 		public static bool quitRequested { get { return Application.quitRequested; } }
 
+		// Raised when a blank scene stands built, before its Awake calls: a test adds there the objects that the
+		// level's scene would hold (pieces, slots, items).
+		public static event Action<GameObject> levelBuilt;
+
+		internal static void RaiseLevelBuilt(GameObject root)
+		{
+			if (levelBuilt != null)
+			{
+				levelBuilt(root);
+			}
+		}
+
 		// The `Resources` folder itself.
 		public static void SetResourcesFolder(string path)
 		{
@@ -226,6 +238,7 @@ namespace UnityEngine
 		public static void Reset()
 		{
 			PlayerLoop.Reset();
+			levelBuilt = null;
 			BlankScene.s_roots.Clear();
 			Application.Reset();
 			Resources.Reset();
