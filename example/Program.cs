@@ -35,7 +35,11 @@ public static class Program
 		gameCamera.orthographicSize = App.ScreenHeight / 2;
 		gameCamera.transform.position = new Vector3(App.ScreenWidth / 2, App.ScreenHeight / 2, -10000);
 		gameCamera.far = 11000;
+		gameCamera.clearFlags = CameraClearFlags.SolidColor;
+		gameCamera.backgroundColor = Color.black;
+		gameCamera.cullingMask = 267354111; // layers 0-27 except 15 and 20
 		go.AddComponent<AudioListener>();
+		go.AddComponent<PostEffectsSystem>();
 		return go;
 	}
 

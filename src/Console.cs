@@ -61,8 +61,10 @@ public class Console : MonoBehaviour
 
 		if (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter))
 		{
-			Run(m_line);
+			// Cleared first, so a command that throws does not stay in front of the next line.
+			string line = m_line;
 			m_line = string.Empty;
+			Run(line);
 		}
 	}
 

@@ -22,10 +22,7 @@ public class LogoScreen : Screen
 	{
 		base.Start();
 		m_logo.onMouseClick += Finish;
-		if (m_endTimer == null)
-		{
-			InitTimer();
-		}
+		InitTimer();
 	}
 
 	/// <summary>

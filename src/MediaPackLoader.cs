@@ -80,11 +80,15 @@ public static class MediaPackLoader
 		}
 	}
 
+	/// <summary>
+	/// An unknown id (a destroyed video, or WebMPlayer's -1) is not playing.
+	/// </summary>
 	public static bool IsVideoPlaying(int id)
 	{
 		lock (s_videos)
 		{
-			return s_videos[id].playing;
+			Video video;
+			return s_videos.TryGetValue(id, out video) && video.playing;
 		}
 	}
 

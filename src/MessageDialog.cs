@@ -38,9 +38,10 @@ public class MessageDialog : Screen
 
 	public override void Start()
 	{
+		// In front of the screens below it (the screen on top until base.Start pushes this one).
+		Screen below = App.screenStack.Top();
+		z = below != null ? Mathf.Min(-7000f, below.z - 100f) : -7000f;
 		base.Start();
-		// In front of the screens below it.
-		z = -7000f;
 
 		m_text.text = m_request != null ? m_request.message : string.Empty;
 		m_zone.onMouseClick += Close;

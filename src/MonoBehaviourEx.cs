@@ -37,14 +37,24 @@ public class MonoBehaviourEx : MonoBehaviour
 		get { return m_frozen; }
 	}
 
+	/// <summary>
+	/// Does nothing while already frozen (and UnFreeze nothing while not frozen), so an OnFreeze
+	/// that freezes every component in its children, itself among them, ends.
+	/// </summary>
 	public void Freeze()
 	{
-		OnFreeze();
+		if (!m_frozen)
+		{
+			OnFreeze();
+		}
 	}
 
 	public void UnFreeze()
 	{
-		OnUnFreeze();
+		if (m_frozen)
+		{
+			OnUnFreeze();
+		}
 	}
 
 	/// <summary>

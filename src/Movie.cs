@@ -1,13 +1,14 @@
 using System.Collections.Generic;
 using System.Globalization;
+using System.Xml;
 using UnityEngine;
 
 /// <summary>
 /// A cut-scene played over the screen. Play builds the movie object: a full-screen picture (a
 /// Sprite on the same object) with a skip button (skip_button) in its bottom-right corner. After
-/// the duration given to Play, or when skipped (a click on the skip button, Escape while the button
-/// is shown, or Stop), it raises onFinish and destroys itself. Subtitles from an .srt text are logged as
-/// their time comes.
+/// the duration given to Play, or when skipped (a click on the skip button, Escape while the
+/// button is shown, or Stop), it raises onFinish and destroys itself. Subtitles from an .srt text
+/// are logged as their time comes.
 /// </summary>
 public class Movie : MonoBehaviourEx
 {
@@ -39,19 +40,39 @@ public class Movie : MonoBehaviourEx
 	}
 
 	/// <summary>
-	/// Reads the subtitles from the TextAsset "subtitles/&lt;language&gt;/&lt;srtTableName&gt;"
-	/// under Resources (language as in Localization.currentLanguage, lower case, e.g. "en").
+	/// Reads the subtitles of the .srt table the caller names (e.g. "00_intro.srt") from where the
+	/// localization came from: the node of that name in localization.xml ("table_" prefix dropped,
+	/// as Localization names its tables; Localization itself skips these nodes), or else the
+	/// TextAsset of that name in the localization directory (text/&lt;language&gt;).
 	/// </summary>
 	public void LoadSubtitles(string srtTableName)
 	{
-		string path = "subtitles/" + Localization.currentLanguage.ToString().ToLower() + "/" + srtTableName;
-		TextAsset asset = Resources.Load(path) as TextAsset;
-		if (asset == null)
+		string text = null;
+		if (Localization.extLocKit != null)
 		{
-			DebugUtils.Log("no subtitles " + path);
+			foreach (XmlNode node in Localization.extLocKit.SelectSingleNode("Localization").ChildNodes)
+			{
+				string name = node.Name.IndexOf("table_") == 0 ? node.Name.Substring(6) : node.Name;
+				if (name == srtTableName)
+				{
+					text = node.InnerText;
+				}
+			}
+		}
+		else
+		{
+			TextAsset asset = Resources.Load(Localization.rootDirectory + "/" + srtTableName, typeof(TextAsset)) as TextAsset;
+			if (asset != null && asset.text.Length > 0)
+			{
+				text = asset.text;
+			}
+		}
+		if (text == null)
+		{
+			DebugUtils.Log("no subtitles " + srtTableName);
 			return;
 		}
-		m_subtitles = ParseSrt(asset.text);
+		m_subtitles = ParseSrt(text);
 		m_nextSubtitle = 0;
 	}
 

@@ -15,9 +15,10 @@ public class OptionsScreen : Screen
 
 	public override void Start()
 	{
+		// In front of the screens below it (the screen on top until base.Start pushes this one).
+		Screen below = App.screenStack.Top();
+		z = below != null ? Mathf.Min(-7000f, below.z - 100f) : -7000f;
 		base.Start();
-		// In front of the screens below it.
-		z = -7000f;
 
 		m_fullScreen.Value = UnityEngine.Screen.fullScreen;
 		m_fullScreen.onChange += checkBox => App.SetFullscreen(checkBox.Value);

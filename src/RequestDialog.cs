@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using UnityEngine;
 
 /// <summary>
 /// A screen that asks the player for a value of type T. DoShow loads the dialog's level on top of
@@ -44,9 +45,10 @@ public class RequestDialog<T> : Screen
 
 	public override void Start()
 	{
+		// In front of the screens below it (the screen on top until base.Start pushes this one).
+		Screen below = App.screenStack.Top();
+		z = below != null ? Mathf.Min(-7000f, below.z - 100f) : -7000f;
 		base.Start();
-		// In front of the screens below it.
-		z = -7000f;
 	}
 
 	public void Close()

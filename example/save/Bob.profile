@@ -1,5 +1,5 @@
 <?xml version="1.0" encoding="utf-8"?>
 <Profile name="Bob" lastLevel="">
-  <Options fullScreen="false" gameType="2" />
+  <Options fullScreen="true" gameType="-1" />
   <GameState />
 </Profile>

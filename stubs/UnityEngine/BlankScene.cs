@@ -28,6 +28,14 @@ namespace UnityEngine
 			{ "credits", "credits" },
 		};
 
+		// Objects a level's scene holds beside its root script: a child named after the class, carrying it, with its
+		// fields filled like the root's (the mini-game panel and the timer bar sit in the in-game panel's scene: the
+		// in-game menu and the shop call TimerScale's instance unchecked).
+		static readonly Dictionary<string, string[]> s_held = new Dictionary<string, string[]>
+		{
+			{ "ingame_panel", new string[] { "MinigamePanel", "TimerScale" } },
+		};
+
 		// True while a scene is put together: AddComponent then leaves Awake for later.
 		internal static bool building;
 
@@ -63,6 +71,17 @@ namespace UnityEngine
 				{
 					main = root.AddComponent(script);
 					FillFields(main, made);
+					string[] held;
+					if (s_held.TryGetValue(level, out held))
+					{
+						foreach (string className in held)
+						{
+							GameObject child = new GameObject(className);
+							child.transform.parent = root.transform;
+							Component c = child.AddComponent(FindScript(className));
+							made.Add(c);
+						}
+					}
 					int firstLevel = made.Count;
 					for (int i = 0; i < firstLevel; i++)
 					{
@@ -182,13 +201,16 @@ namespace UnityEngine
 					}
 					else if (ft == typeof(Camera))
 					{
-						// A scene's own camera frames the design screen as the main camera does.
+						// A scene's own camera frames the design screen as the main camera does, and
+						// its near plane lies behind it, so it sees the content at z 0 wherever it
+						// drifts along z.
 						GameObject child = MakeChild(owner, f.Name);
 						Object.DestroyImmediate(child.GetComponent<BoxCollider>());
 						child.transform.position = new Vector3(960f, 540f, -10000f);
 						Camera c = child.AddComponent<Camera>();
 						c.orthographic = true;
 						c.orthographicSize = 540f;
+						c.nearClipPlane = -1000f;
 						made.Add(c);
 						f.SetValue(owner, c);
 					}

@@ -92,6 +92,21 @@ namespace UnityEngine
 			Collider c = go.GetComponent<Collider>();
 			Vector3 world = c != null && c.enabled ? c.bounds.center : go.transform.position;
 			Camera cam = Camera.main;
+			if (cam != null && (cam.cullingMask & (1 << go.layer)) == 0)
+			{
+				// An object on a layer the main camera leaves out is seen through a scene's own camera,
+				// whose picture fills the screen.
+				foreach (Object o in Object.FindObjectsOfType(typeof(Camera)))
+				{
+					Camera own = (Camera)o;
+					if (own.enabled && (own.cullingMask & (1 << go.layer)) != 0)
+					{
+						Vector3 v = own.WorldToViewportPoint(world);
+						Click(v.x * DesignWidth, v.y * DesignHeight);
+						return true;
+					}
+				}
+			}
 			Vector3 screen = cam != null ? cam.WorldToScreenPoint(world) : world;
 			Click(screen.x * DesignWidth / Screen.width, screen.y * DesignHeight / Screen.height);
 			return true;

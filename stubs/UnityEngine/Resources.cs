@@ -4,7 +4,8 @@
 // placeholder of the asked type is made instead (kept per path, like a loaded asset), so screens open.
 // Without a type, the folder decides: fonts under "font/", prefabs under "particles/" and "diary/", a texture
 // otherwise; a "tools_help/" prefab (one that would carry a JournalPicture) is null, which sends IngamePanel to its
-// texture fallback.
+// texture fallback. A placeholder prefab carries the game script its prefab holds where the game reads it (table
+// below, class found by name among the loaded assemblies, as BlankScene finds a level's script).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -15,6 +16,10 @@ namespace UnityEngine
 	public static class Resources
 	{
 		static readonly string[] s_textExtensions = { ".txt", ".xml", ".bytes", ".json", ".csv", ".htm", ".html", ".yaml" };
+		static readonly Dictionary<string, string> s_prefabScripts = new Dictionary<string, string>
+		{
+			{ "particles/ho_trail", "ParticlesEmitter" },
+		};
 		static Dictionary<string, Object> s_loaded = new Dictionary<string, Object>();
 		static string s_folder;
 
@@ -83,6 +88,11 @@ namespace UnityEngine
 			else
 			{
 				asset = Placeholder(systemTypeInstance, Path.GetFileName(path));
+			}
+			string script;
+			if (asset is GameObject && s_prefabScripts.TryGetValue(path.Replace('\\', '/').ToLowerInvariant(), out script))
+			{
+				((GameObject)asset).AddComponent(ScriptNamed(script));
 			}
 			s_loaded[key] = asset;
 			return asset;
@@ -183,6 +193,19 @@ namespace UnityEngine
 			}
 			asset.name = name;
 			return asset;
+		}
+
+		static Type ScriptNamed(string name)
+		{
+			foreach (System.Reflection.Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
+			{
+				Type t = assembly.GetType(name);
+				if (t != null)
+				{
+					return t;
+				}
+			}
+			throw new TypeLoadException("No script class " + name + " for a prefab");
 		}
 
 		internal static void Reset()
