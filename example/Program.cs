@@ -24,8 +24,13 @@ public static class Program
 
 		// Mono's emulated registry lacks the key that Windows always has and App.Awake opens.
 		Microsoft.Win32.Registry.CurrentUser.CreateSubKey("Software").Close();
+		// Windows always has a pictures folder, where F11 and the extras save pictures.
+		Directory.CreateDirectory(System.Environment.GetFolderPath(System.Environment.SpecialFolder.MyPictures));
 
+		// As in the first scene, every component stands before the Awake calls (App.Init sets the window
+		// mode through the camera).
 		GameObject go = new GameObject("app_root");
+		go.SetActive(false);
 		go.AddComponent<Console>();
 		go.AddComponent<DebugInformer>();
 		go.AddComponent<AudioSystem>();
@@ -40,6 +45,7 @@ public static class Program
 		gameCamera.cullingMask = 267354111; // layers 0-27 except 15 and 20
 		go.AddComponent<AudioListener>();
 		go.AddComponent<PostEffectsSystem>();
+		go.SetActive(true);
 		return go;
 	}
 

@@ -1429,7 +1429,7 @@ public class IngamePanel : MouseResponder {
                     }
                 }));
 
-                currentScene.RunAction(moveBy.Clone());
+                currentScene.RunAction(seq);
             }
         }
     }

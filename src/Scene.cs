@@ -627,6 +627,7 @@ public class Scene : Screen
 	{
 		List<string> alive = Tools.GetAllAliveNames();
 		List<GameElement> applyZones = new List<GameElement>();
+		List<string> applyTools = new List<string>();
 		List<GameElement> otherZones = new List<GameElement>();
 		foreach (KeyValuePair<string, List<Task>> zoneTasks in m_activeTasks)
 		{
@@ -643,6 +644,7 @@ public class Scene : Screen
 					if (alive.Contains(applyTask.toolName) && !applyZones.Contains(zone))
 					{
 						applyZones.Add(zone);
+						applyTools.Add(applyTask.toolName);
 					}
 				}
 				else if (!otherZones.Contains(zone))
@@ -663,6 +665,11 @@ public class Scene : Screen
 			target = candidates[0];
 		}
 		lastHintedName = target.name;
+		if (candidates == applyZones)
+		{
+			// IngamePanel then shows the tool's slot in the inventory too.
+			GameState.Set("is_applytooltask_hinted", applyTools[applyZones.IndexOf(target)]);
+		}
 		return target.transform.position;
 	}
 

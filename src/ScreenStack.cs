@@ -5,8 +5,8 @@ using UnityEngine;
 /// The screens on show, the top one in front and taking input. A screen joins the stack of the App
 /// (App.screenStack) when it starts: Screen.Start posts "ScreenStarted", which the stack observes.
 /// Push tells the old top OnResignTop and freezes it when the new screen freezesStackOnPush, then
-/// tells the new screen OnEnter and OnBecameTop. Pop tells the screen OnLeave and destroys its
-/// object; when it was the top, the new top is unfrozen and told OnBecameTop. Clear pops all (App
+/// tells the new screen OnEnter and OnBecameTop. Pop tells the screen OnLeave and destroys it
+/// (Destroy); when it was the top, the new top is unfrozen and told OnBecameTop. Clear pops all (App
 /// clears the stack before it loads a new location).
 /// </summary>
 public class ScreenStack
@@ -103,6 +103,8 @@ public class ScreenStack
 	{
 		screen.OnLeave();
 		screen.screenStack = null;
-		Object.Destroy(screen.gameObject);
+		// Through the screen's own Destroy: IngameMenuScreen and HintScreen reset their "shown"
+		// statics there, so they can be opened again.
+		screen.Destroy();
 	}
 }

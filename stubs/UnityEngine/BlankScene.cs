@@ -5,9 +5,9 @@
 // Before any Awake, the script's serialized fields ([SerializeField], or public and not [NonSerialized]) that hold
 // a GameObject or a Component and are null get a blank child object named after the field (without "m_"), with a
 // component of the field's type; the components made that way get the same treatment once (one level deep).
-// Null arrays and lists among those fields become empty. Each blank child stands at its own place on a 17x9 grid
-// over the 1920x1080 screen (z 0; past 153 the grid starts over) with a 100x100x1 BoxCollider, so it can be
-// clicked. Then Awake/OnEnable run for the whole scene: blank children first (deepest first), the level script last.
+// Null arrays and lists among those fields become empty, a null Font a blank font. Each blank child stands at its own place on a 17x9 grid
+// over the 1920x1080 screen (z 0; past 153 the grid starts over; cells held by the blank children of scenes that
+// stay standing are skipped) with a 100x100x1 BoxCollider, so it can be clicked. Then Awake/OnEnable run for the whole scene: blank children first (deepest first), the level script last.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -44,6 +44,12 @@ namespace UnityEngine
 
 		static int s_cell;
 
+		// The grid cells taken by the blank children of each scene root, and those a level being built must leave
+		// free: the cells of the roots that stay (panels, the location under a close-up), so that what stands in
+		// front does not cover the new level's objects.
+		static Dictionary<GameObject, List<int>> s_cells = new Dictionary<GameObject, List<int>>();
+		static HashSet<int> s_busyCells = new HashSet<int>();
+
 		internal static GameObject Build(string level)
 		{
 			foreach (string suffix in new string[] { "_shd_webp", "_ssd_webp" })
@@ -54,8 +60,24 @@ namespace UnityEngine
 				}
 			}
 			s_roots.RemoveAll(r => r == null);
+			Dictionary<GameObject, List<int>> cells = new Dictionary<GameObject, List<int>>();
+			s_busyCells.Clear();
+			foreach (GameObject standing in s_roots)
+			{
+				List<int> taken;
+				if (s_cells.TryGetValue(standing, out taken))
+				{
+					cells[standing] = taken;
+					if (!PlayerLoop.IsDestroyQueued(standing))
+					{
+						s_busyCells.UnionWith(taken);
+					}
+				}
+			}
 			GameObject root = new GameObject(level);
 			s_roots.Add(root);
+			cells[root] = new List<int>();
+			s_cells = cells;
 			s_cell = 0;
 			Type script = FindScript(level);
 			Component main = null;
@@ -191,6 +213,11 @@ namespace UnityEngine
 					{
 						f.SetValue(owner, Activator.CreateInstance(ft));
 					}
+					else if (ft == typeof(Font))
+					{
+						// A font asset the scene would reference (credits sets it on its labels).
+						f.SetValue(owner, new Font(f.Name));
+					}
 					else if (ft == typeof(GameObject))
 					{
 						// A bare object is a container or a look-at point: it stands far behind the
@@ -234,6 +261,11 @@ namespace UnityEngine
 			GameObject child = new GameObject(fieldName.StartsWith("m_") ? fieldName.Substring(2) : fieldName);
 			child.transform.parent = owner.transform;
 			int cell = s_cell++ % 153;
+			for (int i = 0; i < 153 && s_busyCells.Contains(cell); i++)
+			{
+				cell = s_cell++ % 153;
+			}
+			s_cells[owner.transform.root.gameObject].Add(cell);
 			child.transform.position = new Vector3(56f + (cell % 17) * 113f, 1020f - (cell / 17) * 120f, 0f);
 			child.AddComponent<BoxCollider>().size = new Vector3(100f, 100f, 1f);
 			return child;

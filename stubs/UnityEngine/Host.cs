@@ -35,11 +35,35 @@ namespace UnityEngine
 			Resources.folder = path;
 		}
 
-		// One frame of dt seconds; then this frame's input changes are cleared.
+		// One frame of dt seconds; then this frame's input changes are cleared. A quit asked for in the frame sends
+		// OnApplicationQuit at its end.
 		public static void Step(float dt)
 		{
 			PlayerLoop.Step(dt);
 			Input.ClearEdges();
+			if (quitRequested)
+			{
+				SendQuit();
+			}
+		}
+
+		// The game window losing (false) or getting back (true) the focus: OnApplicationFocus(focus) to every
+		// behaviour, as Unity sends it.
+		public static void Focus(bool focus)
+		{
+			PlayerLoop.SendToAll("OnApplicationFocus", focus);
+		}
+
+		static bool s_quitSent;
+
+		// OnApplicationQuit to every behaviour, once.
+		static void SendQuit()
+		{
+			if (!s_quitSent)
+			{
+				s_quitSent = true;
+				PlayerLoop.SendToAll("OnApplicationQuit", null);
+			}
 		}
 
 		// Frames at the fixed step for that long (at least one frame when seconds > 0); stops on Application.Quit.
@@ -179,6 +203,8 @@ namespace UnityEngine
 		//   key NAME        a KeyCode pressed and released        type TEXT    characters, then Return
 		//   wait SECONDS    frames at 1/30 s                      shown        the visible objects, by scene
 		//   quit            Application.Quit                      # ...        a comment
+		//   focus off|on    the window loses / gets back the focus
+		// When the loop ends (quit, or the input ends as the window closes), OnApplicationQuit is sent.
 		public static void Run(TextReader input)
 		{
 			string line;
@@ -241,11 +267,15 @@ namespace UnityEngine
 					case "quit":
 						Application.Quit();
 						break;
+					case "focus":
+						Focus(arg != "off");
+						break;
 					default:
 						System.Console.WriteLine("unknown command " + line);
 						break;
 				}
 			}
+			SendQuit();
 		}
 
 		// Destroys every object and forgets all engine state (time, input, screen size, pending work, loaded assets,
@@ -254,6 +284,7 @@ namespace UnityEngine
 		{
 			PlayerLoop.Reset();
 			levelBuilt = null;
+			s_quitSent = false;
 			BlankScene.s_roots.Clear();
 			Application.Reset();
 			Resources.Reset();

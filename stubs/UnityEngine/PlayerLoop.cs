@@ -92,6 +92,16 @@ namespace UnityEngine
 			}
 		}
 
+		// A message Unity sends to every behaviour (OnApplicationFocus, OnApplicationQuit): CallMessage on each that
+		// gets frame calls now.
+		internal static void SendToAll(string method, object value)
+		{
+			foreach (MonoBehaviour mb in Runnable())
+			{
+				CallMessage(mb, method, value);
+			}
+		}
+
 		// A life-cycle or Invoke call: the parameterless method of that name.
 		internal static object Call(MonoBehaviour mb, string name)
 		{
@@ -264,6 +274,12 @@ namespace UnityEngine
 			d.target = target;
 			d.time = time;
 			s_destroys.Add(d);
+		}
+
+		// True when the object is to be destroyed at the end of this frame.
+		internal static bool IsDestroyQueued(Object target)
+		{
+			return s_destroys.Exists(d => d.target == target && d.time <= Time.time);
 		}
 
 		static void RunDestroys()

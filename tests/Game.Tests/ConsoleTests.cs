@@ -27,6 +27,15 @@ public class ConsoleTests : IDisposable
 		return folder;
 	}
 
+	// The player opens the console unless an error has already opened it.
+	static void OpenConsole()
+	{
+		if (!Console.visible)
+		{
+			Host.PressKey(KeyCode.BackQuote);
+		}
+	}
+
 	// What reaches standard output (the console's answers) while `typing` runs; it is passed on too.
 	static string Answers(System.Action typing)
 	{
@@ -51,7 +60,7 @@ public class ConsoleTests : IDisposable
 		StartAt(CheatsIni);
 		GameHarness.ToMainMenu("Bob");
 
-		Host.PressKey(KeyCode.BackQuote);
+		OpenConsole();
 		string answers = Answers(() =>
 		{
 			Host.TypeText("setstate door_open true");
@@ -74,7 +83,7 @@ public class ConsoleTests : IDisposable
 		StartAt(CheatsIni);
 		GameHarness.ToMainMenu("Bob");
 
-		Host.PressKey(KeyCode.BackQuote);
+		OpenConsole();
 		string answers = Answers(() =>
 		{
 			Host.TypeText("jump 3");
@@ -82,6 +91,7 @@ public class ConsoleTests : IDisposable
 			Host.TypeText("loadlevel 2 ho");
 			Host.TypeText("loadlevel 1 zoom x");
 			Host.TypeText("setstate x");
+			Host.TypeText("addtool nosuch");
 			Host.TypeText("win");
 			// No timer panel stands at the main menu: the handler throws.
 			Host.TypeText("addtime");
@@ -93,8 +103,33 @@ public class ConsoleTests : IDisposable
 		Assert.Contains("[console] level not found", answers);
 		Assert.Contains("[console] sub level index should be integer", answers);
 		Assert.Contains("[console] not enough arguments", answers);
+		Assert.Contains("[console] tool nosuch does not exist", answers);
 		Assert.Contains("[console] Win command error: screen is neither minigame or hidden object scene", answers);
 		Assert.Equal("hello", GameState.Get("y"));
+	}
+
+	[Fact]
+	public void TimerCommandsActivateThenChangeTheInGameTimer()
+	{
+		StartAt(CheatsIni);
+		GameHarness.ToMainMenu("Bob");
+		Host.Click("playButton");
+		Host.Wait(2);
+		Host.Click("checkBoxCasual");
+		Host.Click("buttonOK");
+		Host.Wait(3);
+
+		OpenConsole();
+		string answers = Answers(() =>
+		{
+			Host.TypeText("decreasetime 5");
+			Host.TypeText("addtime");
+			Host.TypeText("decreasetime 100");
+		});
+
+		Assert.Contains("[console] timer is not activated", answers);
+		Assert.Contains("[console] timer activated", answers);
+		Assert.InRange(TimerScale.instance.time, 2595f, 2600f);
 	}
 
 	[Fact]

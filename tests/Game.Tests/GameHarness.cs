@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using UnityEngine;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
@@ -24,16 +25,27 @@ public static class GameHarness
 	/// <summary>
 	/// A new start over the same data folder, as a player starting the game again.
 	/// </summary>
-	public static void Restart(string folder, Action<GameObject> sceneContent = null)
+	public static void Restart(string folder, Action<GameObject> sceneContent = null, System.Action beforeBoot = null)
 	{
 		Host.Reset();
 		ResetStatics();
+		Host.SetResourcesFolder(ResourcesFolder());
 		if (sceneContent != null)
 		{
 			Host.levelBuilt += sceneContent;
 		}
+		if (beforeBoot != null)
+		{
+			beforeBoot();
+		}
 		Program.Boot(folder);
 		Host.Step(Host.FrameStep);
+	}
+
+	// The repository's Resources folder, wherever the tests run from.
+	static string ResourcesFolder([CallerFilePath] string file = "")
+	{
+		return Path.GetFullPath(Path.Combine(Path.GetDirectoryName(file), "..", "..", "Resources"));
 	}
 
 	/// <summary>

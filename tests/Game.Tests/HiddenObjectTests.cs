@@ -4,6 +4,9 @@ using System.Runtime.CompilerServices;
 using UnityEngine;
 using Xunit;
 
+/// <summary>
+/// Hidden-object rounds (job 13), played in 34_bathroom_ho, entered from 34_bathroom by its HO link.
+/// </summary>
 public class HiddenObjectTests
 {
 	const string Round = "34_bathroom_ho";
@@ -13,45 +16,112 @@ public class HiddenObjectTests
 	[Fact]
 	public void RoundFromTheBathroomIsPlayedToTheEnd()
 	{
-		StartInBathroom();
+		StartInBathroom(s_items);
+		HiddenObjectScene scene = EnterRound();
 
-		Assert.True(Host.Click("zoneHO"));
-		Host.Wait(1);
-		HiddenObjectScene scene = GameHarness.Find<HiddenObjectScene>(Round);
-		Assert.Same(scene, App.screenStack.Top());
-
-		// The list: every allowed item, none named "layer"/"background", not the banned one; shown from table 34_bathroom_ho.
+		// Twelve allowed items are the whole list: the "background" item and the banned one stay out.
 		Assert.Equal(s_items.Length, scene.globalTask.subTasks.Count);
 		foreach (string item in s_items)
 		{
 			Assert.Equal("The " + item, HiddenObjectPanel.GetTaskDestription(item).text);
 		}
-		Assert.Null(HiddenObjectPanel.GetTaskDestription("background_tiles"));
-		Assert.Null(HiddenObjectPanel.GetTaskDestription("banned_duck"));
 
-		foreach (string item in s_items)
+		for (int i = 0; i < s_items.Length - 1; i++)
 		{
-			Assert.True(Host.Click(item));
-			Assert.True(GameState.Has(Round + "[" + item + "]fnd"));
+			Assert.True(Host.Click(s_items[i]));
+			Assert.True(GameState.Has(Round + "[" + s_items[i] + "]fnd"));
 		}
-		Host.Wait(2);
+		Host.Wait(1.5f);
+		Assert.False(scene.GetObject<HOItem>("soap").visible);
+		Assert.Equal(Color.gray, HiddenObjectPanel.GetTaskDestription("soap").renderer.material.color);
 
+		IngamePanel.instance.hintsCount = 5;
+		Assert.True(Host.Click("hintButton"));
+		Assert.Equal("ring", scene.lastHintedName);
+		Host.Wait(3);
+
+		Assert.True(Host.Click("ring"));
+		Host.Wait(2);
 		Assert.Equal((int)HOState.State.Reality, HOState.GetState(Round));
 		Assert.True(GameState.Has("34_ho_completed"));
 		Assert.Equal("34_bathroom", App.screenStack.Top().name);
+		// The bathroom hands out its reward for the round (found-tool flight in a black-and-white location).
+		Host.Wait(3);
+		Assert.True(Tools.Have("34_vanish"));
 	}
 
-	static void StartInBathroom()
+	[Fact]
+	public void ThreeQuickWrongClicksBlockTheItemsForTwoAndAHalfSeconds()
 	{
-		SetResources();
-		GameHarness.Start(BuildItems);
+		StartInBathroom(s_items);
+		EnterRound();
+
+		// Two wrong clicks, then a third after they expired: no penalty.
+		Host.Click(1500, 600);
+		Host.Click(1500, 600);
+		Host.Wait(0.6f);
+		Host.Click(1500, 600);
+		Host.Click("comb");
+		Assert.True(GameState.Has(Round + "[comb]fnd"));
+
+		Host.Click(1500, 600);
+		Host.Click(1500, 600);
+		Host.Click(1500, 600);
+		Host.Click("soap");
+		Assert.False(GameState.Has(Round + "[soap]fnd"));
+		Host.Wait(2.5f);
+		Host.Click("soap");
+		Assert.True(GameState.Has(Round + "[soap]fnd"));
+	}
+
+	[Fact]
+	public void RoundLeftHalfDoneKeepsItsListAndFinds()
+	{
+		List<string> many = new List<string>(s_items);
+		many.AddRange(new string[] { "glass", "pipe", "watch", "spoon", "pen", "bell" });
+		StartInBathroom(many.ToArray());
+		HiddenObjectScene scene = EnterRound();
+		List<string> list = TaskNames(scene);
+		Host.Click(list[0]);
+		Host.Click(list[5]);
+		Host.Wait(1.5f);
+
+		Assert.True(Host.Click("returnButton"));
+		Host.Wait(1);
+		Assert.Equal("34_bathroom", App.screenStack.Top().name);
+		scene = EnterRound();
+
+		Assert.Equal(list, TaskNames(scene));
+		Assert.Equal(2, scene.globalTask.subTasks.FindAll(t => t.complete).Count);
+		Assert.False(scene.GetObject<HOItem>(list[0], true).visible);
+		Assert.Equal(Color.grey, HiddenObjectPanel.GetTaskDestription(list[5]).renderer.material.color);
+	}
+
+	static HiddenObjectScene EnterRound()
+	{
+		Assert.True(Host.Click("zoneHO"));
+		Host.Wait(1);
+		HiddenObjectScene scene = GameHarness.Find<HiddenObjectScene>(Round);
+		Assert.Same(scene, App.screenStack.Top());
+		return scene;
+	}
+
+	static List<string> TaskNames(HiddenObjectScene scene)
+	{
+		return scene.globalTask.subTasks.ConvertAll(t => ((FindObjectTask)t).reference.name);
+	}
+
+	static void StartInBathroom(string[] items)
+	{
+		GameHarness.Start(root => BuildScene(root, items));
 		GameHarness.ToMainMenu("Bob");
 		App.StartPlaying("34_bathroom");
 		Host.Wait(1);
 	}
 
-	// The round's items as the scene holds them: HOItems under its root, one row apart from the blank fields.
-	static void BuildItems(GameObject root)
+	// What the scenes would hold: the panels' named parts, the bathroom's link clear of the panels' blank buttons,
+	// the round's HOItems under its root (plus one "background" item and one banned for the first pass).
+	static void BuildScene(GameObject root, string[] items)
 	{
 		if (root.GetComponent<HiddenObjectPanel>() != null)
 		{
@@ -61,25 +131,26 @@ public class HiddenObjectTests
 		{
 			AddChild<InventorySlot>(root, "item_slot_ex", Vector3.zero);
 		}
+		if (root.GetComponent<IngamePanel>() != null)
+		{
+			root.transform.Find("hintButton").localPosition = new Vector3(1500, 800, 0);
+			root.transform.Find("hintCircle").gameObject.AddComponent<TransformSynchronizer>();
+		}
 		if (root.name == "34_bathroom")
 		{
-			// The link stands clear of the panels' blank buttons on the bottom row.
 			root.transform.Find("zoneHO").localPosition = new Vector3(960, 300, 0);
 		}
 		if (root.name != Round)
 		{
 			return;
 		}
-		List<string> names = new List<string>(s_items);
+		List<string> names = new List<string>(items);
 		names.Add("background_tiles");
 		names.Add("banned_duck");
 		for (int i = 0; i < names.Count; i++)
 		{
-			GameObject go = new GameObject(names[i]);
-			go.transform.parent = root.transform;
-			go.transform.localPosition = new Vector3(80 + (i % 7) * 120, 500 + (i / 7) * 120, -10);
-			HOItem item = go.AddComponent<HOItem>();
-			go.AddComponent<BoxCollider>().size = new Vector3(100, 100, 1);
+			HOItem item = AddChild<HOItem>(root, names[i], new Vector3(80 + (i % 7) * 120, 500 + (i / 7) * 120, -10));
+			item.gameObject.AddComponent<BoxCollider>().size = new Vector3(100, 100, 1);
 			if (names[i] == "banned_duck")
 			{
 				root.GetComponent<HiddenObjectScene>().bannedItemsForFirstPass.Add(item);
@@ -93,10 +164,5 @@ public class HiddenObjectTests
 		go.transform.parent = root.transform;
 		go.transform.localPosition = position;
 		return go.AddComponent<T>();
-	}
-
-	static void SetResources([CallerFilePath] string file = "")
-	{
-		Host.SetResourcesFolder(Path.GetFullPath(Path.Combine(Path.GetDirectoryName(file), "..", "..", "Resources")));
 	}
 }

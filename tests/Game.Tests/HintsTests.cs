@@ -6,29 +6,156 @@ using Xunit;
 
 public class HintsTests
 {
+	// Job 16: in a close-up with a tool task waiting, the hint circles the task's zone, spends one of the
+	// five hints and cools down 30 s, drained at half speed outside casual.
 	[Fact]
-	public void Explore()
+	public void HintButtonCirclesTheWaitingTaskThenCoolsDown()
 	{
 		StartInClinicStreet("checkBoxExpert");
-		System.Console.WriteLine("TOP " + App.screenStack.Top().name + " gameType " + Profiles.current.options.gameType);
-		System.Console.WriteLine(Host.Shown());
-		System.Console.WriteLine("cheats " + App.CHEATS_ENABLED);
 		Cheat("addtool 02_shovel");
-		System.Console.WriteLine("tools " + string.Join(",", Tools.GetAllAliveNames()));
 		Host.Wait(7);
 		Assert.True(Host.Click("zoneZoomSnow"));
-		Host.Wait(2);
-		System.Console.WriteLine("TOP " + App.screenStack.Top().name + " hints " + IngamePanel.instance.hintsCount);
+		Host.Wait(1);
+
 		Assert.True(Host.Click("hintButton"));
-		Host.Wait(0.5f);
-		System.Console.WriteLine("circle " + IngamePanel.instance.hintCircle.visible + " at " + IngamePanel.instance.hintCircle.transform.position + " hints " + IngamePanel.instance.hintsCount + " cd " + IngamePanel.instance.hintCooldown);
-		System.Console.WriteLine(Host.Shown());
+		IngamePanel panel = IngamePanel.instance;
+		Assert.True(panel.hintCircle.visible);
+		Assert.Equal(GameObject.Find("zoneApplyShovel").transform.position.x, panel.hintCircle.transform.position.x);
+		Assert.Equal(4, panel.hintsCount);
+
+		Host.Wait(40);
+		Assert.True(Host.Click("hintButton"));
+		Assert.Equal("The hint is recharging.", GameObject.Find("tipText").GetComponent<TextMesh>().text);
+		Assert.Equal(4, panel.hintsCount);
+		Host.Wait(21);
+		Assert.True(Host.Click("hintButton"));
+		Assert.Equal(3, panel.hintsCount);
 	}
+
+	// In a wide location the transition button scrolls to its off-screen link; a hint on a tool task
+	// then scrolls back to the task's zone and opens the inventory with a pulse on the tool's slot.
+	[Fact]
+	public void TransitionScrollsToTheLinkThenHintScrollsBackAndPulsesTheToolSlot()
+	{
+		StartInClinicStreet("checkBoxExpert");
+		Cheat("addtool 24_flashlight");
+		App.LoadLevel("25_old_ship");
+		Host.Wait(1);
+		Scene ship = (Scene)App.screenStack.Top();
+
+		Assert.True(Host.Click("transitionButton"));
+		Host.Wait(2);
+		Assert.Equal(-800, ship.x);
+
+		Assert.True(Host.Click("hintButton"));
+		Assert.Equal("hintCircle", GameObject.Find("tool_24_flashlight").transform.GetChild(0).name);
+		Assert.True(InventoryPanel.instance.open);
+		Host.Wait(2);
+		Assert.Equal(0, ship.x);
+	}
+
+	// Every close-up seen and nothing to do anywhere: the global_hint_empty tip. Then with a tool for the
+	// snow close-up, the hint points at its link from the street, with a short cooldown.
+	[Fact]
+	public void GlobalHintTellsNothingLeftElsePointsToTheLinkWithWork()
+	{
+		StartInClinicStreet("checkBoxExpert");
+		Host.Wait(7);
+		foreach (string zoom in new string[] { "zoneZoomCar", "zoneZoomSnow" })
+		{
+			Assert.True(Host.Click(zoom));
+			Host.Wait(1);
+			Assert.True(Host.Click("close_button"));
+			Host.Wait(2);
+		}
+
+		Assert.True(Host.Click("hintButton"));
+		Assert.Equal("Nothing left to do here.", GameObject.Find("tipText").GetComponent<TextMesh>().text);
+		Assert.Equal(5, IngamePanel.instance.hintsCount);
+
+		Cheat("addtool 02_shovel");
+		Assert.True(Host.Click("hintButton"));
+		IngamePanel panel = IngamePanel.instance;
+		Assert.True(panel.hintCircle.visible);
+		Assert.Equal(GameObject.Find("zoneZoomSnow").transform.position.x, panel.hintCircle.transform.position.x);
+		Assert.True(panel.hintCooldown <= 3);
+	}
+
+	// With a tool in hand the button opens the tool's help picture; turned back to within 10 degrees
+	// it completes.
+	[Fact]
+	public void ToolHelpPictureCompletesWhenTurnedBack()
+	{
+		StartInClinicStreet("checkBoxExpert");
+		Cheat("addtool 02_shovel");
+		Host.Wait(7);
+		Assert.True(Host.Click("item_slot_0"));
+		Assert.True(Host.Click("hintButton"));
+		Host.Wait(1);
+		Assert.Equal("hint_screen", App.screenStack.Top().name);
+
+		Transform container = GameObject.Find("container").transform;
+		Assert.False(GameObject.Find("flash").GetComponent<CompositionSequence>().visible);
+		Turn(container, 5);
+		Host.Wait(1);
+		Assert.Equal(Vector3.zero, container.localEulerAngles);
+		Assert.True(GameObject.Find("flash").GetComponent<CompositionSequence>().visible);
+	}
+
+	// Job 17: a first casual game offers the tutorial; its step lets only its objects take clicks,
+	// skip ends it, and the step reached is saved.
+	[Fact]
+	public void TutorialIsOfferedLimitsClicksSavesItsStepAndSkips()
+	{
+		StartInClinicStreet("checkBoxCasual");
+		Assert.True(Host.Click("yes"));
+		Host.Wait(7);
+		Assert.True(TutorialDisplay.CurrentTutorilWindow.visible);
+
+		Assert.True(Host.Click("zoneZoomSnow"));
+		Host.Wait(1);
+		Assert.Equal("01_clinic_street", App.screenStack.Top().name);
+
+		Assert.True(Host.Click("portal_02_entrance"));
+		Host.Wait(2);
+		Assert.Equal(1, Tutorial.currentStep);
+		Assert.Equal("02_clinic_entrance", App.screenStack.Top().name);
+
+		Assert.True(Host.Click("skip_button"));
+		Assert.True(Tutorial.isComplete);
+		Assert.Null(TutorialDisplay.CurrentTutorilWindow);
+
+		Host.Wait(1);
+		GameHarness.Restart(s_folder, BuildScenes);
+		Host.Wait(8);
+		Assert.Equal(1, Tutorial.currentStep);
+	}
+
+	// Turns the help picture by dragging on its circle until its rotation eases to `angle` on both axes.
+	static void Turn(Transform container, float angle)
+	{
+		float rx = Signed(container.localEulerAngles.x);
+		float ry = Signed(container.localEulerAngles.y);
+		Host.MouseMove(960, 540);
+		Host.Step(Host.FrameStep);
+		Host.MouseButton(0, true);
+		Host.Step(Host.FrameStep);
+		Host.MouseMove(960 - angle + ry, 540 - angle + rx);
+		Host.Wait(3);
+		Host.MouseButton(0, false);
+		Host.Step(Host.FrameStep);
+	}
+
+	static float Signed(float angle)
+	{
+		return angle > 180 ? angle - 360 : angle;
+	}
+
+	static string s_folder;
 
 	static void StartInClinicStreet(string mode)
 	{
-		SetResources();
-		GameHarness.Start(BuildScenes, "language = EN\nCommandLineInit = 1953658213\n");
+		s_folder = GameHarness.Start(BuildScenes, "language = EN\nCommandLineInit = 1953658213\n");
 		GameHarness.ToMainMenu("Bob");
 		Assert.True(Host.Click("playButton"));
 		Host.Wait(1);
@@ -42,8 +169,10 @@ public class HintsTests
 	// A line typed into the developer console.
 	static void Cheat(string line)
 	{
-		Host.PressKey(KeyCode.BackQuote);
-		System.Console.WriteLine("console visible " + Console.visible);
+		if (!Console.visible)
+		{
+			Host.PressKey(KeyCode.BackQuote);
+		}
 		Host.TypeText(line);
 		Host.PressKey(KeyCode.BackQuote);
 	}
@@ -55,20 +184,36 @@ public class HintsTests
 		if (root.name == "inventory_panel")
 		{
 			Transform bar = root.transform.Find("anim_inv_open");
+			// The bar's title lies along the bar, not over the in-game panel's buttons.
+			root.transform.Find("invTitle").position = new Vector3(960, 10, -10);
 			InventorySlot[] slots = new InventorySlot[9];
 			for (int i = 0; i < slots.Length; i++)
 			{
 				GameObject holder = new GameObject("slot_holder_" + i);
 				holder.transform.parent = bar;
-				holder.transform.position = new Vector3(400 + i * 140, 60, -5600);
+				holder.transform.position = new Vector3(400 + i * 140, 60, -10);
 				slots[i] = NewSlot("item_slot_" + i, holder.transform);
 			}
-			NewSlot("item_slot_ex", bar).transform.position = new Vector3(400, -150, -5600);
+			NewSlot("item_slot_ex", bar).transform.position = new Vector3(400, -150, -10);
 			typeof(InventoryPanel).GetField("m_slotsEx", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(root.GetComponent<InventoryPanel>(), slots);
 		}
 		else if (root.name == "ingame_panel")
 		{
 			root.transform.Find("hintCircle").gameObject.AddComponent<TransformSynchronizer>();
+		}
+		else if (root.name == "25_old_ship")
+		{
+			// Wide: its right part lies 800 px past the screen, where the way down is.
+			typeof(Scene).GetField("m_scrollRightDistance", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(root.GetComponent<Scene>(), 800f);
+			root.transform.Find("portal_23_Batiscaf").localPosition = new Vector3(2400, 500, 0);
+			root.transform.Find("zoneApplyFlashlight").localPosition = new Vector3(300, 500, 0);
+		}
+		else if (root.name == "hint_screen")
+		{
+			// The drag circle lies over the picture, in front of it.
+			Transform circle = root.transform.Find("circleZone");
+			circle.position = new Vector3(960, 540, -50);
+			circle.GetComponent<BoxCollider>().size = new Vector3(600, 600, 1);
 		}
 	}
 
@@ -79,10 +224,5 @@ public class HintsTests
 		go.transform.localPosition = new Vector3(0, 0, 0);
 		go.AddComponent<BoxCollider>().size = new Vector3(100, 100, 1);
 		return go.AddComponent<InventorySlot>();
-	}
-
-	static void SetResources([CallerFilePath] string file = "")
-	{
-		Host.SetResourcesFolder(Path.GetFullPath(Path.Combine(Path.GetDirectoryName(file), "..", "..", "Resources")));
 	}
 }

@@ -7,33 +7,92 @@ using Xunit;
 public class LocationsTests
 {
 	const string Cheats = "language = EN\nCommandLineInit = 1953658213\n";
+	const string Street = "01_clinic_street";
 
+	// Job 11: the first visit's tip, a level link there and back, the scroll offset kept.
 	[Fact]
-	public void Explore()
+	public void LevelLinkLeavesTheStreetAndComesBackWhereItWasScrolled()
 	{
 		StartOnClinicStreet();
-		System.Console.WriteLine("TOP " + App.screenStack.Top().name);
-		System.Console.WriteLine(Host.Shown());
-		Console("addtool 01_car_key");
+		Assert.Equal("The clinic at last.", GameHarness.Find<TextMesh>("tipText").text);
+		Assert.True(GameState.Has(Street + Scene.Suffix._visited));
+
+		GameHarness.Find<Scene>(Street).x = 250;
+		Assert.True(Host.Click("portal_02_entrance"));
 		Host.Wait(1);
-		System.Console.WriteLine("HAVE " + Tools.Have("01_car_key") + " cheats " + App.CHEATS_ENABLED);
-		Assert.True(Host.Click("zoneZoomCar"));
+		Assert.Equal("02_clinic_entrance", App.screenStack.Top().name);
+		Assert.Equal("02_clinic_entrance", Profiles.current.lastLevel);
+
+		GameHarness.Find<TextMesh>("tipText").text = string.Empty;
+		Assert.True(Host.Click("portal_01_ClinicStreet"));
 		Host.Wait(1);
-		System.Console.WriteLine("TOP " + App.screenStack.Top().name);
-		Assert.True(Host.Click("slot0"));
-		System.Console.WriteLine("ACTIVE " + GenericPanel<InventoryPanel>.instance.activeTool);
-		Assert.True(Host.Click("zoneApplyCarKey"));
-		System.Console.WriteLine("OPEN " + GameState.Has("gs_01_zoom_car_open_door"));
-		Host.Wait(2);
-		System.Console.WriteLine("TOP " + App.screenStack.Top().name);
-		System.Console.WriteLine(Host.Shown());
+		Scene street = GameHarness.Find<Scene>(Street);
+		Assert.Same(street, App.screenStack.Top());
+		Assert.Equal(250f, street.x);
+		// Not the first visit any more: no tip.
+		Assert.Equal(string.Empty, GameHarness.Find<TextMesh>("tipText").text);
 	}
 
-	// Main menu, Play, the mode's OK, the intro skipped: the first location.
+	// Jobs 12 and 15: the car key from the inventory opens the car, the close-up closes itself; opened
+	// again, the saw is taken and flies to the inventory; the close button closes it.
+	[Fact]
+	public void CarKeyOpensTheCarAndTheSawFliesToTheInventory()
+	{
+		StartOnClinicStreet();
+		Console("addtool 01_car_key");
+		Assert.True(Host.Click("zoneZoomCar"));
+		Host.Wait(1);
+		Assert.Equal("01_zoom_car", App.screenStack.Top().name);
+
+		Assert.True(Host.Click(SlotOf("01_car_key")));
+		Assert.Equal("01_car_key", GenericPanel<InventoryPanel>.instance.activeTool.name);
+		Assert.True(Host.Click("zoneApplyCarKey"));
+		Assert.True(GameState.Has(Scene_01_zoom_car.GS_01_ZOOM_CAR_OPEN_DOOR));
+		Assert.Null(GenericPanel<InventoryPanel>.instance.activeTool);
+		Assert.DoesNotContain("01_car_key", Tools.GetAllAliveNames());
+		Host.Wait(1);
+		Assert.Equal(Street, App.screenStack.Top().name);
+
+		Assert.True(Host.Click("zoneZoomCar"));
+		Host.Wait(1);
+		Assert.True(Host.Click("zoneFindSaw"));
+		Assert.True(Tools.Have("01_medical_saw"));
+		Assert.True(GameState.Has("01_zoom_car_find_saw"));
+		Host.Wait(2);
+		Assert.NotNull(SlotOf("01_medical_saw"));
+
+		Assert.True(Host.Click("close_button"));
+		Host.Wait(1);
+		Assert.Equal(Street, App.screenStack.Top().name);
+	}
+
+	// Job 15: a tool where another is awaited gets a wrong-tool tip and goes back to its slot.
+	[Fact]
+	public void WrongToolIsAnsweredAndGoesBackToTheInventory()
+	{
+		StartOnClinicStreet();
+		Console("addtool 02_shovel");
+		Assert.True(Host.Click("zoneZoomCar"));
+		Host.Wait(1);
+
+		string slot = SlotOf("02_shovel");
+		Assert.True(Host.Click(slot));
+		Assert.True(Host.Click("zoneApplyCarKey"));
+		Assert.Contains(GameHarness.Find<TextMesh>("tipText").text, new[] { "That will not work here.", "Not with this.", "I need something else." });
+		Assert.Null(GenericPanel<InventoryPanel>.instance.activeTool);
+		Assert.False(GameState.Has(Scene_01_zoom_car.GS_01_ZOOM_CAR_OPEN_DOOR));
+		Host.Wait(1);
+		Assert.Contains("02_shovel", Tools.GetAllAliveNames());
+		Assert.Equal(slot, SlotOf("02_shovel"));
+		Transform icon = GameObject.Find(slot).GetComponent<InventorySlot>().toolIcon.transform;
+		Assert.Equal(slot, icon.parent.name);
+		Assert.Equal(new Vector3(0, 0, -25), icon.localPosition);
+	}
+
+	// Main menu, Play, the mode's OK, the intro skipped, the tutorial declined: the first location.
 	static void StartOnClinicStreet()
 	{
-		SetResources();
-		GameHarness.Start(BuildInventory, Cheats);
+		GameHarness.Start(BuildScenes, Cheats);
 		GameHarness.ToMainMenu("Bob");
 		Host.Click("playButton");
 		Host.Wait(1);
@@ -41,23 +100,42 @@ public class LocationsTests
 		Host.Wait(2);
 		Host.Click("skip_button");
 		Host.Wait(2);
-		// The tutorial is offered on the first location: declined.
 		Host.Click("no");
 		Host.Wait(1);
 	}
 
 	static void Console(string line)
 	{
-		Host.PressKey(KeyCode.BackQuote);
-		System.Console.WriteLine("VIS " + global::Console.visible);
+		// An error logged earlier may have opened it already (App.DoLogError).
+		if (!global::Console.visible)
+		{
+			Host.PressKey(KeyCode.BackQuote);
+		}
 		Host.TypeText(line);
 		Host.PressKey(KeyCode.BackQuote);
 	}
 
-	// The inventory bar as its scene holds it: four slots, each under a parent of its own along the
-	// bottom edge, and the spare slot "item_slot_ex" off the bar.
-	static void BuildInventory(GameObject root)
+	static string SlotOf(string tool)
 	{
+		foreach (InventorySlot slot in GenericPanel<InventoryPanel>.instance.slots)
+		{
+			if (slot.tool != null && slot.tool.name == tool)
+			{
+				return slot.name;
+			}
+		}
+		return null;
+	}
+
+	// What the scenes hold: the inventory bar's four slots, each under a parent of its own along the
+	// bottom edge, and the spare slot "item_slot_ex" off the bar; the street's scroll range.
+	static void BuildScenes(GameObject root)
+	{
+		if (root.name == Street)
+		{
+			SetField(root.GetComponent<Scene>(), typeof(Scene), "m_scrollLeftDistance", 400f);
+			SetField(root.GetComponent<Scene>(), typeof(Scene), "m_scrollRightDistance", 400f);
+		}
 		InventoryPanel panel = root.GetComponent<InventoryPanel>();
 		if (panel == null)
 		{
@@ -72,7 +150,7 @@ public class LocationsTests
 			slots[i] = AddSlot(parent, "slot" + i);
 		}
 		AddSlot(root, "item_slot_ex").transform.localPosition = new Vector3(600, -200, 0);
-		typeof(InventoryPanel).GetField("m_slotsEx", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(panel, slots);
+		SetField(panel, typeof(InventoryPanel), "m_slotsEx", slots);
 	}
 
 	static InventorySlot AddSlot(GameObject parent, string name)
@@ -84,8 +162,8 @@ public class LocationsTests
 		return go.AddComponent<InventorySlot>();
 	}
 
-	static void SetResources([CallerFilePath] string file = "")
+	static void SetField(object owner, System.Type type, string field, object value)
 	{
-		Host.SetResourcesFolder(Path.GetFullPath(Path.Combine(Path.GetDirectoryName(file), "..", "..", "Resources")));
+		type.GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(owner, value);
 	}
 }
