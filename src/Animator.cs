@@ -26,35 +26,29 @@ public class Animator : MonoBehaviour
 	}
 
 	private Dictionary<Trace, List<Key>> m_keys = new Dictionary<Trace, List<Key>>();
-	private bool m_manualUpdate;
 	private bool m_playing;
 	private float m_time;
 	private bool m_hasLifeTime;
 	private float m_lifeFrom;
 	private float m_lifeTo;
 	private bool m_alive = true;
-	private float m_animationTime = -1;
 	private GameElement m_element;
 	private Sprite m_sprite;
 
 	public bool manualUpdate
 	{
-		get { return m_manualUpdate; }
-		set { m_manualUpdate = value; }
+		get;
+		set;
 	}
 
 	/// <summary>
 	/// Length of the animation in seconds: the end of the life time if one is set, else the time
-	/// of the last key, unless the owner sets it.
+	/// of the last key.
 	/// </summary>
 	public float animationTime
 	{
 		get
 		{
-			if (m_animationTime >= 0)
-			{
-				return m_animationTime;
-			}
 			if (m_hasLifeTime)
 			{
 				return m_lifeTo;
@@ -69,7 +63,6 @@ public class Animator : MonoBehaviour
 			}
 			return end;
 		}
-		set { m_animationTime = value; }
 	}
 
 	/// <summary>
@@ -124,7 +117,7 @@ public class Animator : MonoBehaviour
 
 	private void Update()
 	{
-		if (!m_playing || m_manualUpdate)
+		if (!m_playing || manualUpdate)
 		{
 			return;
 		}

@@ -48,21 +48,6 @@ public class AudioItem : MonoBehaviourEx
 		get { return m_playing || m_waiting; }
 	}
 
-	public float length
-	{
-		get { return m_length; }
-	}
-
-	public float time
-	{
-		get { return m_time; }
-	}
-
-	public float volume
-	{
-		get { return m_volume; }
-	}
-
 	/// <summary>
 	/// Destroys the item's object once it has finished (multi-shot sounds).
 	/// </summary>

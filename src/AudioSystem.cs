@@ -22,7 +22,6 @@ public class AudioSystem : MonoBehaviourEx
 	AudioHost m_host;
 	AudioItem m_currentMusic;
 	AudioItem m_currentInternoise;
-	bool m_muted = false;
 
 	public static AudioSystem Instance
 	{
@@ -46,11 +45,6 @@ public class AudioSystem : MonoBehaviourEx
 	public AudioItem currentInternoise
 	{
 		get { return m_currentInternoise; }
-	}
-
-	public bool muted
-	{
-		get { return m_muted; }
 	}
 
 	public override void Awake()
@@ -99,16 +93,15 @@ public class AudioSystem : MonoBehaviourEx
 			PlayRandomMusic();
 	}
 
+	/// <summary>
+	/// Nothing is heard here, so muting changes nothing.
+	/// </summary>
 	public static void Mute()
 	{
-		if (s_instance != null)
-			s_instance.m_muted = true;
 	}
 
 	public static void UnMute()
 	{
-		if (s_instance != null)
-			s_instance.m_muted = false;
 	}
 
 	public static void PlaySound(string name)

@@ -15,7 +15,7 @@ public class CheckBox : Button
 	protected override void MouseClicked()
 	{
 		base.MouseClicked();
-		if (isEnabled && !frozen)
+		if (isEnabled)
 		{
 			Value = !Value;
 			if (onChange != null)

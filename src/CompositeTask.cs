@@ -19,14 +19,11 @@ public class CompositeTask : Task
 
 	public void AddSubtask(Task task)
 	{
-		if (task == null || m_subTasks.Contains(task))
-		{
-			return;
-		}
 		m_subTasks.Add(task);
 		task.AddParent(this);
-		// Building the list only restores the state; no handler runs here.
-		SetCompleteQuietly(AllSubtasksComplete());
+		// Building the list only restores the state: no handler runs here, but a composite inside
+		// a composite tells its parents.
+		complete = AllSubtasksComplete();
 	}
 
 	internal void OnSubtaskComplete()
@@ -51,12 +48,5 @@ public class CompositeTask : Task
 			}
 		}
 		return true;
-	}
-
-	private void SetCompleteQuietly(bool value)
-	{
-		// complete = true would tell the parents; a composite inside a composite is restored the
-		// same way, so telling them is right.
-		complete = value;
 	}
 }

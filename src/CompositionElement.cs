@@ -16,23 +16,18 @@ public class CompositionElement : Sprite
 	/// </summary>
 	public static CompositionElement Create(string texturePath)
 	{
-		return Setup(new GameObject(System.IO.Path.GetFileName(texturePath)).AddComponent<CompositionElement>(), texturePath);
+		CompositionElement element = new GameObject(System.IO.Path.GetFileName(texturePath)).AddComponent<CompositionElement>();
+		element.manualUpdate = true;
+		element.omitColliderAutoCreation = true;
+		element.ignoreMouse = true;
+		element.Init(Shader.Find(DefaultShader), SubstituteHDTextures.ResourcesLoad(texturePath));
+		return element;
 	}
 
 	public static CompositionElement Create(string texturePath, Vector2 size)
 	{
 		CompositionElement element = Create(texturePath);
 		element.size = size;
-		return element;
-	}
-
-	protected static T Setup<T>(T element, string texturePath) where T : CompositionElement
-	{
-		element.animator.manualUpdate = true;
-		element.manualUpdate = true;
-		element.omitColliderAutoCreation = true;
-		element.ignoreMouse = true;
-		element.Init(Shader.Find(DefaultShader), SubstituteHDTextures.ResourcesLoad(texturePath));
 		return element;
 	}
 

@@ -24,10 +24,6 @@ public static class Delauney
 	{
 		List<DelauneyTriangle> result = new List<DelauneyTriangle>();
 		int n = points.Count;
-		if (n < 3)
-		{
-			return result;
-		}
 
 		double[] xs = new double[n + 3];
 		double[] ys = new double[n + 3];

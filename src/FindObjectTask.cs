@@ -12,11 +12,8 @@ public class FindObjectTask : Task
 	public FindObjectTask(string tag, GameObject reference) : base(tag)
 	{
 		m_reference = reference;
-		m_trigger = reference != null ? reference.GetComponent<MouseResponder>() : null;
-		if (m_trigger != null)
-		{
-			m_trigger.onMouseClick += OnTriggerClick;
-		}
+		m_trigger = reference.GetComponent<MouseResponder>();
+		m_trigger.onMouseClick += OnTriggerClick;
 	}
 
 	public GameObject reference

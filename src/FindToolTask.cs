@@ -7,7 +7,6 @@ using UnityEngine;
 public class FindToolTask : Task
 {
 	private string m_toolName;
-	private int m_piece;
 	private GameObject m_reference;
 	private GameElement m_trigger;
 
@@ -16,7 +15,6 @@ public class FindToolTask : Task
 		// "10_nail#6" is piece 6 of the tool 10_nail.
 		int sharp = tool.IndexOf('#');
 		m_toolName = sharp < 0 ? tool : tool.Substring(0, sharp);
-		m_piece = sharp < 0 ? -1 : int.Parse(tool.Substring(sharp + 1));
 		m_reference = reference;
 		m_trigger = trigger;
 	}
@@ -27,14 +25,6 @@ public class FindToolTask : Task
 	public string toolName
 	{
 		get { return m_toolName; }
-	}
-
-	/// <summary>
-	/// The piece number, -1 for a whole tool.
-	/// </summary>
-	public int piece
-	{
-		get { return m_piece; }
 	}
 
 	public GameObject reference

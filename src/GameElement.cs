@@ -19,7 +19,7 @@ public class GameElement : MouseResponder
 	private Actions.Action m_fadeAction;
 
 	/// <summary>
-	/// The GameElement this one was attached to, held weakly.
+	/// The parent element, held weakly (JournalPage sets it).
 	/// </summary>
 	public WeakReference m_parent
 	{
@@ -97,8 +97,6 @@ public class GameElement : MouseResponder
 	public void AttachTo(GameObject parent)
 	{
 		transform.parent = parent.transform;
-		GameElement element = parent.GetComponent<GameElement>();
-		m_parent = element != null ? new WeakReference(element) : null;
 	}
 
 	public void AttachTo(Component parent)
@@ -112,7 +110,6 @@ public class GameElement : MouseResponder
 	public void Detach()
 	{
 		transform.parent = null;
-		m_parent = null;
 	}
 
 	#endregion
@@ -340,7 +337,7 @@ public class GameElement : MouseResponder
 
 	public override void MouseEntered(Vector2 p)
 	{
-		if (!frozen && !m_cursorPushed && App.instance != null)
+		if (!frozen && !m_cursorPushed)
 		{
 			App.PushCursor(m_cursor);
 			m_cursorPushed = true;

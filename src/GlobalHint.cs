@@ -71,8 +71,8 @@ public static class GlobalHint
 		{
 			PortalsInfo info = new PortalsInfo();
 			info.levelName = link.Key;
-			info.zoneName = link.Value != null ? link.Value.name : string.Empty;
-			info.available = link.Value != null && link.Value.visible && !link.Value.ignoreMouse &&
+			info.zoneName = link.Value.name;
+			info.available = link.Value.visible && !link.Value.ignoreMouse &&
 				!GameState.Has(link.Key + "_disabled");
 			portals.Add(info);
 		}

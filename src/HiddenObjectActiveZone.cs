@@ -33,11 +33,9 @@ public class HiddenObjectActiveZone
 			}
 		}
 
-		if (m_triggerIn != null)
-		{
-			m_triggerIn.onMouseClick += OnTriggerIn;
-			m_tipInHolder = CreateTipHolder(m_triggerIn);
-		}
+		m_triggerIn.onMouseClick += OnTriggerIn;
+		m_tipInHolder = CreateTipHolder(m_triggerIn);
+		// Scene_25_old_ship_ho's chest has no triggerOut.
 		if (m_triggerOut != null)
 		{
 			m_triggerOut.onMouseClick += OnTriggerOut;
@@ -67,10 +65,7 @@ public class HiddenObjectActiveZone
 	public void Activate()
 	{
 		m_activated = true;
-		if (m_tipInHolder != null)
-		{
-			m_tipInHolder.Hide();
-		}
+		m_tipInHolder.Hide();
 	}
 
 	public void Open()
@@ -96,11 +91,7 @@ public class HiddenObjectActiveZone
 	/// </summary>
 	public void RemoveObjFromList(Task task)
 	{
-		FindObjectTask findTask = task as FindObjectTask;
-		if (findTask == null)
-		{
-			return;
-		}
+		FindObjectTask findTask = (FindObjectTask)task;
 		m_objects.RemoveAll(s => s == null || s.gameObject == findTask.reference);
 		m_inversedObjects.RemoveAll(s => s == null || s.gameObject == findTask.reference);
 	}

@@ -38,10 +38,7 @@ public static class MediaPackLoader
 		frameRateNum = 30;
 		frameRateDen = 1;
 		framesCount = 0;
-		lock (s_videos)
-		{
-			duration = s_videos[id].end;
-		}
+		duration = 0;
 	}
 
 	public static void SetVideoTexture(int id, IntPtr texture)

@@ -29,11 +29,7 @@ public class MessageDialog : Screen
 	public override void Awake()
 	{
 		base.Awake();
-
-		if (s_requests.Count > 0)
-		{
-			m_request = s_requests.Dequeue();
-		}
+		m_request = s_requests.Dequeue();
 	}
 
 	public override void Start()
@@ -43,10 +39,10 @@ public class MessageDialog : Screen
 		z = below != null ? Mathf.Min(-7000f, below.z - 100f) : -7000f;
 		base.Start();
 
-		m_text.text = m_request != null ? m_request.message : string.Empty;
+		m_text.text = m_request.message;
 		m_zone.onMouseClick += Close;
 
-		if (m_request != null && m_request.autoCloseTime > 0)
+		if (m_request.autoCloseTime > 0)
 		{
 			AddTimer(m_request.autoCloseTime, timer => Close(null));
 		}
@@ -65,7 +61,7 @@ public class MessageDialog : Screen
 			m_screenStack.Pop(this);
 		}
 
-		if (m_request != null && m_request.onClose != null)
+		if (m_request.onClose != null)
 		{
 			m_request.onClose(this);
 		}

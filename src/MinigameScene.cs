@@ -28,10 +28,7 @@ public class MinigameScene : Scene
 	public override void Start()
 	{
 		base.Start();
-		if (Profiles.current != null)
-		{
-			Profiles.current.lastLevel = name;
-		}
+		Profiles.current.lastLevel = name;
 		GenericPanel<HiddenObjectPanel>.Hide();
 		GenericPanel<InventoryPanel>.Hide();
 		GenericPanel<MinigamePanel>.Show();

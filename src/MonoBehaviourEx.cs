@@ -81,7 +81,7 @@ public class MonoBehaviourEx : MonoBehaviour
 	/// <summary>
 	/// Told to every component under a screen that is being left, before the screen goes.
 	/// </summary>
-	public virtual void WillDestroy()
+	public void WillDestroy()
 	{
 	}
 
@@ -99,12 +99,12 @@ public class MonoBehaviourEx : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Adds a Timer component to this object that calls callback once after time seconds.
+	/// Adds a Timer component to this object that calls callback once after time seconds. Callers
+	/// that pass userData pass null; nothing reads it.
 	/// </summary>
 	public Timer AddTimer(float time, System.Action<Timer> callback, object userData = null)
 	{
 		Timer timer = gameObject.AddComponent<Timer>();
-		timer.userData = userData;
 		timer.Init(time, callback);
 		return timer;
 	}

@@ -51,7 +51,7 @@ public class MouseResponder : MonoBehaviourEx
 	/// <summary>
 	/// Asked for each ray hit on this responder's collider; false lets the ray pass through.
 	/// </summary>
-	public virtual bool HitTest(RaycastHit hit)
+	public bool HitTest(RaycastHit hit)
 	{
 		return true;
 	}
@@ -132,11 +132,11 @@ public class MouseResponder : MonoBehaviourEx
 	/// <summary>
 	/// Start of a two-finger pinch over this responder (touch screens only).
 	/// </summary>
-	public virtual void BegamZoom()
+	public void BegamZoom()
 	{
 	}
 
-	public virtual void Zoom(float factor)
+	public void Zoom(float factor)
 	{
 	}
 }

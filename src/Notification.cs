@@ -1,19 +1,11 @@
 /// <summary>
-/// What NotificationCenter hands to an observer: the notification's name, who posted it and the
-/// optional data that came with it.
+/// What NotificationCenter hands to an observer: who posted the notification.
 /// </summary>
 public class Notification
 {
-	public Notification(string name, object sender, object data)
+	public Notification(object sender)
 	{
-		m_name = name;
 		m_sender = sender;
-		m_data = data;
-	}
-
-	public string name
-	{
-		get { return m_name; }
 	}
 
 	public object sender
@@ -21,12 +13,5 @@ public class Notification
 		get { return m_sender; }
 	}
 
-	public object data
-	{
-		get { return m_data; }
-	}
-
-	string m_name;
 	object m_sender;
-	object m_data;
 }

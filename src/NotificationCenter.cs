@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 /// <summary>
 /// Observers registered by notification name. Post calls every observer of that name, in the
-/// order they were added, with a Notification holding the name, the sender and the data.
+/// order they were added, with a Notification holding the sender.
 /// </summary>
 public static class NotificationCenter
 {
@@ -17,15 +17,11 @@ public static class NotificationCenter
 		observers.Add(observer);
 	}
 
-	public static void Post(string name, object sender)
-	{
-		Post(name, sender, null);
-	}
-
 	/// <summary>
 	/// Observers added or removed by an observer while the post runs take effect from the next post.
+	/// Some posters pass data too; no observer reads it.
 	/// </summary>
-	public static void Post(string name, object sender, object data)
+	public static void Post(string name, object sender, object data = null)
 	{
 		List<System.Action<Notification>> observers;
 		if (!s_observers.TryGetValue(name, out observers))
@@ -33,7 +29,7 @@ public static class NotificationCenter
 			return;
 		}
 
-		Notification notification = new Notification(name, sender, data);
+		Notification notification = new Notification(sender);
 		foreach (System.Action<Notification> observer in observers.ToArray())
 		{
 			observer(notification);

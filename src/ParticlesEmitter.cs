@@ -7,19 +7,17 @@ using UnityEngine;
 /// </summary>
 public class ParticlesEmitter : MonoBehaviour
 {
-	private Shader m_shader;
-
 	public Shader Shader
 	{
-		get { return m_shader; }
-		set { m_shader = value; }
+		get;
+		set;
 	}
 
 	public void UpdateMaterial()
 	{
 		foreach (Renderer renderer in GetComponentsInChildren<Renderer>())
 		{
-			renderer.material.shader = m_shader;
+			renderer.material.shader = Shader;
 		}
 	}
 }

@@ -40,9 +40,4 @@ public struct Point
 	{
 		return x * 397 ^ y;
 	}
-
-	public override string ToString()
-	{
-		return "(" + x + ", " + y + ")";
-	}
 }

@@ -7,11 +7,9 @@ using UnityEngine;
 /// </summary>
 public class RayCaster : MonoBehaviour
 {
-	private Camera m_camera;
-
 	public new Camera camera
 	{
-		get { return m_camera; }
-		set { m_camera = value; }
+		get;
+		set;
 	}
 }

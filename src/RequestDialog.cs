@@ -34,13 +34,10 @@ public class RequestDialog<T> : Screen
 	{
 		base.Awake();
 
-		if (s_requests.Count > 0)
-		{
-			Request request = s_requests.Dequeue();
-			m_onClose = request.onClose;
-			m_text = request.text;
-			m_required = request.required;
-		}
+		Request request = s_requests.Dequeue();
+		m_onClose = request.onClose;
+		m_text = request.text;
+		m_required = request.required;
 	}
 
 	public override void Start()
@@ -64,10 +61,7 @@ public class RequestDialog<T> : Screen
 			m_screenStack.Pop(this);
 		}
 
-		if (m_onClose != null)
-		{
-			m_onClose(this);
-		}
+		m_onClose(this);
 	}
 
 	class Request

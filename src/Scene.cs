@@ -48,7 +48,6 @@ public class Scene : Screen
 	protected List<string> m_hintIgnoredTasks = new List<string>();
 
 	private Dictionary<string, List<Task>> m_activeTasks = new Dictionary<string, List<Task>>();
-	private HashSet<GameElement> m_taskZones = new HashSet<GameElement>();
 	private Dictionary<string, ActiveZone> m_portals = new Dictionary<string, ActiveZone>();
 	private Dictionary<string, GameElement> m_zoomLinks = new Dictionary<string, GameElement>();
 	private CompositeTask m_globalTask;
@@ -90,7 +89,7 @@ public class Scene : Screen
 		base.Start();
 
 		ZoomScene zoom = this as ZoomScene;
-		if (zoom != null && parent != null && parent != this)
+		if (zoom != null && parent != null)
 		{
 			zoom.onClose += parent.OnZoomClose;
 		}
@@ -140,7 +139,7 @@ public class Scene : Screen
 	public virtual void OnZoomClose(ZoomScene zoom)
 	{
 		GameElement zone;
-		if (m_zoomLinks.TryGetValue(zoom.name, out zone) && zone != null && GameState.Has(zoom.name + "_disabled"))
+		if (m_zoomLinks.TryGetValue(zoom.name, out zone) && GameState.Has(zoom.name + "_disabled"))
 		{
 			zone.Hide();
 		}
@@ -179,7 +178,7 @@ public class Scene : Screen
 		{
 			foreach (KeyValuePair<string, GameElement> link in m_zoomLinks)
 			{
-				if (link.Value == null || !link.Value.visible || link.Value.ignoreMouse || GameState.Has(link.Key + "_disabled"))
+				if (!link.Value.visible || link.Value.ignoreMouse || GameState.Has(link.Key + "_disabled"))
 				{
 					continue;
 				}
@@ -209,16 +208,11 @@ public class Scene : Screen
 		get { return m_portals; }
 	}
 
-	public void CreateLevelLink(GameElement zone, string levelName)
-	{
-		CreateLevelLink(zone, levelName, null);
-	}
-
 	/// <summary>
 	/// Clicking the zone replaces this location with the level (App.LoadLevel clears the screen
 	/// stack and loads it). Without a cursor the zone keeps the one it has.
 	/// </summary>
-	public void CreateLevelLink(GameElement zone, string levelName, Cursor.Type? cursor)
+	public void CreateLevelLink(GameElement zone, string levelName, Cursor.Type? cursor = null)
 	{
 		if (cursor != null)
 		{
@@ -233,8 +227,8 @@ public class Scene : Screen
 
 	/// <summary>
 	/// Clicking the zone opens the close-up over this scene (App.LoadScreen freezes this scene and
-	/// loads the close-up, which pushes itself on start). A close-up that disabled itself no longer
-	/// opens and its zone is hidden.
+	/// loads the close-up, which pushes itself on start). The zone of a close-up that disabled itself
+	/// is hidden (here, or by OnZoomClose).
 	/// </summary>
 	public void CreateZoomLink(GameElement zone, string zoomName)
 	{
@@ -247,10 +241,7 @@ public class Scene : Screen
 		}
 		zone.onMouseClick += delegate(MouseResponder r)
 		{
-			if (!GameState.Has(zoomName + "_disabled"))
-			{
-				App.LoadScreen(zoomName);
-			}
+			App.LoadScreen(zoomName);
 		};
 	}
 
@@ -272,12 +263,7 @@ public class Scene : Screen
 		CreateLevelLink(zone, hoName, Cursor.Type.Zoom);
 	}
 
-	public void CreateMGLink(GameElement zone, string mgName)
-	{
-		CreateMGLink(zone, mgName, null);
-	}
-
-	public void CreateMGLink(GameElement zone, string mgName, Cursor.Type? cursor)
+	public void CreateMGLink(GameElement zone, string mgName, Cursor.Type? cursor = null)
 	{
 		CreateLevelLink(zone, mgName, cursor != null ? cursor : Cursor.Type.Zoom);
 	}
@@ -295,21 +281,12 @@ public class Scene : Screen
 
 	#region Tips
 
-	public void ShowTip(string tip)
-	{
-		ShowTip(tip, false);
-	}
-
 	/// <summary>
 	/// Shows the text of the tip key (table "tips") in the tip panel; withSound also plays the tip
 	/// sound.
 	/// </summary>
-	public void ShowTip(string tip, bool withSound)
+	public void ShowTip(string tip, bool withSound = false)
 	{
-		if (string.IsNullOrEmpty(tip))
-		{
-			return;
-		}
 		IngamePanel.ShowTip(Localization.GetString(tip, "tips"));
 		if (withSound)
 		{
@@ -323,10 +300,6 @@ public class Scene : Screen
 	/// </summary>
 	public void ShowTipOnClick(GameElement zone, params string[] tips)
 	{
-		if (zone == null)
-		{
-			return;
-		}
 		ShowTipInfo info = new ShowTipInfo(tips);
 		zone.onMouseClick += delegate(MouseResponder r)
 		{
@@ -373,15 +346,7 @@ public class Scene : Screen
 		if (task.complete)
 		{
 			// Taken on an earlier visit.
-			GameElement picture = layer != null ? layer.GetComponent<GameElement>() : null;
-			if (picture != null)
-			{
-				picture.Hide();
-			}
-			else if (layer != null)
-			{
-				layer.SetActive(false);
-			}
+			layer.GetComponent<GameElement>().Hide();
 			zone.Hide();
 		}
 		task.onComplete = onComplete;
@@ -422,10 +387,7 @@ public class Scene : Screen
 	{
 		zone.onMouseClick += delegate(MouseResponder r)
 		{
-			if (callback != null)
-			{
-				callback();
-			}
+			callback();
 		};
 	}
 
@@ -458,8 +420,9 @@ public class Scene : Screen
 	}
 
 	/// <summary>
-	/// The zone gets the task dispatcher once (again after scene code dropped the zone's tasks and
-	/// handlers); a task made again under the same name replaces the old one.
+	/// The zone gets the task dispatcher with its first task (again after scene code dropped the
+	/// zone's tasks and handlers, as RevertTask does); a task made again under the same name
+	/// replaces the old one.
 	/// </summary>
 	private void AddTask(GameElement zone, Task task)
 	{
@@ -468,11 +431,6 @@ public class Scene : Screen
 		{
 			tasks = new List<Task>();
 			m_activeTasks.Add(zone.name, tasks);
-			zone.onMouseClick += OnTaskZoneClick;
-			m_taskZones.Add(zone);
-		}
-		else if (m_taskZones.Add(zone))
-		{
 			zone.onMouseClick += OnTaskZoneClick;
 		}
 		tasks.RemoveAll(t => t.name == task.name);
@@ -486,13 +444,11 @@ public class Scene : Screen
 		{
 			return;
 		}
-		List<Task> zoneTasks = tasks.FindAll(t => TriggerOf(t) == zone);
-
 		Tool tool = GenericPanel<InventoryPanel>.instance != null ? GenericPanel<InventoryPanel>.instance.activeTool : null;
 		if (tool != null)
 		{
 			ApplyToolTask waiting = null;
-			foreach (Task task in zoneTasks)
+			foreach (Task task in tasks)
 			{
 				ApplyToolTask applyTask = task as ApplyToolTask;
 				if (applyTask == null || applyTask.complete)
@@ -516,7 +472,7 @@ public class Scene : Screen
 			}
 		}
 
-		foreach (Task task in zoneTasks)
+		foreach (Task task in tasks)
 		{
 			if (task.complete)
 			{
@@ -565,7 +521,8 @@ public class Scene : Screen
 		}
 		tool.state = InvToolState.Broken;
 		InventoryPanel panel = GenericPanel<InventoryPanel>.instance;
-		if (panel != null && panel.activeTool == tool)
+		// The task's handler may have put the tool down already.
+		if (panel.activeTool == tool)
 		{
 			panel.DropActiveTool(false, true);
 		}
@@ -578,35 +535,20 @@ public class Scene : Screen
 	private void FindTool(FindToolTask task)
 	{
 		Tool tool = Tools.Have(task.toolName) ? Tools.Get(task.toolName) : Tools.Add(task.toolName);
-		if (tool != null)
+		if (tool.pieces > 1)
 		{
-			if (tool.pieces > 1)
-			{
-				tool.piecesFound += 1;
-			}
-			tool.flying = true;
+			tool.piecesFound += 1;
 		}
+		tool.flying = true;
 
 		task.Complete();
 
-		System.Action<ToolFoundScreen> landed = delegate(ToolFoundScreen screen)
+		// The layer flies to the inventory and the zone hides.
+		ToolFoundScreen.Show(task, delegate(ToolFoundScreen screen)
 		{
-			if (tool != null)
-			{
-				tool.flying = false;
-			}
+			tool.flying = false;
 			InventoryPanel.Reload(true);
-		};
-		GameElement picture = task.reference != null ? task.reference.GetComponent<GameElement>() : null;
-		if (picture != null)
-		{
-			ToolFoundScreen.Show(task, landed);
-		}
-		else
-		{
-			task.trigger.Hide();
-			landed(null);
-		}
+		});
 	}
 
 	#endregion
@@ -660,10 +602,6 @@ public class Scene : Screen
 			return null;
 		}
 		GameElement target = candidates.Count == 1 ? candidates[0] : Randomizer.Select(candidates, zone => zone.name != lastHintedName);
-		if (target == null)
-		{
-			target = candidates[0];
-		}
 		lastHintedName = target.name;
 		if (candidates == applyZones)
 		{
@@ -703,7 +641,7 @@ public class Scene : Screen
 		{
 			foreach (ActiveZone portal in m_portals.Values)
 			{
-				if (portal != null && portal.name == portalZone)
+				if (portal.name == portalZone)
 				{
 					GameState.Set("is_transition_hinted", true);
 					GameState.Set("is_portal_hinted", portal.name);
@@ -773,8 +711,7 @@ public class Scene : Screen
 	/// </summary>
 	protected void ShowPostCard(string chapter, Action onClose)
 	{
-		Object prefab = Resources.Load("diary/" + chapter + "_1");
-		GameObject go = prefab is GameObject ? (GameObject)Object.Instantiate(prefab) : new GameObject(chapter);
+		GameObject go = (GameObject)Object.Instantiate(Resources.Load("diary/" + chapter + "_1"));
 		go.name = chapter;
 		GameElement card = go.GetComponent<GameElement>();
 		if (card == null)
@@ -806,7 +743,8 @@ public class Scene : Screen
 	}
 
 	/// <summary>
-	/// Closes the postcard on show, if any, calling its onClose; then calls onClosed.
+	/// Closes the postcard on show, if any, calling its onClose. onClosed is the caller's follow-up;
+	/// the only caller (IngamePanel, before a hint) has none and passes null.
 	/// </summary>
 	public void ClosePostCard(Action onClosed)
 	{
@@ -823,32 +761,16 @@ public class Scene : Screen
 				onClose();
 			}
 		}
-		if (onClosed != null)
-		{
-			onClosed();
-		}
-	}
-
-	protected void FlyToDiary(GameElement page, string chapter)
-	{
-		FlyToDiary(page, chapter, null);
 	}
 
 	/// <summary>
 	/// The chapter goes into the diary (Journal.FindChapter) and the page flies to the diary button.
 	/// </summary>
-	protected void FlyToDiary(GameElement page, string chapter, Action onFinish)
+	protected void FlyToDiary(GameElement page, string chapter, Action onFinish = null)
 	{
-		if (Profiles.current != null)
-		{
-			Profiles.current.journal.FindChapter(chapter);
-		}
-		Vector3 target = new Vector3(App.ScreenWidth - 100, 100, -5750);
-		if (IngamePanel.instance != null && IngamePanel.instance.diaryZone != null)
-		{
-			target = IngamePanel.instance.diaryZone.transform.position;
-			target.z = -5750;
-		}
+		Profiles.current.journal.FindChapter(chapter);
+		Vector3 target = IngamePanel.instance.diaryZone.transform.position;
+		target.z = -5750;
 		ToolFoundScreen.FlyToPanel(page, c_flyToDiaryTime, target, delegate(ToolFoundScreen screen)
 		{
 			if (onFinish != null)
@@ -877,21 +799,12 @@ public class Scene : Screen
 	/// </summary>
 	protected void PlayRandomAnimation(float minDelay, float maxDelay, params CompositionSequence[] anims)
 	{
-		if (anims == null || anims.Length == 0)
-		{
-			return;
-		}
 		AddTimer(Randomizer.Float(minDelay, maxDelay), delegate(Timer timer)
 		{
 			CompositionSequence anim = anims[Randomizer.Int(0, anims.Length - 1)];
-			float length = 0;
-			if (anim != null)
-			{
-				anim.Rewind(false);
-				anim.ShowAndPlay();
-				length = anim.duration;
-			}
-			AddTimer(length, delegate(Timer t) { PlayRandomAnimation(minDelay, maxDelay, anims); });
+			anim.Rewind(false);
+			anim.ShowAndPlay();
+			AddTimer(anim.duration, delegate(Timer t) { PlayRandomAnimation(minDelay, maxDelay, anims); });
 		});
 	}
 
@@ -900,12 +813,7 @@ public class Scene : Screen
 	/// </summary>
 	protected void AddAttractionStar(GameElement target)
 	{
-		if (target == null)
-		{
-			return;
-		}
-		Object prefab = Resources.Load("particles/attraction_star");
-		GameObject go = prefab is GameObject ? (GameObject)Object.Instantiate(prefab) : new GameObject("attraction_star");
+		GameObject go = (GameObject)Object.Instantiate(Resources.Load("particles/attraction_star"));
 		go.transform.parent = target.transform;
 		go.transform.localPosition = new Vector3(0, 0, -1);
 		Sparkle sparkle = go.GetComponent<Sparkle>();

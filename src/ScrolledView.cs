@@ -8,48 +8,43 @@ using UnityEngine;
 /// </summary>
 public class ScrolledView : MonoBehaviour
 {
-	private float m_leftFrontier;
-	private float m_rightFrontier;
-	private float m_upFrontier;
-	private float m_downFrontier;
-	private bool m_sleeping;
-
 	public float leftFrontier
 	{
-		get { return m_leftFrontier; }
-		set { m_leftFrontier = value; }
+		get;
+		set;
 	}
 
 	public float rightFrontier
 	{
-		get { return m_rightFrontier; }
-		set { m_rightFrontier = value; }
+		get;
+		set;
 	}
 
 	public float upFrontier
 	{
-		get { return m_upFrontier; }
-		set { m_upFrontier = value; }
+		get;
+		set;
 	}
 
 	public float downFrontier
 	{
-		get { return m_downFrontier; }
-		set { m_downFrontier = value; }
+		get;
+		set;
 	}
 
 	public bool isSleeping
 	{
-		get { return m_sleeping; }
+		get;
+		private set;
 	}
 
 	public void Sleep()
 	{
-		m_sleeping = true;
+		isSleeping = true;
 	}
 
 	public void WakeUp()
 	{
-		m_sleeping = false;
+		isSleeping = false;
 	}
 }

@@ -9,15 +9,11 @@ public class ShowTipInfo
 
 	public ShowTipInfo(string[] tips)
 	{
-		m_tips = tips ?? new string[0];
+		m_tips = tips;
 	}
 
 	public string GetNext()
 	{
-		if (m_tips.Length == 0)
-		{
-			return string.Empty;
-		}
 		string tip = m_tips[m_next];
 		m_next = (m_next + 1) % m_tips.Length;
 		return tip;

@@ -164,11 +164,8 @@ public class Sprite : SpriteBase
 	/// </summary>
 	public void loadWebPTexture()
 	{
-		if (!string.IsNullOrEmpty(webpTexturePath))
-		{
-			texture = WebPTexturesCache.GetTextureEx(webpTexturePath);
-			FitToFrame();
-		}
+		texture = WebPTexturesCache.GetTextureEx(webpTexturePath);
+		FitToFrame();
 	}
 
 	/// <summary>

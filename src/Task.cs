@@ -58,23 +58,13 @@ public class Task
 			System.Delegate[] newList = value != null ? value.GetInvocationList() : new System.Delegate[0];
 			// += appends to the old list; only the appended handlers are new. Anything else is a
 			// replacement, whose handlers are all new.
-			int firstAdded = 0;
-			if (newList.Length >= oldList.Length)
+			int firstAdded = newList.Length >= oldList.Length ? oldList.Length : 0;
+			for (int i = 0; i < firstAdded; i++)
 			{
-				bool appended = true;
-				for (int i = 0; i < oldList.Length; i++)
+				if (!newList[i].Equals(oldList[i]))
 				{
-					if (!newList[i].Equals(oldList[i]))
-					{
-						appended = false;
-						break;
-					}
+					firstAdded = 0;
 				}
-				firstAdded = appended ? oldList.Length : 0;
-			}
-			else
-			{
-				firstAdded = newList.Length;
 			}
 
 			m_onComplete = value;
@@ -112,10 +102,7 @@ public class Task
 
 	internal void AddParent(CompositeTask parent)
 	{
-		if (!m_parents.Contains(parent))
-		{
-			m_parents.Add(parent);
-		}
+		m_parents.Add(parent);
 	}
 
 	private void NotifyParents()

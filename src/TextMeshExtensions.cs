@@ -136,11 +136,7 @@ public static class TextMeshExtensions
 
 	private static void FadeOldWay(TextMesh tm, Color color, float time)
 	{
-		Actions.ActionManager actionManager = tm.GetComponent<Actions.ActionManager>();
-		if (actionManager == null)
-		{
-			actionManager = tm.gameObject.AddComponent<Actions.ActionManager>();
-		}
+		Actions.ActionManager actionManager = tm.GetActionManager();
 		// A fade still running would fight the new one.
 		actionManager.RemoveAllActionByType<Actions.TintTo>();
 		actionManager.RunAction(Actions.TintTo.Create(time, color));

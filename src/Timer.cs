@@ -10,8 +10,6 @@ public class Timer : MonoBehaviourEx
 	private bool m_repeat;
 	private System.Action<Timer> m_callback;
 
-	public object userData;
-
 	/// <summary>
 	/// Seconds left before the callback; setting it restarts the wait.
 	/// </summary>

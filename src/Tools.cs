@@ -23,15 +23,11 @@ public static class Tools
 
 	/// <summary>
 	/// Puts the registered tool in the player's inventory (alive, no piece found yet for a tool of
-	/// several pieces). Null for an unknown name.
+	/// several pieces).
 	/// </summary>
 	public static Tool Add(string name)
 	{
-		Tool tool;
-		if (!s_registered.TryGetValue(name, out tool))
-		{
-			return null;
-		}
+		Tool tool = s_registered[name];
 		List<string> owned = Owned();
 		if (!owned.Contains(name))
 		{
@@ -49,16 +45,9 @@ public static class Tools
 	public static void Remove(string name)
 	{
 		List<string> owned = Owned();
-		if (owned.Remove(name))
-		{
-			SetOwned(owned);
-		}
-		Tool tool;
-		if (s_registered.TryGetValue(name, out tool))
-		{
-			tool.ForgetState();
-			tool.flying = false;
-		}
+		owned.Remove(name);
+		SetOwned(owned);
+		s_registered[name].ForgetState();
 	}
 
 	/// <summary>
@@ -66,12 +55,7 @@ public static class Tools
 	/// </summary>
 	public static Tool Get(string name)
 	{
-		Tool tool;
-		if (Have(name) && s_registered.TryGetValue(name, out tool))
-		{
-			return tool;
-		}
-		return null;
+		return Have(name) ? s_registered[name] : null;
 	}
 
 	public static bool Have(string name)
@@ -84,8 +68,8 @@ public static class Tools
 		List<Tool> alive = new List<Tool>();
 		foreach (string name in Owned())
 		{
-			Tool tool;
-			if (s_registered.TryGetValue(name, out tool) && tool.state != 0)
+			Tool tool = s_registered[name];
+			if (tool.state != 0)
 			{
 				alive.Add(tool);
 			}

@@ -7,12 +7,10 @@ using UnityEngine;
 /// </summary>
 public static class TouchScreenHint
 {
-	private static float s_minLowBound;
-
 	public static float minLowBound
 	{
-		get { return s_minLowBound; }
-		set { s_minLowBound = value; }
+		get;
+		set;
 	}
 
 	/// <summary>
@@ -40,7 +38,7 @@ public static class TouchScreenHint
 			return;
 		}
 		Vector3 position = zone.transform.position;
-		position.y = Mathf.Max(position.y, s_minLowBound);
+		position.y = Mathf.Max(position.y, minLowBound);
 		position.z -= 1;
 		Sprite sprite = CopyCursor(App.cursors[zone.cursor], position, zone.transform);
 		sprite.ignoreMouse = true;

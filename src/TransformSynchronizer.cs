@@ -7,30 +7,27 @@ using UnityEngine;
 /// </summary>
 public class TransformSynchronizer : MonoBehaviour
 {
-	private GameObject m_parent;
-	private bool m_syncPosition2D;
-
 	public GameObject Parent
 	{
-		get { return m_parent; }
-		set { m_parent = value; }
+		get;
+		set;
 	}
 
 	public bool SyncPosition2D
 	{
-		get { return m_syncPosition2D; }
-		set { m_syncPosition2D = value; }
+		get;
+		set;
 	}
 
 	private void LateUpdate()
 	{
-		if (!m_syncPosition2D || m_parent == null)
+		if (!SyncPosition2D || Parent == null)
 		{
 			return;
 		}
 		Vector3 position = transform.position;
-		position.x = m_parent.transform.position.x;
-		position.y = m_parent.transform.position.y;
+		position.x = Parent.transform.position.x;
+		position.y = Parent.transform.position.y;
 		transform.position = position;
 	}
 }

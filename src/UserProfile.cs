@@ -54,7 +54,7 @@ public class UserProfile
 	public string lastLevel
 	{
 		get { return m_lastLevel; }
-		set { m_lastLevel = value ?? string.Empty; }
+		set { m_lastLevel = value; }
 	}
 
 	public Options options

@@ -10,8 +10,6 @@ public static class XMLTools
 	/// </summary>
 	public static string GetAttributeString(XmlNode node, string attribute)
 	{
-		if (node == null || node.Attributes == null)
-			return string.Empty;
 		XmlAttribute attr = node.Attributes[attribute];
 		return attr != null ? attr.Value : string.Empty;
 	}

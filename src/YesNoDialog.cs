@@ -19,7 +19,7 @@ public class YesNoDialog : RequestDialog<bool>
 	{
 		base.Start();
 
-		m_question.text = m_text ?? string.Empty;
+		m_question.text = m_text;
 		m_yes.onMouseClick += Answer;
 		m_no.onMouseClick += Answer;
 	}

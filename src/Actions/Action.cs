@@ -6,17 +6,11 @@ namespace Actions
 	/// Base of every action: a piece of timed behaviour that an ActionManager runs on a GameObject.
 	/// The manager calls StartWithTarget once, then Step every frame until isDone. Step returns
 	/// the part of the frame time the action did not need, so a Sequence can hand it on to the next
-	/// action. An action instance runs on one target at a time; Clone gives a fresh copy to run
-	/// elsewhere.
+	/// action.
 	/// </summary>
 	public abstract class Action
 	{
 		protected GameObject m_target;
-
-		public GameObject target
-		{
-			get { return m_target; }
-		}
 
 		/// <summary>
 		/// Length in seconds; 0 for instant actions, infinity for endless ones.
@@ -38,7 +32,5 @@ namespace Actions
 		/// it runs).
 		/// </summary>
 		public abstract float Step(float dt);
-
-		public abstract Action Clone();
 	}
 }

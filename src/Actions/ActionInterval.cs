@@ -5,7 +5,8 @@ namespace Actions
 	/// <summary>
 	/// An action that lasts a given time. Each Step turns the elapsed time into a progress value
 	/// from 0 to 1 and hands it to Update, which sets the target's property for that point.
-	/// EaseOut calls Update directly with a reshaped progress.
+	/// EaseOut calls Update directly with a reshaped progress. Sequence, Spawn and Repeat step
+	/// their inner actions instead and have no Update of their own.
 	/// </summary>
 	public abstract class ActionInterval : SingleAction
 	{
@@ -38,6 +39,8 @@ namespace Actions
 		/// <summary>
 		/// Applies the state at progress t (0 = start, 1 = end).
 		/// </summary>
-		public abstract void Update(float t);
+		public virtual void Update(float t)
+		{
+		}
 	}
 }

@@ -38,10 +38,5 @@ namespace Actions
 			m_target.transform.position = m_from * (u * u * u) + m_control1 * (3 * u * u * t)
 				+ m_control2 * (3 * u * t * t) + m_to * (t * t * t);
 		}
-
-		public override Action Clone()
-		{
-			return new BezierTo(m_duration, m_to, m_control1, m_control2);
-		}
 	}
 }

@@ -25,12 +25,6 @@ namespace Actions
 			get { return m_done; }
 		}
 
-		public override void StartWithTarget(GameObject target)
-		{
-			base.StartWithTarget(target);
-			m_done = false;
-		}
-
 		public override float Step(float dt)
 		{
 			if (!m_done)
@@ -39,11 +33,6 @@ namespace Actions
 				m_func();
 			}
 			return dt;
-		}
-
-		public override Action Clone()
-		{
-			return new CallFunc(m_func);
 		}
 	}
 }

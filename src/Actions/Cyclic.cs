@@ -14,10 +14,5 @@ namespace Actions
 		{
 			return new Cyclic(action);
 		}
-
-		public override Action Clone()
-		{
-			return new Cyclic(m_action.Clone());
-		}
 	}
 }

@@ -33,10 +33,5 @@ namespace Actions
 		{
 			m_action.Update((float)System.Math.Pow(t, 1 / m_rate));
 		}
-
-		public override Action Clone()
-		{
-			return new EaseOut((ActionInterval)m_action.Clone(), m_rate);
-		}
 	}
 }

@@ -14,10 +14,5 @@ namespace Actions
 		{
 			return new FadeIn(duration);
 		}
-
-		public override Action Clone()
-		{
-			return new FadeIn(m_duration);
-		}
 	}
 }

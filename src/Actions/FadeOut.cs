@@ -14,10 +14,5 @@ namespace Actions
 		{
 			return new FadeOut(duration);
 		}
-
-		public override Action Clone()
-		{
-			return new FadeOut(m_duration);
-		}
 	}
 }

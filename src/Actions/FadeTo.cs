@@ -55,10 +55,5 @@ namespace Actions
 				renderer.material.color = color;
 			}
 		}
-
-		public override Action Clone()
-		{
-			return new FadeTo(m_duration, m_to);
-		}
 	}
 }

@@ -35,7 +35,10 @@ namespace Actions
 			m_target.renderer.material.SetFloat(c_property, m_from + (m_to - m_from) * t);
 		}
 
-		public override Action Clone()
+		/// <summary>
+		/// A fresh copy to run on another target.
+		/// </summary>
+		public IlluminateTo Clone()
 		{
 			return new IlluminateTo(m_duration, m_to);
 		}

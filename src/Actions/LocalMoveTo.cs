@@ -32,10 +32,5 @@ namespace Actions
 		{
 			m_target.transform.localPosition = m_from + (m_to - m_from) * t;
 		}
-
-		public override Action Clone()
-		{
-			return new LocalMoveTo(m_duration, m_to);
-		}
 	}
 }

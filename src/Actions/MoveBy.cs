@@ -31,10 +31,5 @@ namespace Actions
 		{
 			m_target.transform.localPosition = m_from + m_delta * t;
 		}
-
-		public override Action Clone()
-		{
-			return new MoveBy(m_duration, m_delta);
-		}
 	}
 }

@@ -31,10 +31,5 @@ namespace Actions
 		{
 			m_target.transform.position = m_from + (m_to - m_from) * t;
 		}
-
-		public override Action Clone()
-		{
-			return new MoveTo(m_duration, m_to);
-		}
 	}
 }

@@ -14,14 +14,5 @@ namespace Actions
 		{
 			return new Nop(duration);
 		}
-
-		public override void Update(float t)
-		{
-		}
-
-		public override Action Clone()
-		{
-			return new Nop(m_duration);
-		}
 	}
 }

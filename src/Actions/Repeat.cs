@@ -8,8 +8,8 @@ namespace Actions
 	/// </summary>
 	public class Repeat : ActionInterval
 	{
-		protected Action m_action;
-		protected int m_times;
+		private Action m_action;
+		private int m_times;
 		private int m_count;
 
 		protected Repeat(Action action, int times)
@@ -38,8 +38,7 @@ namespace Actions
 
 		public override float Step(float dt)
 		{
-			m_elapsed += dt;
-			while (!isDone)
+			while (true)
 			{
 				dt = m_action.Step(dt);
 				if (!m_action.isDone)
@@ -52,27 +51,7 @@ namespace Actions
 					return dt;
 				}
 				m_action.StartWithTarget(m_target);
-				// An instant action restarts once per frame, not in an endless loop.
-				if (dt <= 0 || m_action.duration <= 0)
-				{
-					return 0;
-				}
 			}
-			return dt;
-		}
-
-		public override void Update(float t)
-		{
-			float dt = t * m_duration - m_elapsed;
-			if (dt > 0)
-			{
-				Step(dt);
-			}
-		}
-
-		public override Action Clone()
-		{
-			return new Repeat(m_action.Clone(), m_times);
 		}
 	}
 }

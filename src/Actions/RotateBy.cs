@@ -34,10 +34,5 @@ namespace Actions
 			angles.z = m_from + m_angle * t;
 			m_target.transform.localEulerAngles = angles;
 		}
-
-		public override Action Clone()
-		{
-			return new RotateBy(m_duration, m_angle);
-		}
 	}
 }

@@ -36,10 +36,5 @@ namespace Actions
 			angles.z = m_from + m_delta * t;
 			m_target.transform.eulerAngles = angles;
 		}
-
-		public override Action Clone()
-		{
-			return new RotateTo(m_duration, m_to);
-		}
 	}
 }

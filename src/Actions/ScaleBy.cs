@@ -38,10 +38,5 @@ namespace Actions
 			float factor = 1 + (m_factor - 1) * t;
 			m_target.transform.localScale = new Vector3(m_from.x * factor, m_from.y * factor, m_from.z);
 		}
-
-		public override Action Clone()
-		{
-			return new ScaleBy(m_duration, m_factor);
-		}
 	}
 }

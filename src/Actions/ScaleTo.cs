@@ -41,10 +41,5 @@ namespace Actions
 		{
 			m_target.transform.localScale = m_from + (m_end - m_from) * t;
 		}
-
-		public override Action Clone()
-		{
-			return new ScaleTo(m_duration, m_to, m_uniform);
-		}
 	}
 }

@@ -43,7 +43,6 @@ namespace Actions
 
 		public override float Step(float dt)
 		{
-			m_elapsed += dt;
 			while (m_index < m_actions.Length)
 			{
 				dt = m_actions[m_index].Step(dt);
@@ -58,25 +57,6 @@ namespace Actions
 				}
 			}
 			return dt;
-		}
-
-		public override void Update(float t)
-		{
-			float dt = t * m_duration - m_elapsed;
-			if (dt > 0)
-			{
-				Step(dt);
-			}
-		}
-
-		public override Action Clone()
-		{
-			Action[] copies = new Action[m_actions.Length];
-			for (int i = 0; i < copies.Length; i++)
-			{
-				copies[i] = m_actions[i].Clone();
-			}
-			return new Sequence(copies);
 		}
 	}
 }

@@ -49,7 +49,6 @@ namespace Actions
 
 		public override float Step(float dt)
 		{
-			m_elapsed += dt;
 			float rest = dt;
 			foreach (Action action in m_actions)
 			{
@@ -59,25 +58,6 @@ namespace Actions
 				}
 			}
 			return isDone ? rest : 0;
-		}
-
-		public override void Update(float t)
-		{
-			float dt = t * m_duration - m_elapsed;
-			if (dt > 0)
-			{
-				Step(dt);
-			}
-		}
-
-		public override Action Clone()
-		{
-			Action[] copies = new Action[m_actions.Length];
-			for (int i = 0; i < copies.Length; i++)
-			{
-				copies[i] = m_actions[i].Clone();
-			}
-			return new Spawn(copies);
 		}
 	}
 }

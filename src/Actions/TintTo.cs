@@ -45,10 +45,5 @@ namespace Actions
 				m_target.renderer.material.color = color;
 			}
 		}
-
-		public override Action Clone()
-		{
-			return new TintTo(m_duration, m_to);
-		}
 	}
 }

@@ -33,10 +33,5 @@ namespace Actions
 		{
 			m_property.SetValue(m_transform, m_from + (m_to - m_from) * t, null);
 		}
-
-		public override Action Clone()
-		{
-			return new Vector3Action(m_property, m_transform, m_duration, m_from, m_to);
-		}
 	}
 }

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Animation: plays AnimationClips by name (see AnimationState for how time runs).
+// Stand-in for UnityEngine.Animation: plays AnimationClips by name (an AnimationState per clip).
 // An Animation that was given no clip, as on a blank object the level loader made for a scene's field, has a
 // placeholder clip of one second named "default", as the scene would have set one.
 using System.Collections.Generic;
@@ -42,22 +42,7 @@ namespace UnityEngine
 
 		public void AddClip(AnimationClip clip, string newName)
 		{
-			m_states[newName] = new AnimationState(clip, newName);
-		}
-
-		public bool isPlaying
-		{
-			get
-			{
-				foreach (AnimationState state in m_states.Values)
-				{
-					if (state.enabled)
-					{
-						return true;
-					}
-				}
-				return false;
-			}
+			m_states[newName] = new AnimationState(clip);
 		}
 
 		// Plays the default clip from its current time.
@@ -79,16 +64,6 @@ namespace UnityEngine
 				state.enabled = state == target;
 			}
 			return true;
-		}
-
-		// Stops all clips and rewinds them.
-		public void Stop()
-		{
-			foreach (AnimationState state in m_states.Values)
-			{
-				state.enabled = false;
-				state.time = 0f;
-			}
 		}
 	}
 }

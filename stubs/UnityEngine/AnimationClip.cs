@@ -3,16 +3,12 @@ namespace UnityEngine
 {
 	public class AnimationClip : Object
 	{
-		public AnimationClip()
-		{
-		}
-
 		public AnimationClip(string name, float length)
 		{
 			this.name = name;
 			this.length = length;
 		}
 
-		public float length { get; set; }
+		public float length { get; }
 	}
 }

@@ -1,7 +1,7 @@
 // Stand-in for UnityEngine.Application: the data folder (the host sets dataPath), Quit (the
-// host's loop stops), OpenURL (prints the address), the log callback, and level loading. Unity scene files are not
-// available: a level is built as a blank scene (see BlankScene) at the end of the frame that asked for it, or at the
-// start of the next frame when asked outside one, as Unity does.
+// host's loop stops), OpenURL (prints the address), the log callback, and additive level loading. Unity scene files
+// are not available: a level is built as a blank scene (see BlankScene) at the end of the frame that asked for it, or
+// at the start of the next frame when asked outside one, as Unity does.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -10,15 +10,8 @@ namespace UnityEngine
 	{
 		public delegate void LogCallback(string condition, string stackTrace, LogType type);
 
-		class PendingLoad
-		{
-			public string level;
-			public bool additive;
-			public AsyncOperation operation;
-		}
-
 		internal static LogCallback s_logCallback;
-		static List<PendingLoad> s_loads = new List<PendingLoad>();
+		static List<string> s_loads = new List<string>();
 
 		static Application()
 		{
@@ -45,58 +38,33 @@ namespace UnityEngine
 			s_logCallback = handler;
 		}
 
-		// Destroys every root object not kept by DontDestroyOnLoad, then builds the level.
-		public static void LoadLevel(string name)
-		{
-			Queue(name, false);
-		}
-
 		public static void LoadLevelAdditive(string name)
 		{
-			Queue(name, true);
+			s_loads.Add(name);
 		}
 
+		// The game does not wait on the operation.
 		public static AsyncOperation LoadLevelAdditiveAsync(string name)
 		{
-			return Queue(name, true);
-		}
-
-		static AsyncOperation Queue(string name, bool additive)
-		{
-			PendingLoad load = new PendingLoad();
-			load.level = name;
-			load.additive = additive;
-			load.operation = new AsyncOperation();
-			s_loads.Add(load);
-			return load.operation;
+			s_loads.Add(name);
+			return new AsyncOperation();
 		}
 
 		// Builds the levels asked for so far; those asked for by the new scenes' Awake wait for the next call.
 		internal static void ProcessLoads()
 		{
-			PendingLoad[] loads = s_loads.ToArray();
+			string[] loads = s_loads.ToArray();
 			s_loads.Clear();
-			foreach (PendingLoad load in loads)
+			foreach (string level in loads)
 			{
-				if (!load.additive)
-				{
-					foreach (GameObject go in GameObject.s_all.ToArray())
-					{
-						if (!go.m_destroyed && go.transform.parent == null && !go.m_dontDestroyOnLoad)
-						{
-							Object.DestroyImmediate(go);
-						}
-					}
-				}
 				try
 				{
-					BlankScene.Build(load.level);
+					BlankScene.Build(level);
 				}
 				catch (System.Exception e)
 				{
 					Debug.LogException(e);
 				}
-				load.operation.m_isDone = true;
 			}
 		}
 

@@ -7,7 +7,8 @@
 // component of the field's type; the components made that way get the same treatment once (one level deep).
 // Null arrays and lists among those fields become empty, a null Font a blank font. Each blank child stands at its own place on a 17x9 grid
 // over the 1920x1080 screen (z 0; past 153 the grid starts over; cells held by the blank children of scenes that
-// stay standing are skipped) with a 100x100x1 BoxCollider, so it can be clicked. Then Awake/OnEnable run for the whole scene: blank children first (deepest first), the level script last.
+// stay standing are skipped) with a 100x100x1 BoxCollider, so it can be clicked. Then Awake runs for the whole
+// scene: blank children first (deepest first), the level script last.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -20,12 +21,7 @@ namespace UnityEngine
 		static readonly Dictionary<string, string> s_classes = new Dictionary<string, string>
 		{
 			{ "inventory_panel_small", "InventoryPanel" },
-			{ "yesno_dialog", "YesNoDialog" },
 			{ "newProfile", "NewProfileDialog" },
-			{ "tool_found_screen", "ToolFoundScreen" },
-			{ "ingame_menu", "IngameMenuScreen" },
-			{ "info_window", "InfoWindowScreen" },
-			{ "credits", "credits" },
 		};
 
 		// Objects a level's scene holds beside its root script: a child named after the class, carrying it, with its
@@ -131,7 +127,6 @@ namespace UnityEngine
 			if (mb != null && !mb.m_destroyed && mb.gameObject.activeInHierarchy)
 			{
 				mb.DoAwake();
-				mb.DoEnable();
 			}
 		}
 

@@ -1,8 +1,7 @@
 // Stand-in for UnityEngine.Camera: keeps the settings it is given (nothing is drawn; Render does nothing) and does
-// the coordinate conversions between screen pixels, viewport (0..1) and world space, orthographic or perspective,
-// from the camera's position and rotation (looking along its +Z). Camera.main is the first enabled camera.
-using System;
-
+// the coordinate conversions between screen pixels, viewport (0..1) and world space from the camera's position and
+// rotation (looking along its +Z). Every camera the game makes is orthographic, so the conversions are orthographic
+// ones. Camera.main is the first enabled camera.
 namespace UnityEngine
 {
 	public class Camera : Behaviour
@@ -11,19 +10,14 @@ namespace UnityEngine
 
 		public Camera()
 		{
-			fieldOfView = 60f;
 			nearClipPlane = 0.3f;
-			farClipPlane = 1000f;
 			orthographicSize = 5f;
 			cullingMask = -1;
-			clearFlags = CameraClearFlags.Skybox;
-			backgroundColor = new Color(0.192f, 0.302f, 0.475f, 0.02f);
 			rect = new Rect(0f, 0f, 1f, 1f);
 		}
 
 		public bool orthographic { get; set; }
 		public float orthographicSize { get; set; }
-		public float fieldOfView { get; set; }
 		public float nearClipPlane { get; set; }
 		public float farClipPlane { get; set; }
 		public float depth { get; set; }
@@ -33,13 +27,7 @@ namespace UnityEngine
 		public Rect rect { get; set; }
 		public RenderTexture targetTexture { get; set; }
 
-		// Unity 4's old names of the clip planes.
-		public float near
-		{
-			get { return nearClipPlane; }
-			set { nearClipPlane = value; }
-		}
-
+		// Unity 4's old name of the far clip plane.
 		public float far
 		{
 			get { return farClipPlane; }
@@ -82,15 +70,9 @@ namespace UnityEngine
 		{
 		}
 
-		// Half the view's height at depth z in front of the camera.
-		float HalfHeight(float z)
-		{
-			return orthographic ? orthographicSize : z * (float)Math.Tan(fieldOfView * Mathf.Deg2Rad / 2f);
-		}
-
 		public Vector3 ViewportToWorldPoint(Vector3 v)
 		{
-			float h = HalfHeight(v.z);
+			float h = orthographicSize;
 			Vector3 local = new Vector3((v.x - 0.5f) * 2f * h * aspect, (v.y - 0.5f) * 2f * h, v.z);
 			return transform.position + transform.rotation * local;
 		}
@@ -98,18 +80,8 @@ namespace UnityEngine
 		public Vector3 WorldToViewportPoint(Vector3 p)
 		{
 			Vector3 local = Quaternion.Inverse(transform.rotation) * (p - transform.position);
-			float h = HalfHeight(local.z);
-			if (h == 0f)
-			{
-				return new Vector3(0.5f, 0.5f, local.z);
-			}
+			float h = orthographicSize;
 			return new Vector3(local.x / (2f * h * aspect) + 0.5f, local.y / (2f * h) + 0.5f, local.z);
-		}
-
-		public Vector3 ScreenToViewportPoint(Vector3 p)
-		{
-			Rect r = pixelRect;
-			return new Vector3((p.x - r.x) / r.width, (p.y - r.y) / r.height, p.z);
 		}
 
 		public Vector3 ViewportToScreenPoint(Vector3 v)
@@ -118,27 +90,16 @@ namespace UnityEngine
 			return new Vector3(r.x + v.x * r.width, r.y + v.y * r.height, v.z);
 		}
 
-		public Vector3 ScreenToWorldPoint(Vector3 p)
-		{
-			return ViewportToWorldPoint(ScreenToViewportPoint(p));
-		}
-
 		public Vector3 WorldToScreenPoint(Vector3 p)
 		{
 			return ViewportToScreenPoint(WorldToViewportPoint(p));
 		}
 
-		// From the near plane, along the view direction (orthographic) or away from the camera (perspective).
+		// From the near plane, along the view direction.
 		public Ray ViewportPointToRay(Vector3 v)
 		{
 			Vector3 origin = ViewportToWorldPoint(new Vector3(v.x, v.y, nearClipPlane));
-			Vector3 direction = orthographic ? transform.rotation * Vector3.forward : origin - transform.position;
-			return new Ray(origin, direction);
-		}
-
-		public Ray ScreenPointToRay(Vector3 p)
-		{
-			return ViewportPointToRay(ScreenToViewportPoint(p));
+			return new Ray(origin, transform.rotation * Vector3.forward);
 		}
 	}
 }

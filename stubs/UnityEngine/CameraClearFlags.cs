@@ -1,12 +1,8 @@
-// Stand-in for UnityEngine.CameraClearFlags: what a camera clears before drawing (values as in Unity).
+// Stand-in for UnityEngine.CameraClearFlags: what a camera clears before drawing (value as in Unity).
 namespace UnityEngine
 {
 	public enum CameraClearFlags
 	{
-		Skybox = 1,
-		Color = 2,
 		SolidColor = 2,
-		Depth = 3,
-		Nothing = 4,
 	}
 }

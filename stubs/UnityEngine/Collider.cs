@@ -95,8 +95,6 @@ namespace UnityEngine
 			}
 			Vector3 local = lo + ld * t;
 			hitInfo.collider = this;
-			hitInfo.point = ray.origin + ray.direction * t;
-			hitInfo.distance = t;
 			hitInfo.textureCoord = new Vector2(
 				size.x == 0f ? 0.5f : (local.x - min.x) / size.x,
 				size.y == 0f ? 0.5f : (local.y - min.y) / size.y);

@@ -1,5 +1,4 @@
-// Stand-in for UnityEngine.Color: an RGBA colour of floats (0..1) with Unity's named colours and operators.
-using System;
+// Stand-in for UnityEngine.Color: an RGBA colour of floats (0..1) with Unity's named colours.
 using System.Globalization;
 
 namespace UnityEngine
@@ -28,7 +27,6 @@ namespace UnityEngine
 		}
 
 		public static Color red { get { return new Color(1f, 0f, 0f, 1f); } }
-		public static Color green { get { return new Color(0f, 1f, 0f, 1f); } }
 		public static Color blue { get { return new Color(0f, 0f, 1f, 1f); } }
 		public static Color white { get { return new Color(1f, 1f, 1f, 1f); } }
 		public static Color black { get { return new Color(0f, 0f, 0f, 1f); } }
@@ -37,56 +35,6 @@ namespace UnityEngine
 		public static Color magenta { get { return new Color(1f, 0f, 1f, 1f); } }
 		public static Color gray { get { return new Color(0.5f, 0.5f, 0.5f, 1f); } }
 		public static Color grey { get { return new Color(0.5f, 0.5f, 0.5f, 1f); } }
-		public static Color clear { get { return new Color(0f, 0f, 0f, 0f); } }
-
-		public static Color Lerp(Color a, Color b, float t)
-		{
-			t = Mathf.Clamp01(t);
-			return new Color(a.r + (b.r - a.r) * t, a.g + (b.g - a.g) * t, a.b + (b.b - a.b) * t, a.a + (b.a - a.a) * t);
-		}
-
-		public static Color operator +(Color a, Color b) { return new Color(a.r + b.r, a.g + b.g, a.b + b.b, a.a + b.a); }
-		public static Color operator -(Color a, Color b) { return new Color(a.r - b.r, a.g - b.g, a.b - b.b, a.a - b.a); }
-		public static Color operator *(Color a, Color b) { return new Color(a.r * b.r, a.g * b.g, a.b * b.b, a.a * b.a); }
-		public static Color operator *(Color a, float d) { return new Color(a.r * d, a.g * d, a.b * d, a.a * d); }
-		public static Color operator *(float d, Color a) { return new Color(a.r * d, a.g * d, a.b * d, a.a * d); }
-		public static Color operator /(Color a, float d) { return new Color(a.r / d, a.g / d, a.b / d, a.a / d); }
-
-		// Unity compares colours as Vector4s: equal when the squared distance is below 1e-10.
-		public static bool operator ==(Color lhs, Color rhs)
-		{
-			return (Vector4)lhs == (Vector4)rhs;
-		}
-
-		public static bool operator !=(Color lhs, Color rhs)
-		{
-			return !(lhs == rhs);
-		}
-
-		public static implicit operator Vector4(Color c)
-		{
-			return new Vector4(c.r, c.g, c.b, c.a);
-		}
-
-		public static implicit operator Color(Vector4 v)
-		{
-			return new Color(v.x, v.y, v.z, v.w);
-		}
-
-		public override bool Equals(object other)
-		{
-			if (!(other is Color))
-			{
-				return false;
-			}
-			Color c = (Color)other;
-			return r.Equals(c.r) && g.Equals(c.g) && b.Equals(c.b) && a.Equals(c.a);
-		}
-
-		public override int GetHashCode()
-		{
-			return ((Vector4)this).GetHashCode();
-		}
 
 		public override string ToString()
 		{

@@ -1,6 +1,4 @@
 // Stand-in for UnityEngine.Color32: an RGBA colour of bytes, convertible to and from Color.
-using System;
-
 namespace UnityEngine
 {
 	public struct Color32
@@ -31,11 +29,6 @@ namespace UnityEngine
 		static byte ToByte(float v)
 		{
 			return (byte)(Mathf.Clamp01(v) * 255f);
-		}
-
-		public override string ToString()
-		{
-			return string.Format("RGBA({0}, {1}, {2}, {3})", r, g, b, a);
 		}
 	}
 }

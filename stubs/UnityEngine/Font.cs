@@ -27,7 +27,6 @@ namespace UnityEngine
 				}
 				return m_material;
 			}
-			set { m_material = value; }
 		}
 	}
 }

@@ -1,6 +1,6 @@
 // Stand-in for UnityEngine.GameObject: a named node with a Transform and components, active flags, layer and tag,
-// lookup by name or path, and SendMessage/BroadcastMessage by method name. All live GameObjects are kept in creation
-// order; a prefab placeholder from Resources is an asset, outside that list, until it is instantiated.
+// and lookup by name. All live GameObjects are kept in creation order; a prefab placeholder from Resources is an
+// asset, outside that list, until it is instantiated.
 using System;
 using System.Collections.Generic;
 
@@ -12,7 +12,6 @@ namespace UnityEngine
 
 		internal List<Component> m_components = new List<Component>();
 		internal bool m_activeSelf = true;
-		internal bool m_dontDestroyOnLoad;
 		internal bool m_isAsset;
 		bool m_destroying;
 		Transform m_transform;
@@ -51,16 +50,8 @@ namespace UnityEngine
 			}
 		}
 
-		// Unity 4's old flag: reads as activeInHierarchy, sets like SetActive.
-		public bool active
-		{
-			get { return activeInHierarchy; }
-			set { SetActive(value); }
-		}
-
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 		public Collider collider { get { return GetComponent<Collider>(); } }
-		public Camera camera { get { return GetComponent<Camera>(); } }
 
 		public void SetActive(bool value)
 		{
@@ -85,7 +76,7 @@ namespace UnityEngine
 			}
 		}
 
-		// Runs Awake/OnEnable (or OnDisable) over the part of the hierarchy whose activeInHierarchy just changed.
+		// Runs Awake (or stops the coroutines) over the part of the hierarchy whose activeInHierarchy just changed.
 		internal void PropagateActivation(bool nowActive)
 		{
 			foreach (Component c in m_components.ToArray())
@@ -102,12 +93,10 @@ namespace UnityEngine
 				if (nowActive)
 				{
 					mb.DoAwake();
-					mb.DoEnable();
 				}
 				else
 				{
-					mb.DoDisable();
-					PlayerLoop.StopCoroutines(mb, null);
+					PlayerLoop.StopCoroutines(mb);
 				}
 			}
 			foreach (Transform child in m_transform.m_children.ToArray())
@@ -119,7 +108,7 @@ namespace UnityEngine
 			}
 		}
 
-		// Awake/OnEnable of every behaviour in a hierarchy that has just been built (Instantiate, scene load).
+		// Awake of every behaviour in a hierarchy that has just been built (Instantiate, scene load).
 		internal void AwakeNewHierarchy()
 		{
 			if (activeInHierarchy)
@@ -141,7 +130,7 @@ namespace UnityEngine
 			return c;
 		}
 
-		// Awake and OnEnable run at once when the object is active (as in Unity), except while a scene is being built.
+		// Awake runs at once when the object is active (as in Unity), except while a scene is being built.
 		// A TextMesh brings a MeshRenderer along, as Unity's [RequireComponent] does.
 		public Component AddComponent(Type componentType)
 		{
@@ -154,7 +143,6 @@ namespace UnityEngine
 			if (mb != null && !BlankScene.building && activeInHierarchy)
 			{
 				mb.DoAwake();
-				mb.DoEnable();
 			}
 			return c;
 		}
@@ -179,19 +167,6 @@ namespace UnityEngine
 		public T GetComponent<T>()
 		{
 			return (T)(object)GetComponent(typeof(T));
-		}
-
-		// By class name (short or full).
-		public Component GetComponent(string type)
-		{
-			foreach (Component c in m_components)
-			{
-				if (!c.m_destroyed && (c.GetType().Name == type || c.GetType().FullName == type))
-				{
-					return c;
-				}
-			}
-			return null;
 		}
 
 		public Component[] GetComponents(Type type)
@@ -236,11 +211,6 @@ namespace UnityEngine
 			return result.ToArray();
 		}
 
-		public Component[] GetComponentsInChildren(Type type)
-		{
-			return GetComponentsInChildren(type, false);
-		}
-
 		public T[] GetComponentsInChildren<T>(bool includeInactive)
 		{
 			Component[] all = GetComponentsInChildren(typeof(T), includeInactive);
@@ -276,27 +246,9 @@ namespace UnityEngine
 			}
 		}
 
-		// An active object by name, or by path "a/b" from a root ("/a/b" too).
+		// An active object by name.
 		public static GameObject Find(string name)
 		{
-			if (name.IndexOf('/') >= 0)
-			{
-				string path = name.TrimStart('/');
-				int slash = path.IndexOf('/');
-				string rootName = slash < 0 ? path : path.Substring(0, slash);
-				foreach (GameObject go in s_all)
-				{
-					if (!go.m_destroyed && go.m_transform.m_parent == null && go.name == rootName)
-					{
-						Transform t = slash < 0 ? go.m_transform : go.m_transform.Find(path.Substring(slash + 1));
-						if (t != null && t.gameObject.activeInHierarchy)
-						{
-							return t.gameObject;
-						}
-					}
-				}
-				return null;
-			}
 			foreach (GameObject go in s_all)
 			{
 				if (!go.m_destroyed && go.name == name && go.activeInHierarchy)
@@ -307,55 +259,18 @@ namespace UnityEngine
 			return null;
 		}
 
-		public void SendMessage(string methodName)
-		{
-			SendMessage(methodName, null);
-		}
-
-		// Calls the method of that name (no parameter, or one taking value) on every behaviour of this object.
-		public void SendMessage(string methodName, object value)
-		{
-			foreach (Component c in m_components.ToArray())
-			{
-				MonoBehaviour mb = c as MonoBehaviour;
-				if (mb != null && !mb.m_destroyed)
-				{
-					PlayerLoop.CallMessage(mb, methodName, value);
-				}
-			}
-		}
-
-		public void BroadcastMessage(string methodName)
-		{
-			BroadcastMessage(methodName, null);
-		}
-
-		public void BroadcastMessage(string methodName, object value)
-		{
-			if (!activeInHierarchy)
-			{
-				return;
-			}
-			SendMessage(methodName, value);
-			foreach (Transform child in m_transform.m_children.ToArray())
-			{
-				child.gameObject.BroadcastMessage(methodName, value);
-			}
-		}
-
 		internal void DestroyComponent(Component c)
 		{
 			MonoBehaviour mb = c as MonoBehaviour;
 			if (mb != null)
 			{
-				mb.DoDisable();
 				mb.DoDestroy();
 			}
 			c.m_destroyed = true;
 			m_components.Remove(c);
 		}
 
-		// OnDisable, then OnDestroy, over the whole hierarchy; then it is detached and gone.
+		// OnDestroy over the whole hierarchy; then it is detached and gone.
 		internal void DestroyHierarchy()
 		{
 			if (m_destroying)
@@ -367,16 +282,6 @@ namespace UnityEngine
 			foreach (GameObject go in all)
 			{
 				go.m_destroying = true;
-			}
-			foreach (GameObject go in all)
-			{
-				foreach (Component c in go.m_components.ToArray())
-				{
-					if (c is MonoBehaviour)
-					{
-						((MonoBehaviour)c).DoDisable();
-					}
-				}
 			}
 			foreach (GameObject go in all)
 			{

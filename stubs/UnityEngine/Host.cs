@@ -118,12 +118,14 @@ namespace UnityEngine
 			Camera cam = Camera.main;
 			if (cam != null && (cam.cullingMask & (1 << go.layer)) == 0)
 			{
-				// An object on a layer the main camera leaves out is seen through a scene's own camera,
-				// whose picture fills the screen.
+				// An object on a layer the main camera leaves out may be seen through a scene's own camera
+				// whose picture fills the screen; one with a smaller picture (a close-up's window) shows it
+				// where it stands.
 				foreach (Object o in Object.FindObjectsOfType(typeof(Camera)))
 				{
 					Camera own = (Camera)o;
-					if (own.enabled && (own.cullingMask & (1 << go.layer)) != 0)
+					if (own.enabled && (own.cullingMask & (1 << go.layer)) != 0
+						&& (own.targetTexture == null || own.targetTexture.width >= Screen.width))
 					{
 						Vector3 v = own.WorldToViewportPoint(world);
 						Click(v.x * DesignWidth, v.y * DesignHeight);

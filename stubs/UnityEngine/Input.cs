@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine.Input: mouse, keys and typed text as the host feeds them (Host.MouseMove/MouseButton/
-// Key/TypeChar). "Down"/"Up" hold for the frame after the change and are cleared when that frame ends. No touches.
+// Key/TypeChars). "Down"/"Up" hold for the frame after the change and are cleared when that frame ends. No touches.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -37,11 +37,6 @@ namespace UnityEngine
 		public static bool GetMouseButtonUp(int button)
 		{
 			return s_mouseUp[button];
-		}
-
-		public static bool GetKey(KeyCode key)
-		{
-			return s_keys.Contains(key);
 		}
 
 		public static bool GetKeyDown(KeyCode key)

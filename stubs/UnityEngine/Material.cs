@@ -10,7 +10,6 @@ namespace UnityEngine
 		Dictionary<string, Color> m_colors = new Dictionary<string, Color>();
 		Dictionary<string, Texture> m_textures = new Dictionary<string, Texture>();
 		Dictionary<string, Vector2> m_offsets = new Dictionary<string, Vector2>();
-		Dictionary<string, Vector2> m_scales = new Dictionary<string, Vector2>();
 
 		// The renderer that made this material as its own copy (see Renderer.material); null for a shared one.
 		internal Renderer m_owner;
@@ -36,7 +35,6 @@ namespace UnityEngine
 			m_colors = new Dictionary<string, Color>(source.m_colors);
 			m_textures = new Dictionary<string, Texture>(source.m_textures);
 			m_offsets = new Dictionary<string, Vector2>(source.m_offsets);
-			m_scales = new Dictionary<string, Vector2>(source.m_scales);
 		}
 
 		public Color color
@@ -87,23 +85,6 @@ namespace UnityEngine
 		public void SetTextureOffset(string propertyName, Vector2 offset)
 		{
 			m_offsets[propertyName] = offset;
-		}
-
-		public Vector2 GetTextureOffset(string propertyName)
-		{
-			Vector2 v;
-			return m_offsets.TryGetValue(propertyName, out v) ? v : Vector2.zero;
-		}
-
-		public void SetTextureScale(string propertyName, Vector2 scale)
-		{
-			m_scales[propertyName] = scale;
-		}
-
-		public Vector2 GetTextureScale(string propertyName)
-		{
-			Vector2 v;
-			return m_scales.TryGetValue(propertyName, out v) ? v : Vector2.one;
 		}
 	}
 }

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Object: the base of everything the engine owns. Names, instance ids, Unity's "fake null"
+// Stand-in for UnityEngine.Object: the base of everything the engine owns. Names, Unity's "fake null"
 // (a destroyed object compares equal to null and converts to false), Destroy (at the end of the frame, with OnDestroy),
 // Instantiate (a deep copy of a GameObject hierarchy with its components) and FindObjectsOfType.
 using System;
@@ -10,16 +10,8 @@ namespace UnityEngine
 {
 	public class Object
 	{
-		static int s_nextId = 1;
-
 		string m_name = "";
-		int m_instanceId;
 		internal bool m_destroyed;
-
-		public Object()
-		{
-			m_instanceId = s_nextId++;
-		}
 
 		// A component shares its GameObject's name.
 		public string name
@@ -41,11 +33,6 @@ namespace UnityEngine
 					m_name = value;
 				}
 			}
-		}
-
-		public int GetInstanceID()
-		{
-			return m_instanceId;
 		}
 
 		public override string ToString()
@@ -123,20 +110,6 @@ namespace UnityEngine
 			}
 		}
 
-		// The root of the object's hierarchy survives LoadLevel (non additive).
-		public static void DontDestroyOnLoad(Object target)
-		{
-			GameObject go = target as GameObject;
-			if (go == null && target is Component)
-			{
-				go = ((Component)target).gameObject;
-			}
-			if (!IsNull(go))
-			{
-				go.transform.root.gameObject.m_dontDestroyOnLoad = true;
-			}
-		}
-
 		// Live objects of the type on active GameObjects (GameObjects themselves when the type is GameObject).
 		public static Object[] FindObjectsOfType(Type type)
 		{
@@ -162,22 +135,10 @@ namespace UnityEngine
 			return result.ToArray();
 		}
 
+		// The game copies GameObjects only.
 		public static Object Instantiate(Object original)
 		{
-			if (IsNull(original))
-			{
-				throw new ArgumentException("The Object you want to instantiate is null.");
-			}
-			GameObject go = original as GameObject;
-			Component c = original as Component;
-			if (go == null && c == null)
-			{
-				Object copy = (Object)original.MemberwiseClone();
-				copy.m_instanceId = s_nextId++;
-				copy.m_name = original.m_name + "(Clone)";
-				return copy;
-			}
-			GameObject source = go != null ? go : c.gameObject;
+			GameObject source = (GameObject)original;
 			Dictionary<Object, Object> map = new Dictionary<Object, Object>();
 			GameObject clone = CloneHierarchy(source, null, map);
 			clone.name = source.name + "(Clone)";
@@ -189,19 +150,15 @@ namespace UnityEngine
 				}
 			}
 			clone.AwakeNewHierarchy();
-			return go != null ? clone : map[c];
+			return clone;
 		}
 
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
-			Object copy = Instantiate(original);
-			Transform t = copy is GameObject ? ((GameObject)copy).transform : copy is Component ? ((Component)copy).transform : null;
-			if (t != null)
-			{
-				t.position = position;
-				t.rotation = rotation;
-			}
-			return copy;
+			Transform t = ((GameObject)Instantiate(original)).transform;
+			t.position = position;
+			t.rotation = rotation;
+			return t.gameObject;
 		}
 
 		// Builds the GameObjects and blank components of the copy; fields are copied once every counterpart exists.

@@ -16,7 +16,6 @@ namespace UnityEngine
 			public MonoBehaviour owner;
 			public string method;
 			public float time;
-			public float repeat;
 		}
 
 		class PendingDestroy
@@ -45,11 +44,7 @@ namespace UnityEngine
 				if (!mb.m_started && !mb.m_destroyed && mb.enabled && mb.gameObject.activeInHierarchy)
 				{
 					mb.m_started = true;
-					object r = Call(mb, "Start");
-					if (r is IEnumerator)
-					{
-						StartCoroutine(mb, (IEnumerator)r, "Start");
-					}
+					Call(mb, "Start");
 				}
 			}
 			CallAll("FixedUpdate");
@@ -171,9 +166,9 @@ namespace UnityEngine
 			return found;
 		}
 
-		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
+		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
 		{
-			Coroutine c = new Coroutine(owner, routine, methodName);
+			Coroutine c = new Coroutine(owner, routine);
 			s_coroutines.Add(c);
 			c.Advance();
 			return c;
@@ -187,7 +182,7 @@ namespace UnityEngine
 				{
 					c.Stop();
 				}
-				if (!c.m_done && c.m_lastFrame != Time.frameCount && c.Ready)
+				if (!c.m_done && c.m_lastFrame != Time.frameCount)
 				{
 					c.Advance();
 				}
@@ -200,36 +195,23 @@ namespace UnityEngine
 			return c.m_done;
 		}
 
-		// All of the owner's coroutines, or those started by that method name.
-		internal static void StopCoroutines(MonoBehaviour owner, string methodName)
+		internal static void StopCoroutines(MonoBehaviour owner)
 		{
 			foreach (Coroutine c in s_coroutines)
 			{
-				if (c.m_owner == (object)owner && (methodName == null || c.m_methodName == methodName))
+				if (c.m_owner == (object)owner)
 				{
 					c.Stop();
 				}
 			}
 		}
 
-		internal static void StopCoroutine(IEnumerator routine)
-		{
-			foreach (Coroutine c in s_coroutines)
-			{
-				if (c.m_routine == routine)
-				{
-					c.Stop();
-				}
-			}
-		}
-
-		internal static void Invoke(MonoBehaviour owner, string method, float time, float repeat)
+		internal static void Invoke(MonoBehaviour owner, string method, float time)
 		{
 			Invocation i = new Invocation();
 			i.owner = owner;
 			i.method = method;
 			i.time = Time.time + time;
-			i.repeat = repeat;
 			s_invokes.Add(i);
 		}
 
@@ -241,31 +223,17 @@ namespace UnityEngine
 				{
 					continue;
 				}
-				if (i.owner.m_destroyed)
+				s_invokes.Remove(i);
+				if (!i.owner.m_destroyed)
 				{
-					s_invokes.Remove(i);
-					continue;
+					Call(i.owner, i.method);
 				}
-				if (i.repeat > 0f)
-				{
-					i.time += i.repeat;
-				}
-				else
-				{
-					s_invokes.Remove(i);
-				}
-				Call(i.owner, i.method);
 			}
 		}
 
-		internal static void CancelInvoke(MonoBehaviour owner, string method)
+		internal static void CancelInvoke(MonoBehaviour owner)
 		{
-			s_invokes.RemoveAll(i => i.owner == (object)owner && (method == null || i.method == method));
-		}
-
-		internal static bool IsInvoking(MonoBehaviour owner, string method)
-		{
-			return s_invokes.Exists(i => i.owner == (object)owner && (method == null || i.method == method));
+			s_invokes.RemoveAll(i => i.owner == (object)owner);
 		}
 
 		internal static void QueueDestroy(Object target, float time)
@@ -294,7 +262,7 @@ namespace UnityEngine
 			}
 		}
 
-		// Destroys every object (with OnDisable/OnDestroy) and forgets all loop state.
+		// Destroys every object (with OnDestroy) and forgets all loop state.
 		internal static void Reset()
 		{
 			foreach (GameObject go in GameObject.s_all.ToArray())

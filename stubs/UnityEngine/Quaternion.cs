@@ -50,11 +50,6 @@ namespace UnityEngine
 			return new Quaternion(-q.x / n, -q.y / n, -q.z / n, q.w / n);
 		}
 
-		public static float Dot(Quaternion a, Quaternion b)
-		{
-			return a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w;
-		}
-
 		// The rotation whose forward (+Z) looks along forward, with its up as close to upwards as possible.
 		public static Quaternion LookRotation(Vector3 forward, Vector3 upwards)
 		{
@@ -99,11 +94,6 @@ namespace UnityEngine
 			return q;
 		}
 
-		public static Quaternion LookRotation(Vector3 forward)
-		{
-			return LookRotation(forward, new Vector3(0f, 1f, 0f));
-		}
-
 		// Euler angles in degrees, each in 0..360, such that Euler(eulerAngles) gives this rotation.
 		public Vector3 eulerAngles
 		{
@@ -136,10 +126,6 @@ namespace UnityEngine
 					ez = 0f;
 				}
 				return new Vector3(Wrap360(ex * Mathf.Rad2Deg), Wrap360(ey * Mathf.Rad2Deg), Wrap360(ez * Mathf.Rad2Deg));
-			}
-			set
-			{
-				this = Euler(value);
 			}
 		}
 
@@ -177,32 +163,6 @@ namespace UnityEngine
 				(1f - (yy + zz)) * v.x + (xy - wz) * v.y + (xz + wy) * v.z,
 				(xy + wz) * v.x + (1f - (xx + zz)) * v.y + (yz - wx) * v.z,
 				(xz - wy) * v.x + (yz + wx) * v.y + (1f - (xx + yy)) * v.z);
-		}
-
-		// Unity treats rotations as equal when their dot product is above 0.999999.
-		public static bool operator ==(Quaternion a, Quaternion b)
-		{
-			return Dot(a, b) > 0.999999f;
-		}
-
-		public static bool operator !=(Quaternion a, Quaternion b)
-		{
-			return !(a == b);
-		}
-
-		public override bool Equals(object other)
-		{
-			if (!(other is Quaternion))
-			{
-				return false;
-			}
-			Quaternion q = (Quaternion)other;
-			return x.Equals(q.x) && y.Equals(q.y) && z.Equals(q.z) && w.Equals(q.w);
-		}
-
-		public override int GetHashCode()
-		{
-			return x.GetHashCode() ^ (y.GetHashCode() << 2) ^ (z.GetHashCode() >> 2) ^ (w.GetHashCode() >> 1);
 		}
 
 		public override string ToString()

@@ -12,17 +12,7 @@ namespace UnityEngine
 			m_direction = direction.normalized;
 		}
 
-		public Vector3 origin { get { return m_origin; } set { m_origin = value; } }
-		public Vector3 direction { get { return m_direction; } set { m_direction = value.normalized; } }
-
-		public Vector3 GetPoint(float distance)
-		{
-			return m_origin + m_direction * distance;
-		}
-
-		public override string ToString()
-		{
-			return string.Format("Origin: {0}, Dir: {1}", m_origin, m_direction);
-		}
+		public Vector3 origin { get { return m_origin; } }
+		public Vector3 direction { get { return m_direction; } }
 	}
 }

@@ -18,28 +18,14 @@ namespace UnityEngine
 			m_height = height;
 		}
 
-		public float x { get { return m_x; } set { m_x = value; } }
-		public float y { get { return m_y; } set { m_y = value; } }
-		public float width { get { return m_width; } set { m_width = value; } }
-		public float height { get { return m_height; } set { m_height = value; } }
-
-		// Setting a min or max edge moves that edge only, as in Unity.
-		public float xMin { get { return m_x; } set { float oldMax = xMax; m_x = value; m_width = oldMax - m_x; } }
-		public float yMin { get { return m_y; } set { float oldMax = yMax; m_y = value; m_height = oldMax - m_y; } }
-		public float xMax { get { return m_x + m_width; } set { m_width = value - m_x; } }
-		public float yMax { get { return m_y + m_height; } set { m_height = value - m_y; } }
-
-		public Vector2 center { get { return new Vector2(m_x + m_width / 2f, m_y + m_height / 2f); } }
-
-		public bool Contains(Vector2 point)
-		{
-			return point.x >= xMin && point.x < xMax && point.y >= yMin && point.y < yMax;
-		}
-
-		public bool Contains(Vector3 point)
-		{
-			return point.x >= xMin && point.x < xMax && point.y >= yMin && point.y < yMax;
-		}
+		public float x { get { return m_x; } }
+		public float y { get { return m_y; } }
+		public float width { get { return m_width; } }
+		public float height { get { return m_height; } }
+		public float xMin { get { return m_x; } }
+		public float yMin { get { return m_y; } }
+		public float xMax { get { return m_x + m_width; } }
+		public float yMax { get { return m_y + m_height; } }
 
 		public static bool operator ==(Rect a, Rect b)
 		{

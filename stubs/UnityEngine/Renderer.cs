@@ -1,15 +1,13 @@
-// Stand-in for UnityEngine.Renderer: draws nothing; keeps its materials and flags, and works out its world bounds.
+// Stand-in for UnityEngine.Renderer: draws nothing; keeps its material and flags, and works out its world bounds.
 namespace UnityEngine
 {
 	public class Renderer : Component
 	{
-		Material[] m_materials = new Material[1];
+		Material m_material;
 
 		public Renderer()
 		{
 			enabled = true;
-			castShadows = true;
-			receiveShadows = true;
 		}
 
 		public bool enabled { get; set; }
@@ -22,15 +20,15 @@ namespace UnityEngine
 		{
 			get
 			{
-				if (m_materials[0] == null)
+				if (m_material == null)
 				{
-					m_materials[0] = DefaultMaterial();
+					m_material = DefaultMaterial();
 				}
-				return m_materials[0];
+				return m_material;
 			}
 			set
 			{
-				m_materials[0] = value;
+				m_material = value;
 			}
 		}
 
@@ -41,20 +39,20 @@ namespace UnityEngine
 		{
 			get
 			{
-				if (m_materials[0] == null)
+				if (m_material == null)
 				{
-					m_materials[0] = DefaultMaterial();
-					m_materials[0].m_owner = this;
+					m_material = DefaultMaterial();
+					m_material.m_owner = this;
 				}
-				else if (!ReferenceEquals(m_materials[0].m_owner, this))
+				else if (!ReferenceEquals(m_material.m_owner, this))
 				{
 					Material shared = sharedMaterial;
 					Material copy = new Material(shared);
 					copy.name = shared.name + " (Instance)";
 					copy.m_owner = this;
-					m_materials[0] = copy;
+					m_material = copy;
 				}
-				return m_materials[0];
+				return m_material;
 			}
 			set
 			{
@@ -67,21 +65,6 @@ namespace UnityEngine
 			Material m = new Material(Shader.Find("Diffuse"));
 			m.name = "Default-Diffuse";
 			return m;
-		}
-
-		public Material[] materials
-		{
-			get
-			{
-				Material first = material;
-				Material[] result = (Material[])m_materials.Clone();
-				result[0] = first;
-				return result;
-			}
-			set
-			{
-				m_materials = value != null && value.Length > 0 ? (Material[])value.Clone() : new Material[1];
-			}
 		}
 
 		// The world-space box around what this renderer draws: its MeshFilter's mesh, or for a TextMesh the block

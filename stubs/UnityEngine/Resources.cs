@@ -1,6 +1,6 @@
 // Stand-in for UnityEngine.Resources: assets by path under the Resources folder (Host.SetResourcesFolder, or the
 // first `Resources` folder found walking up from the current directory or the program's folder). A text file
-// (.txt .xml .bytes .json .csv .htm .html .yaml) comes back as a TextAsset. Art has no files here: a blank
+// (.txt, the only kind the game's data has) comes back as a TextAsset. Art has no files here: a blank
 // placeholder of the asked type is made instead (kept per path, like a loaded asset), so screens open.
 // Without a type, the folder decides: fonts under "font/", prefabs under "particles/" and "diary/", a texture
 // otherwise; a "tools_help/" prefab (one that would carry a JournalPicture) is null, which sends IngamePanel to its
@@ -9,13 +9,11 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Runtime.Serialization;
 
 namespace UnityEngine
 {
 	public static class Resources
 	{
-		static readonly string[] s_textExtensions = { ".txt", ".xml", ".bytes", ".json", ".csv", ".htm", ".html", ".yaml" };
 		static readonly Dictionary<string, string> s_prefabScripts = new Dictionary<string, string>
 		{
 			{ "particles/ho_trail", "ParticlesEmitter" },
@@ -98,12 +96,12 @@ namespace UnityEngine
 			return asset;
 		}
 
-		// The text files in the folder and below it (by path order); other types have no files here.
+		// The text files in the folder and below it (by path order); the game asks for TextAssets only.
 		public static Object[] LoadAll(string path, Type systemTypeInstance)
 		{
 			List<Object> result = new List<Object>();
 			string dir = folder == null ? null : Path.Combine(folder, path);
-			if (dir != null && Directory.Exists(dir) && systemTypeInstance.IsAssignableFrom(typeof(TextAsset)))
+			if (dir != null && Directory.Exists(dir))
 			{
 				string[] files = Directory.GetFiles(dir, "*", SearchOption.AllDirectories);
 				Array.Sort(files, StringComparer.Ordinal);
@@ -124,14 +122,15 @@ namespace UnityEngine
 
 		static TextAsset ReadText(string file)
 		{
-			TextAsset asset = new TextAsset(File.ReadAllBytes(file));
+			// UTF-8 unless a byte-order mark says otherwise; the mark is left out.
+			TextAsset asset = new TextAsset(File.ReadAllText(file));
 			asset.name = Path.GetFileNameWithoutExtension(file);
 			return asset;
 		}
 
 		static bool IsText(string file)
 		{
-			return Array.IndexOf(s_textExtensions, Path.GetExtension(file).ToLowerInvariant()) >= 0;
+			return Path.GetExtension(file).ToLowerInvariant() == ".txt";
 		}
 
 		// The text file whose name without extension matches the path's last part (case ignored).
@@ -167,29 +166,17 @@ namespace UnityEngine
 				GameObject.s_all.Remove(prefab);
 				return prefab;
 			}
-			if (type.IsAssignableFrom(typeof(Texture2D)))
+			if (type == typeof(Texture2D))
 			{
 				asset = new Texture2D(1, 1);
-			}
-			else if (type == typeof(Material))
-			{
-				asset = new Material(Shader.Find("Diffuse"));
-			}
-			else if (type == typeof(Shader))
-			{
-				return Shader.Find(name);
 			}
 			else if (type == typeof(TextAsset))
 			{
 				asset = new TextAsset("");
 			}
-			else if (type.GetConstructor(Type.EmptyTypes) != null)
-			{
-				asset = (Object)Activator.CreateInstance(type);
-			}
 			else
 			{
-				asset = (Object)FormatterServices.GetUninitializedObject(type);
+				asset = (Object)Activator.CreateInstance(type);
 			}
 			asset.name = name;
 			return asset;

@@ -12,11 +12,6 @@ namespace UnityEngine
 		public static bool fullScreen { get; set; }
 		public static bool showCursor { get; set; }
 
-		static Screen()
-		{
-			showCursor = true;
-		}
-
 		public static Resolution currentResolution
 		{
 			get
@@ -24,7 +19,6 @@ namespace UnityEngine
 				Resolution r = new Resolution();
 				r.width = 1920;
 				r.height = 1080;
-				r.refreshRate = 60;
 				return r;
 			}
 		}
@@ -39,7 +33,6 @@ namespace UnityEngine
 		internal static void Reset()
 		{
 			SetResolution(1920, 1080, false);
-			showCursor = true;
 		}
 	}
 }

@@ -11,11 +11,11 @@ namespace UnityEngine
 		{
 			Shader shader;
 			// A shader destroyed with the rest of the objects (Host.Reset) is made again.
-			if (!s_shaders.TryGetValue(name ?? "", out shader) || shader == null)
+			if (!s_shaders.TryGetValue(name, out shader) || shader == null)
 			{
 				shader = new Shader();
-				shader.name = name ?? "";
-				s_shaders[shader.name] = shader;
+				shader.name = name;
+				s_shaders[name] = shader;
 			}
 			return shader;
 		}

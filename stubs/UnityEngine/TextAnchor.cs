@@ -1,4 +1,5 @@
-// Stand-in for UnityEngine.TextAnchor: which point of a TextMesh's text sits at its transform's position.
+// Stand-in for UnityEngine.TextAnchor: which point of a TextMesh's text sits at its transform's position (values as
+// in Unity: row * 3 + column, rows from the top, columns from the left).
 namespace UnityEngine
 {
 	public enum TextAnchor
@@ -6,11 +7,7 @@ namespace UnityEngine
 		UpperLeft = 0,
 		UpperCenter = 1,
 		UpperRight = 2,
-		MiddleLeft = 3,
 		MiddleCenter = 4,
-		MiddleRight = 5,
-		LowerLeft = 6,
 		LowerCenter = 7,
-		LowerRight = 8,
 	}
 }

@@ -17,9 +17,6 @@ namespace UnityEngine
 			text = "";
 			characterSize = 1f;
 			lineSpacing = 1f;
-			tabSize = 4f;
-			richText = true;
-			color = Color.white;
 		}
 
 		public string text { get; set; }
@@ -29,10 +26,6 @@ namespace UnityEngine
 		public float lineSpacing { get; set; }
 		public TextAlignment alignment { get; set; }
 		public TextAnchor anchor { get; set; }
-		public Color color { get; set; }
-		public float tabSize { get; set; }
-		public float offsetZ { get; set; }
-		public bool richText { get; set; }
 
 		// The text's block in local space, placed around the origin by anchor: as wide as its longest line at
 		// GlyphWidth per character, as tall as its lines.
@@ -52,7 +45,7 @@ namespace UnityEngine
 			int row = (int)anchor / 3;
 			float left = column == 0 ? 0f : column == 1 ? -width / 2f : -width;
 			float top = row == 0 ? 0f : row == 1 ? height / 2f : height;
-			return new Bounds(new Vector3(left + width / 2f, top - height / 2f, offsetZ), new Vector3(width, height, 0f));
+			return new Bounds(new Vector3(left + width / 2f, top - height / 2f, 0f), new Vector3(width, height, 0f));
 		}
 	}
 }

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Texture: an image's size and sampling settings. Nothing is drawn; a texture made with no
+// Stand-in for UnityEngine.Texture: an image's size and wrap mode. Nothing is drawn; a texture made with no
 // size (a placeholder for art that has no file) is 1x1. The stand-in's own code sets the size through the internal setters.
 using System;
 
@@ -22,12 +22,6 @@ namespace UnityEngine
 		}
 
 		public TextureWrapMode wrapMode { get; set; }
-		public FilterMode filterMode { get; set; }
-
-		public Texture()
-		{
-			filterMode = FilterMode.Bilinear;
-		}
 
 		// There is no graphics device, so no native texture either.
 		public IntPtr GetNativeTexturePtr()

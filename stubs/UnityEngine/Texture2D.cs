@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Texture2D: a texture with a real pixel array. SetPixel/GetPixel work on it, EncodeToPNG
+// Stand-in for UnityEngine.Texture2D: a texture with a real pixel array. SetPixel works on it, EncodeToPNG
 // writes it as a PNG file's bytes, ReadPixels copies the (black) screen into it, and LoadImage takes the size of a
 // PNG or JPEG image (its pixels are not decoded: they become opaque white).
 using System;
@@ -50,34 +50,14 @@ namespace UnityEngine
 			m_pixels[y * width + x] = c;
 		}
 
-		// Coordinates outside the texture wrap or clamp by wrapMode.
-		public Color GetPixel(int x, int y)
-		{
-			if (width == 0 || height == 0)
-			{
-				return new Color(0f, 0f, 0f, 0f);
-			}
-			if (wrapMode == TextureWrapMode.Clamp)
-			{
-				x = Mathf.Clamp(x, 0, width - 1);
-				y = Mathf.Clamp(y, 0, height - 1);
-			}
-			else
-			{
-				x = ((x % width) + width) % width;
-				y = ((y % height) + height) % height;
-			}
-			return m_pixels[y * width + x];
-		}
-
 		// Pixels are used as they are set, so there is nothing to upload.
-		public void Apply(bool updateMipmaps = true, bool makeNoLongerReadable = false)
+		public void Apply()
 		{
 		}
 
 		// Copies the source rectangle of the active render target (the screen when none) to destX, destY. Nothing is
 		// drawn in the stand-in and cameras clear to black, so the copied pixels are opaque black.
-		public void ReadPixels(Rect source, int destX, int destY, bool recalculateMipMaps = true)
+		public void ReadPixels(Rect source, int destX, int destY)
 		{
 			int w = (int)source.width;
 			int h = (int)source.height;

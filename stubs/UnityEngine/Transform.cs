@@ -93,11 +93,6 @@ namespace UnityEngine
 			return m_children[index];
 		}
 
-		public void SetParent(Transform newParent)
-		{
-			SetParent(newParent, true);
-		}
-
 		public void SetParent(Transform newParent, bool worldPositionStays)
 		{
 			if (ReferenceEquals(newParent, m_parent))
@@ -149,14 +144,6 @@ namespace UnityEngine
 			}
 		}
 
-		public void DetachChildren()
-		{
-			foreach (Transform child in m_children.ToArray())
-			{
-				child.parent = null;
-			}
-		}
-
 		public Vector3 TransformPoint(Vector3 p)
 		{
 			Vector3 local = m_localPosition + m_localRotation * Vector3.Scale(m_localScale, p);
@@ -168,33 +155,6 @@ namespace UnityEngine
 			Vector3 local = (m_parent == null ? p : m_parent.InverseTransformPoint(p)) - m_localPosition;
 			local = Quaternion.Inverse(m_localRotation) * local;
 			return new Vector3(Divide(local.x, m_localScale.x), Divide(local.y, m_localScale.y), Divide(local.z, m_localScale.z));
-		}
-
-		public Vector3 TransformDirection(Vector3 direction)
-		{
-			return rotation * direction;
-		}
-
-		// Moves along the object's own axes.
-		public void Translate(Vector3 translation)
-		{
-			position += TransformDirection(translation);
-		}
-
-		public void Translate(float x, float y, float z)
-		{
-			Translate(new Vector3(x, y, z));
-		}
-
-		// Turns about the object's own axes.
-		public void Rotate(Vector3 eulerAngles)
-		{
-			m_localRotation = m_localRotation * Quaternion.Euler(eulerAngles);
-		}
-
-		public void Rotate(float xAngle, float yAngle, float zAngle)
-		{
-			Rotate(new Vector3(xAngle, yAngle, zAngle));
 		}
 
 		// Points the forward (+Z) axis at the target, keeping up towards world +Y.
@@ -212,28 +172,17 @@ namespace UnityEngine
 			}
 		}
 
-		// A direct child by name, or a path "a/b" through the children; inactive ones count.
+		// A direct child by name; inactive ones count.
 		public Transform Find(string name)
 		{
-			Transform t = this;
-			foreach (string part in name.Split('/'))
+			foreach (Transform child in m_children)
 			{
-				Transform next = null;
-				foreach (Transform child in t.m_children)
+				if (child.name == name)
 				{
-					if (child.name == part)
-					{
-						next = child;
-						break;
-					}
+					return child;
 				}
-				if (next == null)
-				{
-					return null;
-				}
-				t = next;
 			}
-			return t;
+			return null;
 		}
 
 		public Transform FindChild(string name)

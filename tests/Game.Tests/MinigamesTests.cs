@@ -1,7 +1,5 @@
 using System.Collections.Generic;
-using System.IO;
 using System.Reflection;
-using System.Runtime.CompilerServices;
 using UnityEngine;
 using Xunit;
 
@@ -13,7 +11,7 @@ public class MinigamesTests
 	static readonly int[,] s_queens = { { 1, 1 }, { 7, 6 }, { 5, 2 }, { 6, 0 }, { 0, 4 }, { 2, 3 }, { 3, 5 }, { 4, 7 } };
 
 	[Fact]
-	public void ChessQueensPlacedApartWinAndAnAttackedSquareIsRefused()
+	public void ChessQueensPlacedApartWinAndComeBackAndAnAttackedSquareIsRefused()
 	{
 		StartIn("06_mg_chess");
 		ApplyTool("06_chess", "zoneApplyChess");
@@ -21,6 +19,10 @@ public class MinigamesTests
 
 		Drag(Slot(0), Cell(1, 1));
 		Drag(Slot(1), Cell(2, 2));
+		App.LoadLevel("06_mg_chess");
+		Host.Wait(1);
+		Assert.Equal(1, Queen(0).row);
+		Assert.Equal(Cell(1, 1), (Vector2)Queen(0).transform.position);
 		Assert.Equal(-1, Queen(1).row);
 		Assert.Equal(Slot(1), (Vector2)Queen(1).transform.position);
 
@@ -35,28 +37,7 @@ public class MinigamesTests
 	}
 
 	[Fact]
-	public void ChessProgressComesBackAndSkipSolvesIt()
-	{
-		StartIn("06_mg_chess");
-		ApplyTool("06_chess", "zoneApplyChess");
-		Drag(Slot(3), Cell(6, 0));
-		App.LoadLevel("06_mg_chess");
-		Host.Wait(1);
-
-		Assert.Equal(6, Queen(3).row);
-		Assert.Equal(Cell(6, 0), (Vector2)Queen(3).transform.position);
-		Assert.Equal(-1, Queen(0).row);
-
-		Skip();
-		Host.Wait(1.1f);
-		Assert.Equal(Cell(1, 1), (Vector2)Queen(0).transform.position);
-		Host.Wait(0.5f);
-		Assert.True(GameState.Has("06_mg_chess_complete"));
-		Assert.Equal("06_zoom_chess_board", App.screenStack.Top().name);
-	}
-
-	[Fact]
-	public void PanelSkipWaitsTwiceAsLongOnDerangedAndHelpShowsTheGamesText()
+	public void PanelSkipWaitsTwiceAsLongOnDerangedAndSolvesOnYesAndHelpShowsTheGamesText()
 	{
 		StartIn("06_mg_chess", GameType.Deranged);
 		ApplyTool("06_chess", "zoneApplyChess");
@@ -67,18 +48,22 @@ public class MinigamesTests
 		Assert.Equal("06_mg_chess", App.screenStack.Top().name);
 		Assert.Equal("The skip is not ready yet.", GameHarness.Find<TextMesh>("tipText").text);
 
-		Host.Wait(60);
-		Assert.True(Host.Click("skipButton"));
-		Host.Wait(1);
-		Assert.Equal("yesno_dialog", App.screenStack.Top().name);
-		Assert.True(Host.Click("no"));
-		Host.Wait(1);
-		Assert.False(GameState.Has("06_mg_chess_complete"));
-
 		Assert.True(Host.Click("helpButton"));
 		Host.Wait(1);
 		Assert.Equal("info_window", App.screenStack.Top().name);
 		Assert.Equal("Place the eight queens so that no queen attacks another.", GameHarness.Find<TextMesh>("content").text);
+		Assert.True(Host.Click("closeButton"));
+
+		Host.Wait(60);
+		Skip("no");
+		Host.Wait(1);
+		Assert.False(GameState.Has("06_mg_chess_complete"));
+		Skip("yes");
+		Host.Wait(1.1f);
+		Assert.Equal(Cell(1, 1), (Vector2)Queen(0).transform.position);
+		Host.Wait(0.5f);
+		Assert.True(GameState.Has("06_mg_chess_complete"));
+		Assert.Equal("06_zoom_chess_board", App.screenStack.Top().name);
 	}
 
 	[Fact]
@@ -152,9 +137,7 @@ public class MinigamesTests
 	[Fact]
 	public void LockOpensOnTheCodeOnly()
 	{
-		StartIn("11_mill_street");
-		App.LoadScreen("11_zoom_lock");
-		Host.Wait(1);
+		Zoom("11_mill_street", "11_zoom_lock");
 		ApplyTool("10_hatch_ring", "zoneApplyRoll");
 		Assert.True(MinigamePanel.visible);
 
@@ -165,6 +148,86 @@ public class MinigamesTests
 		Dial(2, 1);
 		Assert.True(GameState.Has("11_zoom_lock_opened"));
 		Assert.True(GameHarness.Find<Sprite>("openedLock").visible);
+	}
+
+	[Fact]
+	public void WallStonesSwappedToTheirPlacesWinAndTheMixComesBack()
+	{
+		Zoom("22_cave", "22_zoom_wall");
+		// The diary page (its postcard closed on the fade), then the clock part, then the stones.
+		Assert.True(Host.Click("zoneFindDiary"));
+		Host.Wait(1);
+		Assert.True(Host.Click("fade"));
+		Host.Wait(3);
+		Assert.True(Host.Click("zoneFindChip"));
+		Host.Wait(3);
+		ApplyTool("22_stones", "zoneApplyStones");
+
+		Drag(Stone(0), new Vector2(960, 700));
+		Assert.Equal(Stone(0), (Vector2)GameObject.Find("stone0").transform.position);
+		Drag(Stone(0), Stone(3));
+		Host.Wait(1);
+		Assert.True(Host.Click("close_button"));
+		Host.Wait(1);
+		App.LoadScreen("22_zoom_wall");
+		Host.Wait(1);
+		Assert.Equal(Stone(3), (Vector2)GameObject.Find("stone0").transform.position);
+
+		// Slot s wants stone 3 0 7 2 5 6 8 1 4 [s]: after 0-3 these swaps place the rest.
+		int[] swaps = { 1, 3, 2, 7, 3, 7, 4, 5, 5, 6, 6, 8 };
+		for (int i = 0; i < swaps.Length; i += 2)
+		{
+			Drag(Stone(swaps[i]), Stone(swaps[i + 1]));
+			Host.Wait(0.6f);
+		}
+		Assert.True(GameState.Has("22_zoom_wall_puzzle_complete"));
+		Host.Wait(2);
+		Assert.Equal("22_cave", App.screenStack.Top().name);
+	}
+
+	[Fact]
+	public void CodePanelOpensOnTheCodeOnly()
+	{
+		Zoom("111_snowmobile", "111_zoom_panel");
+		int[] code = { 2, 9, 2, 0, 1, 0 };
+		for (int i = 0; i < 6; i++)
+		{
+			Dial(i, code[i]);
+		}
+		Assert.False(GameState.Has("111_panel_open"));
+		Dial(5, 1);
+		Assert.True(GameState.Has("111_panel_open"));
+		Host.Wait(2);
+		Assert.Equal("111_snowmobile", App.screenStack.Top().name);
+		Assert.True(GameHarness.Find<GameContainer>("openHatch").visible);
+	}
+
+	[Fact]
+	public void PictureSafeOpensOn278OnceTheDigitsAreKnown()
+	{
+		Zoom("33_hotel_room", "33_zoom_picture");
+		ApplyTool("33_picture_part", "zoneApplyParts");
+		Assert.True(GameState.Has("33_number_8"));
+		Assert.True(Host.Click("zoneClick"));
+		Host.Wait(1);
+		ApplyTool("34_safe_part", "zoneApplyCircl");
+		Dial(0, 2);
+		Assert.Equal(0, GameHarness.Find<Sprite>("number0").frame);
+
+		// With the other two digits known the block is gone on the next visit.
+		ConsoleLine("setstate 33_number_2 true");
+		ConsoleLine("setstate 33_number_7 true");
+		Assert.True(Host.Click("close_button"));
+		Host.Wait(1);
+		App.LoadScreen("33_zoom_picture");
+		Host.Wait(1);
+		Dial(0, 2);
+		Dial(1, 7);
+		Dial(2, 7);
+		Assert.False(GameState.Has("33_open_safe"));
+		Dial(2, 1);
+		Assert.True(GameState.Has("33_open_safe"));
+		Assert.True(GameHarness.Find<ActiveZone>("zoneFindHandle").visible);
 	}
 
 	[Fact]
@@ -217,48 +280,14 @@ public class MinigamesTests
 		return new Vector2(300 + i * 350, 500);
 	}
 
+	static Vector2 Stone(int i)
+	{
+		return new Vector2(150 + i * 190, 300);
+	}
+
 	static Transform Ring(int i)
 	{
 		return GameObject.Find("ring" + i).transform;
-	}
-
-	static void Lever(int i)
-	{
-		Assert.True(Host.Click("lever" + i));
-		Host.Wait(1.5f);
-	}
-
-	static void Mirror(int i, int clicks)
-	{
-		for (int n = 0; n < clicks; n++)
-		{
-			Assert.True(Host.Click("mirrorZone" + i));
-		}
-	}
-
-	static void Dial(int dial, int clicks)
-	{
-		for (int i = 0; i < clicks; i++)
-		{
-			Host.Click(600 + dial * 200, 500);
-		}
-	}
-
-	// A drag on a ring from one point to another, both taken from its centre.
-	static void Turn(int ring, Vector2 from, Vector2 to)
-	{
-		Drag(RingCentre(ring) + from, RingCentre(ring) + to);
-	}
-
-	// A console line (an error logged before may have opened the console already).
-	static void ConsoleLine(string line)
-	{
-		if (!Console.visible)
-		{
-			Host.PressKey(KeyCode.BackQuote);
-		}
-		Host.TypeText(line);
-		Host.PressKey(KeyCode.BackQuote);
 	}
 
 	static item_06_mg_chess Queen(int i)
@@ -284,113 +313,104 @@ public class MinigamesTests
 		Scene_06_mg_platforms platforms = root.GetComponent<Scene_06_mg_platforms>();
 		if (platforms != null)
 		{
-			ActiveZone[] levers = new ActiveZone[4];
-			CompositionSequence[] handles = new CompositionSequence[4];
-			CompositionSequence[] stones = new CompositionSequence[8];
-			for (int i = 0; i < 4; i++)
+			CompositionSequence[] handles = Pieces<CompositionSequence>(root, "handle", 4, 400, 200, 200, 0);
+			foreach (CompositionSequence handle in handles)
 			{
-				levers[i] = Piece<ActiveZone>(root, "lever" + i, 400 + i * 200, 300, -10);
-				handles[i] = Piece<CompositionSequence>(root, "handle" + i, 400 + i * 200, 200, 0);
-				handles[i].duration = 0.5f;
+				handle.duration = 0.5f;
 			}
-			for (int i = 0; i < 8; i++)
-			{
-				stones[i] = Piece<CompositionSequence>(root, "platform" + i, 300 + i * 150, 500, 0);
-			}
-			SetField(platforms, "m_handleZones", levers);
+			SetField(platforms, "m_handleZones", Pieces<ActiveZone>(root, "lever", 4, 400, 200, 300, -10));
 			SetField(platforms, "m_handles", handles);
-			SetField(platforms, "m_platformsTextures", stones);
+			SetField(platforms, "m_platformsTextures", Pieces<CompositionSequence>(root, "platform", 8, 300, 150, 500, 0));
 		}
 		Scene_09_mg_masks masks = root.GetComponent<Scene_09_mg_masks>();
 		if (masks != null)
 		{
-			List<Sprite> faces = new List<Sprite>();
-			List<ActiveZone> zones = new List<ActiveZone>();
-			CompositionSequence[] lights = new CompositionSequence[6];
-			CompositionElement[] doors = new CompositionElement[6];
-			for (int i = 0; i < 6; i++)
-			{
-				zones.Add(Piece<ActiveZone>(root, "maskZone" + i, MaskSlot(i).x, MaskSlot(i).y, -10));
-				// The masks are pictures: the zones under them take the mouse.
-				GameObject face = new GameObject("mask" + i);
-				face.transform.parent = root.transform;
-				faces.Add(face.AddComponent<Sprite>());
-				lights[i] = Piece<CompositionSequence>(root, "maskLight" + i, MaskSlot(i).x, 300, 0);
-				doors[i] = Piece<CompositionElement>(root, "doorMask" + i, MaskSlot(i).x, 200, 0);
-			}
-			SetField(masks, "m_masks", faces);
-			SetField(masks, "m_maskZones", zones);
-			SetField(masks, "m_maskLights", lights);
-			SetField(masks, "m_doorMasks", doors);
+			// The masks are pictures: the zones under them take the mouse.
+			SetField(masks, "m_masks", new List<Sprite>(Pictures<Sprite>(root.transform, "mask", 6)));
+			SetField(masks, "m_maskZones", new List<ActiveZone>(Pieces<ActiveZone>(root, "maskZone", 6, 400, 200, 500, -10)));
+			SetField(masks, "m_maskLights", Pieces<CompositionSequence>(root, "maskLight", 6, 400, 200, 300, 0));
+			SetField(masks, "m_doorMasks", Pieces<CompositionElement>(root, "doorMask", 6, 400, 200, 200, 0));
 			Find(root, "zoneApplyMasks").position = new Vector3(900, 700, -60);
 		}
 		Scene_14_mg_rings rings = root.GetComponent<Scene_14_mg_rings>();
 		if (rings != null)
 		{
 			// Drawn rings: 0 and 2 stand right; 1 and 3 come with the tool, turned away.
-			List<Sprite> layers = new List<Sprite>();
+			Sprite[] layers = Pieces<Sprite>(root, "ring", 4, 300, 350, 500, -50);
 			float[] angles = { 0, 90, 0, 270 };
 			for (int i = 0; i < 4; i++)
 			{
-				layers.Add(Piece<Sprite>(root, "ring" + i, RingCentre(i).x, RingCentre(i).y, -50));
 				layers[i].GetComponent<BoxCollider>().size = new Vector3(300, 300, 1);
 				layers[i].gameObject.AddComponent<MeshRenderer>();
 				layers[i].transform.eulerAngles = new Vector3(0, 0, angles[i]);
 			}
-			SetField(rings, "m_layerRings", layers);
+			SetField(rings, "m_layerRings", new List<Sprite>(layers));
 			Find(root, "zoneApplyRings").position = new Vector3(960, 800, -60);
 		}
 		Scene_11_zoom_lock lockZoom = root.GetComponent<Scene_11_zoom_lock>();
 		if (lockZoom != null)
 		{
 			// Four dials, each with its digits 0 to 9 as pictures.
-			List<ActiveZone> dials = new List<ActiveZone>();
-			for (int d = 0; d < 4; d++)
+			ActiveZone[] dials = Pieces<ActiveZone>(root, "dial", 4, 600, 200, 500, -10);
+			foreach (ActiveZone dial in dials)
 			{
-				dials.Add(Piece<ActiveZone>(root, "dial" + d, 600 + d * 200, 500, -10));
-				for (int n = 0; n < 10; n++)
-				{
-					GameObject digit = new GameObject(n.ToString());
-					digit.transform.parent = dials[d].transform;
-					digit.AddComponent<Sprite>();
-				}
+				Pictures<Sprite>(dial.transform, "", 10);
 			}
-			SetField(lockZoom, "m_rollZones", dials);
+			SetField(lockZoom, "m_rollZones", new List<ActiveZone>(dials));
 			Find(root, "zoneApplyRoll").position = new Vector3(900, 700, -60);
+		}
+		Scene_22_zoom_wall wall = root.GetComponent<Scene_22_zoom_wall>();
+		if (wall != null)
+		{
+			// Nine stones; the slots the scene makes over them lie in a container in front.
+			List<GameObject> stones = new List<GameObject>();
+			for (int i = 0; i < 9; i++)
+			{
+				GameObject stone = new GameObject("stone" + i);
+				stone.transform.parent = root.transform;
+				stone.transform.position = new Vector3(Stone(i).x, Stone(i).y, -1100);
+				stones.Add(stone);
+			}
+			SetField(wall, "m_stones", stones);
+			Find(root, "containerZone").position = new Vector3(0, 0, -1000);
+		}
+		Scene_111_zoom_panel codePanel = root.GetComponent<Scene_111_zoom_panel>();
+		if (codePanel != null)
+		{
+			SetField(codePanel, "m_zonesNumbers", Pieces<ActiveZone>(root, "digitZone", 6, 600, 200, 500, -10));
+			SetField(codePanel, "m_layerNumbers", Wheels(root, "digit", 6));
+		}
+		Scene_33_zoom_picture picture = root.GetComponent<Scene_33_zoom_picture>();
+		if (picture != null)
+		{
+			// Three safe handles, each turning its digit; the block lies over them.
+			SetField(picture, "m_layerHandles", new List<Sprite>(Pieces<Sprite>(root, "handle", 3, 600, 200, 500, -10)));
+			SetField(picture, "m_layerNumbers", new List<Sprite>(Wheels(root, "number", 3)));
+			SetField(picture, "m_layerPictureParts", new List<Sprite>(Pictures<Sprite>(root.transform, "part", 3)));
+			Transform block = Find(root, "zoneBlok");
+			block.position = new Vector3(800, 500, -20);
+			block.GetComponent<BoxCollider>().size = new Vector3(600, 150, 1);
 		}
 		scene_106_spiders spiders = root.GetComponent<scene_106_spiders>();
 		if (spiders != null)
 		{
 			// Four mirror zones, each mirror drawn in three frames, and the four beams.
-			ActiveZone[] zones = new ActiveZone[4];
-			CompositionSequence[] beams = new CompositionSequence[4];
-			for (int i = 0; i < 4; i++)
+			for (int i = 1; i <= 4; i++)
 			{
-				zones[i] = Piece<ActiveZone>(root, "mirrorZone" + i, 400 + i * 250, 400, -20);
-				beams[i] = Piece<CompositionSequence>(root, "beam" + i, 400 + i * 250, 250, 0);
-				Sprite[] frames = new Sprite[3];
-				for (int f = 0; f < 3; f++)
-				{
-					GameObject frame = new GameObject("mirror" + (i + 1) + "_" + f);
-					frame.transform.parent = root.transform;
-					frames[f] = frame.AddComponent<Sprite>();
-				}
-				SetField(spiders, "m_mirrors_" + (i + 1), frames);
+				SetField(spiders, "m_mirrors_" + i, Pictures<Sprite>(root.transform, "mirror" + i + "_", 3));
 			}
-			SetField(spiders, "m_zoneClickMirrors", zones);
-			SetField(spiders, "m_animationBeams", beams);
+			SetField(spiders, "m_zoneClickMirrors", Pieces<ActiveZone>(root, "mirrorZone", 4, 400, 250, 400, -20));
+			SetField(spiders, "m_animationBeams", Pieces<CompositionSequence>(root, "beam", 4, 400, 250, 250, 0));
 		}
 		scene_06_mg_chess chess = root.GetComponent<scene_06_mg_chess>();
 		if (chess != null)
 		{
 			for (int r = 0; r < 8; r++)
 			{
-				ActiveZone[] row = new ActiveZone[8];
-				for (int c = 0; c < 8; c++)
+				ActiveZone[] row = Pieces<ActiveZone>(root, "cell" + r, 8, 500, 100, Cell(r, 0).y, -40);
+				foreach (ActiveZone cell in row)
 				{
-					Vector2 p = Cell(r, c);
-					row[c] = Piece<ActiveZone>(root, "cell" + r + c, p.x, p.y, -40);
-					row[c].gameObject.AddComponent<cell>();
+					cell.gameObject.AddComponent<cell>();
 				}
 				SetField(chess, "m_cells_" + r, row);
 			}
@@ -426,6 +446,41 @@ public class MinigamesTests
 		return go.AddComponent<T>();
 	}
 
+	// A row of pieces named name0, name1, ... from x, dx apart.
+	static T[] Pieces<T>(GameObject root, string name, int count, float x, float dx, float y, float z) where T : Component
+	{
+		T[] pieces = new T[count];
+		for (int i = 0; i < count; i++)
+		{
+			pieces[i] = Piece<T>(root, name + i, x + i * dx, y, z);
+		}
+		return pieces;
+	}
+
+	// Pictures the mouse does not take.
+	static T[] Pictures<T>(Transform parent, string name, int count) where T : Component
+	{
+		T[] pictures = new T[count];
+		for (int i = 0; i < count; i++)
+		{
+			GameObject go = new GameObject(name + i);
+			go.transform.parent = parent;
+			pictures[i] = go.AddComponent<T>();
+		}
+		return pictures;
+	}
+
+	// Digit pictures drawn in ten frames, 0 to 9.
+	static Sprite[] Wheels(GameObject root, string name, int count)
+	{
+		Sprite[] wheels = Pictures<Sprite>(root.transform, name, count);
+		foreach (Sprite wheel in wheels)
+		{
+			wheel.framesCount = 10;
+		}
+		return wheels;
+	}
+
 	static void SetField(object owner, string field, object value)
 	{
 		owner.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).SetValue(owner, value);
@@ -443,6 +498,14 @@ public class MinigamesTests
 		Host.Wait(1);
 	}
 
+	// A close-up opened over its location.
+	static void Zoom(string location, string zoom)
+	{
+		StartIn(location);
+		App.LoadScreen(zoom);
+		Host.Wait(1);
+	}
+
 	// The tool as the console gives it, taken from its inventory slot and used on the zone.
 	static void ApplyTool(string tool, string zone)
 	{
@@ -451,6 +514,47 @@ public class MinigamesTests
 		Assert.True(Host.Click("slot0"));
 		Assert.True(Host.Click(zone));
 		Host.Wait(1);
+	}
+
+	// A console line (an error logged before may have opened the console already).
+	static void ConsoleLine(string line)
+	{
+		if (!Console.visible)
+		{
+			Host.PressKey(KeyCode.BackQuote);
+		}
+		Host.TypeText(line);
+		Host.PressKey(KeyCode.BackQuote);
+	}
+
+	static void Lever(int i)
+	{
+		Assert.True(Host.Click("lever" + i));
+		Host.Wait(1.5f);
+	}
+
+	static void Mirror(int i, int clicks)
+	{
+		for (int n = 0; n < clicks; n++)
+		{
+			Assert.True(Host.Click("mirrorZone" + i));
+		}
+	}
+
+	// Clicks on the dial (or handle, or digit) at the dial's place; a safe handle turns for 0.1 s.
+	static void Dial(int dial, int clicks)
+	{
+		for (int i = 0; i < clicks; i++)
+		{
+			Host.Click(600 + dial * 200, 500);
+			Host.Wait(0.2f);
+		}
+	}
+
+	// A drag on a ring from one point to another, both taken from its centre.
+	static void Turn(int ring, Vector2 from, Vector2 to)
+	{
+		Drag(RingCentre(ring) + from, RingCentre(ring) + to);
 	}
 
 	static void Drag(Vector2 from, Vector2 to)
@@ -468,12 +572,12 @@ public class MinigamesTests
 		Host.Step(Host.FrameStep);
 	}
 
-	// The skip once its cooldown ran out, answered yes.
-	static void Skip()
+	// The skip, once ready, answered.
+	static void Skip(string answer)
 	{
-		Host.Wait(61);
 		Assert.True(Host.Click("skipButton"));
 		Host.Wait(1);
-		Assert.True(Host.Click("yes"));
+		Assert.Equal("yesno_dialog", App.screenStack.Top().name);
+		Assert.True(Host.Click(answer));
 	}
 }
