@@ -163,8 +163,8 @@ public class ConsoleTests : IDisposable
 	{
 		string pictures = Path.Combine(StartAt("language = EN\n"), "Pictures");
 		Directory.CreateDirectory(pictures);
-		File.WriteAllBytes(Path.Combine(pictures, "sandman2_screenshot7.png"), new byte[0]);
-		File.WriteAllBytes(Path.Combine(pictures, "sandman2_screenshot3.png"), new byte[0]);
+		File.WriteAllBytes(Path.Combine(pictures, App.PRODUCT_CODENAME + "_screenshot7.png"), new byte[0]);
+		File.WriteAllBytes(Path.Combine(pictures, App.PRODUCT_CODENAME + "_screenshot3.png"), new byte[0]);
 
 		Environment.SetEnvironmentVariable("XDG_PICTURES_DIR", pictures);
 		try
@@ -176,7 +176,7 @@ public class ConsoleTests : IDisposable
 			Environment.SetEnvironmentVariable("XDG_PICTURES_DIR", null);
 		}
 
-		byte[] png = File.ReadAllBytes(Path.Combine(pictures, "sandman2_screenshot8.png"));
+		byte[] png = File.ReadAllBytes(Path.Combine(pictures, App.PRODUCT_CODENAME + "_screenshot8.png"));
 		Assert.Equal(new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G' }, new byte[] { png[0], png[1], png[2], png[3] });
 	}
 }
