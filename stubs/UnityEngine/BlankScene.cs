@@ -22,6 +22,9 @@ namespace UnityEngine
 		{
 			{ "inventory_panel_small", "InventoryPanel" },
 			{ "newProfile", "NewProfileDialog" },
+			{ "08_dreamworld_2_green", "Scene_08_dremworld_2_green" },
+			{ "14_zoom_aqualung", "Scene_14_aqualung" },
+			{ "26_zoom_cap", "Scvene_26_zoom_cap" },
 		};
 
 		// Objects a level's scene holds beside its root script: a child named after the class, carrying it, with its

@@ -37,6 +37,19 @@ public class MinigamesTests
 	}
 
 	[Fact]
+	public void ConsoleWinCompletesTheMiniGameOnTopAndComesBack()
+	{
+		StartIn("06_mg_chess");
+		ApplyTool("06_chess", "zoneApplyChess");
+
+		ConsoleLine("win");
+		Host.Wait(1.5f);
+
+		Assert.True(GameState.Has("06_mg_chess_complete"));
+		Assert.Equal("06_zoom_chess_board", App.screenStack.Top().name);
+	}
+
+	[Fact]
 	public void PanelSkipWaitsTwiceAsLongOnDerangedAndSolvesOnYesAndHelpShowsTheGamesText()
 	{
 		StartIn("06_mg_chess", GameType.Deranged);
