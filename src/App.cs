@@ -141,7 +141,7 @@ public class App : MonoBehaviourEx
 			{
 				try
 				{
-					LOG.Log(table.GetString("language"));
+					Towel.LOG.Log(table.GetString("language"));
 					return (Localization.Language)(int)
 						Enum.Parse(typeof(Localization.Language), table.GetString("language"));
 				}
@@ -372,7 +372,7 @@ public class App : MonoBehaviourEx
 		cross.FPS = 18;
 		cross.transform.position = mousePosition;
 		cross.z = -3000;
-		cross.autoPlayType = ChangeType.StartToEnd;
+		cross.autoPlayType = Towel.ChangeType.StartToEnd;
 
 		cross.RunAction(
             Actions.Sequence.Create(
@@ -404,7 +404,7 @@ public class App : MonoBehaviourEx
 		cursor.width = 54;
 		cursor.height = 58;
 		cursor.Resize();
-		cursor.autoPlayType = ChangeType.StartToEndCycled;
+		cursor.autoPlayType = Towel.ChangeType.StartToEndCycled;
 		go.transform.parent = (instance as App).transform;
 		cursor.systemCursorPath = "/extra_data/system_cursor/default";
 		s_cursors.Add(Cursor.Type.Default, go);
@@ -421,7 +421,7 @@ public class App : MonoBehaviourEx
 		cursor.width = 70;
 		cursor.height = 70;
 		cursor.Resize();
-		cursor.autoPlayType = ChangeType.StartToEndCycled;
+		cursor.autoPlayType = Towel.ChangeType.StartToEndCycled;
 		cursor.systemRepresentation = LoadCursorFromFile(Application.dataPath + "/extra_data/system_cursors/zoom.png");
 		cursor.systemCursorPath = "/extra_data/system_cursor/zoom";
 		s_cursors.Add(Cursor.Type.Zoom, go);
@@ -439,7 +439,7 @@ public class App : MonoBehaviourEx
 		cursor.width = 88;
 		cursor.height = 48;
 		cursor.Resize();
-		cursor.autoPlayType = ChangeType.StartToEndCycled;
+		cursor.autoPlayType = Towel.ChangeType.StartToEndCycled;
 		go.transform.parent = (instance as App).transform;
 		cursor.systemRepresentation = LoadCursorFromFile(Application.dataPath + "/extra_data/system_cursors/Left.cur");
 		cursor.systemCursorPath = "/extra_data/system_cursor/left";
@@ -457,7 +457,7 @@ public class App : MonoBehaviourEx
 		cursor.width = 84;
 		cursor.height = 48;
 		cursor.Resize();
-		cursor.autoPlayType = ChangeType.StartToEndCycled;
+		cursor.autoPlayType = Towel.ChangeType.StartToEndCycled;
 		go.transform.parent = (instance as App).transform;
 		cursor.systemRepresentation = LoadCursorFromFile(Application.dataPath + "/extra_data/system_cursors/Right.cur");
 		cursor.systemCursorPath = "/extra_data/system_cursor/right";
@@ -475,7 +475,7 @@ public class App : MonoBehaviourEx
 		cursor.width = 50;
 		cursor.height = 72;
 		cursor.Resize();
-		cursor.autoPlayType = ChangeType.StartToEndCycled;
+		cursor.autoPlayType = Towel.ChangeType.StartToEndCycled;
 		go.transform.parent = (instance as App).transform;
 		cursor.systemRepresentation = LoadCursorFromFile(Application.dataPath + "/extra_data/system_cursors/Up.cur");
 		cursor.systemCursorPath = "/extra_data/system_cursor/up";
@@ -493,7 +493,7 @@ public class App : MonoBehaviourEx
 		cursor.width = 50;
 		cursor.height = 84;
 		cursor.Resize();
-		cursor.autoPlayType = ChangeType.StartToEndCycled;
+		cursor.autoPlayType = Towel.ChangeType.StartToEndCycled;
 		cursor.Hide();
 		go.transform.parent = (instance as App).transform;
 		cursor.systemRepresentation = LoadCursorFromFile(Application.dataPath + "/extra_data/system_cursors/Down.cur");
@@ -512,7 +512,7 @@ public class App : MonoBehaviourEx
 		cursor.width = 62;
 		cursor.height = 58;
 		cursor.Resize();
-		cursor.autoPlayType = ChangeType.StartToEndCycled;
+		cursor.autoPlayType = Towel.ChangeType.StartToEndCycled;
 		go.transform.parent = (instance as App).transform;
 		cursor.systemRepresentation = LoadCursorFromFile(Application.dataPath + "/extra_data/system_cursors/LeftUp.cur");
 		cursor.systemCursorPath = "/extra_data/system_cursor/left_up";
@@ -530,7 +530,7 @@ public class App : MonoBehaviourEx
 		cursor.width = 58;
 		cursor.height = 58;
 		cursor.Resize();
-		cursor.autoPlayType = ChangeType.StartToEndCycled;
+		cursor.autoPlayType = Towel.ChangeType.StartToEndCycled;
 		go.transform.parent = (instance as App).transform;
 		cursor.systemRepresentation = LoadCursorFromFile(Application.dataPath + "/extra_data/system_cursors/RightUp.cur");
 		cursor.systemCursorPath = "/extra_data/system_cursor/right_up";
@@ -548,7 +548,7 @@ public class App : MonoBehaviourEx
 		cursor.width = 70;
 		cursor.height = 66;
 		cursor.Resize();
-		cursor.autoPlayType = ChangeType.StartToEndCycled;
+		cursor.autoPlayType = Towel.ChangeType.StartToEndCycled;
 		go.transform.parent = (instance as App).transform;
 		cursor.systemRepresentation = LoadCursorFromFile(Application.dataPath + "/extra_data/system_cursors/LeftDown.cur");
 		cursor.systemCursorPath = "/extra_data/system_cursor/left_down";
@@ -566,7 +566,7 @@ public class App : MonoBehaviourEx
 		cursor.width = 70;
 		cursor.height = 66;
 		cursor.Resize();
-		cursor.autoPlayType = ChangeType.StartToEndCycled;
+		cursor.autoPlayType = Towel.ChangeType.StartToEndCycled;
 		go.transform.parent = (instance as App).transform;
 		cursor.systemRepresentation = LoadCursorFromFile(Application.dataPath + "/extra_data/system_cursors/RightDown.cur");
 		cursor.systemCursorPath = "/extra_data/system_cursor/right_down";
@@ -595,7 +595,7 @@ public class App : MonoBehaviourEx
 		cursor.width = 74;
 		cursor.height = 82;
 		cursor.Resize();
-		cursor.autoPlayType = ChangeType.StartToEndCycled;
+		cursor.autoPlayType = Towel.ChangeType.StartToEndCycled;
 		go.transform.parent = (instance as App).transform;
 		cursor.systemRepresentation = LoadCursorFromFile(Application.dataPath + "/extra_data/system_cursors/Hand.cur");
 		cursor.systemCursorPath = "/extra_data/system_cursor/hand";
@@ -626,7 +626,7 @@ public class App : MonoBehaviourEx
 		cursor.size = new Vector2(109, 334);
 		cursor.hotSpot = new Vector2(15, 331);
 		cursor.Resize();
-		cursor.autoPlayType = ChangeType.StartToEnd;
+		cursor.autoPlayType = Towel.ChangeType.StartToEnd;
 		cursor.transform.localScale = new Vector2(0.51f, 0.51f);
 		go.transform.parent = (instance as App).transform;
 		s_cursors.Add(Cursor.Type.PunishIn, go);
@@ -644,7 +644,7 @@ public class App : MonoBehaviourEx
 		cursor.size = new Vector2(278, 271);
 		cursor.hotSpot = new Vector2(94.5f, 182.1f);
 		cursor.Resize();
-		cursor.autoPlayType = ChangeType.StartToEnd;
+		cursor.autoPlayType = Towel.ChangeType.StartToEnd;
 		cursor.transform.localScale = new Vector2(0.51f, 0.51f);
 		go.transform.parent = (instance as App).transform;
 		s_cursors.Add(Cursor.Type.PunishOut, go);
@@ -1913,7 +1913,7 @@ public class App : MonoBehaviourEx
 
 	public static void DOLOG(string str)
 	{
-		LOG.Log(str);
+		Towel.LOG.Log(str);
 	}
 	#endregion
 	

@@ -49,6 +49,14 @@ public class AudioItem : MonoBehaviourEx
 	}
 
 	/// <summary>
+	/// The volume heard: the fade's level, 0 while AudioSystem is muted.
+	/// </summary>
+	public float volume
+	{
+		get { return AudioSystem.muted ? 0 : m_volume; }
+	}
+
+	/// <summary>
 	/// Destroys the item's object once it has finished (multi-shot sounds).
 	/// </summary>
 	public bool destroyOnFinish

@@ -18,6 +18,7 @@ public class AudioSystem : MonoBehaviourEx
 
 	static AudioSystem s_instance = null;
 	static bool s_audioEnabled = true;
+	static bool s_muted = false;
 
 	AudioHost m_host;
 	AudioItem m_currentMusic;
@@ -94,14 +95,22 @@ public class AudioSystem : MonoBehaviourEx
 	}
 
 	/// <summary>
-	/// Nothing is heard here, so muting changes nothing.
+	/// True from Mute to UnMute (the window is away): the music, ambience and sounds are heard at
+	/// volume 0 and go on playing.
 	/// </summary>
+	public static bool muted
+	{
+		get { return s_muted; }
+	}
+
 	public static void Mute()
 	{
+		s_muted = true;
 	}
 
 	public static void UnMute()
 	{
+		s_muted = false;
 	}
 
 	public static void PlaySound(string name)

@@ -220,13 +220,11 @@ public static class Beholder
 
 					ShowBeholderTable(0.75f);
 					// Each find adds 15 s to the timer. Finishing the level's last eye adds
-					// another 60 s, for 75 s in total on that click.
-					GenericPanel<TimerScale>.instance.AddTime(15f);
-
+					// another 60 s, for 75 s in total on that click, in one call: a second AddTime
+					// would be dropped while the first one's animation runs.
 					// This must come after SetNewBeholderScore, which has already raised the found
 					// count that CheckLevelCompleted compares.
-					if (CheckLevelCompleted(levelNumber))
-						GenericPanel<TimerScale>.instance.AddTime(60f);
+					GenericPanel<TimerScale>.instance.AddTime(CheckLevelCompleted(levelNumber) ? 75f : 15f);
 
 					AudioSystem.PlaySound("common/take_eye");
 					

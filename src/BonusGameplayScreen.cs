@@ -306,10 +306,8 @@ public class BonusGameplayScreen : Screen
 
 			string path = filename + currentTexture.name + ".jpg";
 
-			// Windows separator, which CropPath also splits on.
-			string splitSymbol = @"\";
-
-			string targetPath = System.Environment.GetFolderPath(Environment.SpecialFolder.MyPictures) + splitSymbol + currentTexture.name + ".jpg";
+			// The platform's separator, which CropPath also splits on.
+			string targetPath = Path.Combine(System.Environment.GetFolderPath(Environment.SpecialFolder.MyPictures), currentTexture.name + ".jpg");
 
 			// Overwrites an existing file of the same name; a missing source or a null texture is
 			// caught below and only logged.
@@ -327,16 +325,16 @@ public class BonusGameplayScreen : Screen
 	}
 
 	/// <summary>
-	/// Breaks a path into lines at backslashes so each line stays under cropStep characters, for
+	/// Breaks a path into lines at separators so each line stays under cropStep characters, for
 	/// example a 50-character path with a separator at 30 becomes 31 characters, a newline, then
 	/// the rest cropped recursively. A segment with no separator before cropStep is kept whole.
 	/// </summary>
 	private string CropPath(string path, int cropStep)
 	{
 		string splitSymbol = "/";
-		// Only the backslash is used; paths from Application.dataPath with forward slashes are not
-		// split.
-		splitSymbol = @"\";
+		// Only the platform's separator is used; on Windows, paths from Application.dataPath with
+		// forward slashes are not split.
+		splitSymbol = Path.DirectorySeparatorChar.ToString();
 
 		if (path.Length > cropStep)
 		{

@@ -38,6 +38,21 @@ public class Button : Sprite
 		get { return m_enabled; }
 	}
 
+	/// <summary>
+	/// Whether the button takes clicks: setting it calls Enable() or Disable().
+	/// </summary>
+	public new bool enabled
+	{
+		get { return m_enabled; }
+		set
+		{
+			if (value)
+				Enable();
+			else
+				Disable();
+		}
+	}
+
 	public virtual void Enable()
 	{
 		m_enabled = true;

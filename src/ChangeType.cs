@@ -1,3 +1,5 @@
+namespace Towel;
+
 /// <summary>
 /// Playback direction and looping for a movie; the cycled modes never end on their own, so
 /// something else must stop them.

@@ -417,7 +417,7 @@ public class IngamePanel : MouseResponder {
         // Each part number is recorded only once; last_clock_part changes only on a first find.
         if(!GameState.Has("clock_parts_found_" + number)) {
             GameState.Set("clock_parts_found_" + number);
-            GameState.Set("last_clock_part", number);
+            GameState.Set("last_clock_part", (float)number);
         }
     }
 

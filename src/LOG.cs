@@ -1,3 +1,8 @@
+// The framework's namespace; every file sees it (App.cs names it, the others call LOG and ChangeType bare).
+global using Towel;
+
+namespace Towel;
+
 /// <summary>
 /// Plain log lines to standard output, tagged by kind.
 /// </summary>

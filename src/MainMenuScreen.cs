@@ -539,8 +539,8 @@ public class MainMenuScreen : Screen
                 {
 					m_inputBlocker.Hide();
 					
-					// An empty name creates no profile, and the menu then continues with no
-					// current profile.
+					// The prompt is required, so it closes only with a typed name; an empty one
+					// would create no profile.
 					if(dialog.result != string.Empty)
 					{
 						Profiles.AddProfile(dialog.result, true);

@@ -23,8 +23,8 @@ public class QuestScene : Scene {
     min = m_scrollLeftDistance;
     max = m_scrollRightDistance;
     // The offset is clamped to the scroll range before saving, so the restored value is always
-    // inside [-left, right].
-    _x = Mathf.Clamp(_x, -min, max);
+    // inside [-right, left].
+    _x = Mathf.Clamp(_x, -max, min);
     GameState.Set(name + "_scene_offset_x", _x);
   }
 

@@ -99,8 +99,10 @@ public class Scene : Screen
 			OnFirstVisit();
 		}
 
+		// The in-game panel stands over every game scene; leaving for the main menu hid it.
 		if (IngamePanel.instance != null)
 		{
+			IngamePanel.Show();
 			IngamePanel.instance.ShowReturnButtonIfNeeded(this);
 		}
 	}

@@ -100,7 +100,7 @@ public class Scene_32_zoom_mailbox : ZoomSceneWide
       if (task.complete)
       {
         this.m_page.Hide();
-        Profiles.current.journal.FindChapter("chapter_02");
+        Profiles.current.journal.FindChapter("chapter_08");
       }
       else
         this.ShowPostCard("chapter_08", (Action) (() => this.FlyToDiary(this.m_page, "chapter_08")));

@@ -376,7 +376,7 @@ public class Screen : GameElement
         sound.PlayAt(Randomizer.Float(4.0f, 10.0f));
     }
 
-    public Movie PlayMovie(string movieName, float duration, System.Action onstart = null)
+    public Movie PlayMovie(string movieName, float duration, System.Action onstart)
     {
         Movie m = Movie.Play(movieName, duration, onstart);
         m.transform.parent = this.transform;

@@ -102,6 +102,15 @@ public class UserProfile
 
 	public void Save()
 	{
+		// The hints left and the timer's time left go with the saved progress; IngamePanel and
+		// TimerScale read them back when they start.
+		if (this == Profiles.current)
+		{
+			if (IngamePanel.instance != null)
+				GameState.Set("hints_left", (float)IngamePanel.instance.hintsCount);
+			if (GenericPanel<TimerScale>.instance != null)
+				GameState.Set("time_left", GenericPanel<TimerScale>.instance.time);
+		}
 		string path = Path.Combine(Profiles.GetSavePath(), fileName);
 		XmlWriterSettings settings = new XmlWriterSettings();
 		settings.Indent = true;

@@ -23,13 +23,18 @@ namespace UnityEngine
 			return false;
 		}
 
-		// World-space box around the collider's corners.
+		// World-space box around the collider's corners; an empty box at the origin while the collider is disabled or
+		// its object inactive.
 		public Bounds bounds
 		{
 			get
 			{
 				Vector3 center;
 				Vector3 size;
+				if (!m_enabled || !gameObject.activeInHierarchy)
+				{
+					return new Bounds(Vector3.zero, Vector3.zero);
+				}
 				if (!GetLocalBox(out center, out size))
 				{
 					return new Bounds(transform.position, Vector3.zero);

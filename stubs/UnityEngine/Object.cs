@@ -13,6 +13,18 @@ namespace UnityEngine
 		string m_name = "";
 		internal bool m_destroyed;
 
+		// Objects that are neither GameObjects nor components (textures, meshes, clips), held weakly: they live
+		// until destroyed or no longer referenced.
+		static readonly List<WeakReference> s_assets = new List<WeakReference>();
+
+		public Object()
+		{
+			if (!(this is GameObject) && !(this is Component))
+			{
+				s_assets.Add(new WeakReference(this));
+			}
+		}
+
 		// A component shares its GameObject's name.
 		public string name
 		{
@@ -110,10 +122,20 @@ namespace UnityEngine
 			}
 		}
 
-		// Live objects of the type on active GameObjects (GameObjects themselves when the type is GameObject).
+		// Live objects of the type on active GameObjects (GameObjects themselves when the type is GameObject), and live
+		// assets of the type.
 		public static Object[] FindObjectsOfType(Type type)
 		{
 			List<Object> result = new List<Object>();
+			s_assets.RemoveAll(r => { Object o = (Object)r.Target; return o == null || o.m_destroyed; });
+			foreach (WeakReference r in s_assets)
+			{
+				Object asset = (Object)r.Target;
+				if (asset != null && type.IsInstanceOfType(asset))
+				{
+					result.Add(asset);
+				}
+			}
 			foreach (GameObject go in GameObject.s_all)
 			{
 				if (go.m_destroyed || !go.activeInHierarchy)

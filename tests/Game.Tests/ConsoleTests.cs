@@ -11,7 +11,6 @@ using Xunit;
 /// </summary>
 public class ConsoleTests : IDisposable
 {
-	const string CheatsIni = "language = EN\nCommandLineInit = 1953658213\n";
 
 	readonly string m_workDir = Directory.GetCurrentDirectory();
 
@@ -57,7 +56,7 @@ public class ConsoleTests : IDisposable
 	[Fact]
 	public void PlayerOpensTheConsoleAndTypesCommands()
 	{
-		StartAt(CheatsIni);
+		StartAt(GameHarness.CheatsIni);
 		GameHarness.ToMainMenu("Bob");
 
 		OpenConsole();
@@ -66,12 +65,14 @@ public class ConsoleTests : IDisposable
 			Host.TypeText("setstate door_open true");
 			Host.TypeText("setstate coins 3");
 			Host.TypeText("loggamestates");
+			Host.TypeText("texturesmemoryusage");
 			Host.TypeText("loadlevel 1");
 			Host.Step(Host.FrameStep);
 		});
 
 		Assert.Contains("[console] door_open is True", answers);
 		Assert.Equal(3f, GameState.Get("coins"));
+		Assert.Matches(@"\[console\] textures usage: [1-9][0-9]*\?\?", answers);
 		Assert.Contains("[console] loading level 01_clinic_street", answers);
 		Assert.NotNull(GameObject.Find("01_clinic_street"));
 		Assert.Null(GameObject.Find("main_menu"));
@@ -80,7 +81,7 @@ public class ConsoleTests : IDisposable
 	[Fact]
 	public void WrongLinesGetTheHandlersAnswersAndTheConsoleGoesOn()
 	{
-		StartAt(CheatsIni);
+		StartAt(GameHarness.CheatsIni);
 		GameHarness.ToMainMenu("Bob");
 
 		OpenConsole();
@@ -111,7 +112,7 @@ public class ConsoleTests : IDisposable
 	[Fact]
 	public void TimerCommandsActivateThenChangeTheInGameTimer()
 	{
-		StartAt(CheatsIni);
+		StartAt(GameHarness.CheatsIni);
 		GameHarness.ToMainMenu("Bob");
 		Host.Click("playButton");
 		Host.Wait(2);
@@ -145,7 +146,7 @@ public class ConsoleTests : IDisposable
 		Assert.DoesNotContain("[console]", answers);
 		Assert.False(File.Exists(Path.Combine(folder, "gameLogs.xml")));
 
-		File.WriteAllText(Path.Combine(folder, "app.ini"), CheatsIni);
+		File.WriteAllText(Path.Combine(folder, "app.ini"), GameHarness.CheatsIni);
 		GameHarness.Restart(folder);
 		Debug.Log("plain line");
 		Debug.LogError("door missing");

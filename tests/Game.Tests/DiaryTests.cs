@@ -4,14 +4,13 @@ using Xunit;
 public class DiaryTests
 {
 	const System.Reflection.BindingFlags Private = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
-	const string Cheats = "language = EN\nCommandLineInit = 1953658213\n";
 
 	[Fact]
 	public void DiaryFoundInTheKeyholeOpensInTheDiaryScreenAndIsKept()
 	{
-		string folder = GameHarness.Start(BuildPanels, Cheats);
+		string folder = GameHarness.Start(BuildPanels, GameHarness.CheatsIni);
 		GameHarness.ToMainMenu("Bob");
-		Console("setstate 06_zoom_hole_trigger_zoneOpenPlate true");
+		GameHarness.ConsoleLine("setstate 06_zoom_hole_trigger_zoneOpenPlate true");
 		EnterKeyhole();
 
 		Assert.True(Host.Click("zoneFindDiary"));
@@ -50,7 +49,7 @@ public class DiaryTests
 	[Fact]
 	public void TwelfthClockPartCompletesTheClockAndGivesItsTool()
 	{
-		GameHarness.Start(BuildPanels, Cheats);
+		GameHarness.Start(BuildPanels, GameHarness.CheatsIni);
 		GameHarness.ToMainMenu("Bob");
 		// Earlier play: the diary taken from the keyhole, the clock found and eleven of its parts.
 		GameState.Set("06_zoom_hole_trigger_zoneFindDiary");
@@ -85,7 +84,7 @@ public class DiaryTests
 	[Fact]
 	public void AchievementEarnedByTheDiaryShowsOnTheAchievementsScreen()
 	{
-		GameHarness.Start(BuildPanels, Cheats);
+		GameHarness.Start(BuildPanels, GameHarness.CheatsIni);
 		GameHarness.ToMainMenu("Bob");
 		// Six chapters found before; the keyhole diary brings two more, the eighth earns part 7.
 		GameState.Set("dary_chapter_count", 6f);
@@ -120,12 +119,18 @@ public class DiaryTests
 	[Fact]
 	public void BeholderEyeShownThenCollectedCountsForTheLevelAndTheScore()
 	{
-		GameHarness.Start(BuildPanels, Cheats);
+		GameHarness.Start(BuildPanels, GameHarness.CheatsIni);
 		GameHarness.ToMainMenu("Bob");
 		App.StartPlaying("06_dreamworld_1");
 		Host.Wait(1);
 		Assert.True(Host.Click("zoneBenny"));
 		Host.Wait(8);
+		// Two of the level's three eyes found before, and the timer running with room to grow.
+		GameState.Set("found_level_06_beholders", 2f);
+		GameHarness.ConsoleLine("addtime");
+		GameHarness.ConsoleLine("decreasetime 1000");
+		Host.Wait(2);
+		float before = TimerScale.instance.time;
 
 		Assert.True(Host.Click("zoneBeholder2Hide"));
 		Host.Wait(1);
@@ -134,9 +139,11 @@ public class DiaryTests
 		Assert.True(Host.Click("zoneBeholder2Idle"));
 		Host.Wait(3);
 		Assert.True(GameState.Has("find_beholder_2"));
-		Assert.Equal(1f, GameState.Get("found_level_06_beholders"));
+		Assert.Equal(3f, GameState.Get("found_level_06_beholders"));
 		Assert.Equal(1f, GameState.Get("beholder_score"));
 		Assert.Equal(3f, GameState.Get("level_06_beholders"));
+		// The level's last eye: 15 s and 60 s more, less the seconds waited.
+		Assert.InRange(TimerScale.instance.time, before + 70f, before + 75f);
 
 		// Back in the level the collected eye stays gone and is not counted again.
 		App.LoadLevel("06_dreamworld_1");
@@ -149,18 +156,18 @@ public class DiaryTests
 	}
 
 	[Fact]
-	public void TimerRunsDownAndTheShopAddsTimeHintsOrUnlimitedMode()
+	public void TimerRunsDownAndTheShopAddsTimeHintsOrUnlimitedModeKeptAfterARestart()
 	{
-		GameHarness.Start(BuildPanels, Cheats);
+		string folder = GameHarness.Start(BuildPanels, GameHarness.CheatsIni);
 		GameHarness.ToMainMenu("Bob");
 		App.StartPlaying("06_dreamworld_1");
 		Host.Wait(1);
-		Console("addtime");
+		GameHarness.ConsoleLine("addtime");
 		Host.Wait(10);
 		TimerScale timer = TimerScale.instance;
 		Assert.True(GameState.Has("timer_activated"));
 		Assert.InRange(timer.time, 2680f, 2695f);
-		Console("decreasetime 1000");
+		GameHarness.ConsoleLine("decreasetime 1000");
 		Host.Wait(2);
 		float before = timer.time;
 		int hints = IngamePanel.instance.hintsCount;
@@ -183,22 +190,56 @@ public class DiaryTests
 		Assert.True(Host.Click("close_button"));
 		Host.Wait(1);
 		Assert.Equal("06_dreamworld_1", App.screenStack.Top().name);
+
+		// Quit and start again: the hints bought and the time left are kept.
+		Host.Run(new System.IO.StringReader("quit\n"));
+		GameHarness.Restart(folder, BuildPanels);
+		Host.Wait(8);
+		App.StartPlaying("06_dreamworld_1");
+		Host.Wait(1);
+		Assert.Equal(hints + 2, IngamePanel.instance.hintsCount);
+		Assert.Equal(stopped, TimerScale.instance.time, 1);
+	}
+
+	// A part found in a close-up plays on the clock screen, whose way back leads to the location.
+	[Fact]
+	public void AClockPartJustFoundPlaysOnTheClockAndTheWayBackWorks()
+	{
+		GameHarness.Start(BuildPanels, GameHarness.CheatsIni);
+		GameHarness.ToMainMenu("Bob");
+		GameState.Set("06_zoom_hole_trigger_zoneFindDiary");
+		GameState.Set("clock_found", true);
+		EnterKeyhole();
+		Assert.True(Host.Click("zoneFindChip"));
+		Host.Wait(4);
+
+		Assert.True(Host.Click("zoneClock"));
+		Host.Wait(2);
+		Assert.Equal("clock_screen", App.screenStack.Top().name);
+		Assert.True(PartsOnClock()[0].visible);
+		Assert.False(GameState.Has("last_clock_part"));
+		Assert.True(Host.Click("portalBack"));
+		Host.Wait(2);
+		Assert.Equal("06_dreamworld_1", App.screenStack.Top().name);
+	}
+
+	// Coming back to the mailbox after its page was taken marks the chapter that page belongs to.
+	[Fact]
+	public void MailboxRevisitedAfterItsPageMarksChapterEight()
+	{
+		GameHarness.Start(BuildPanels, GameHarness.CheatsIni);
+		GameHarness.ToMainMenu("Bob");
+		GameState.Set("32_zoom_mailbox_trigger_zoneFindPage");
+		App.StartPlaying("32_zoom_mailbox");
+		Host.Wait(2);
+
+		Assert.Contains(Profiles.current.journal.findedPages, page => page.StartsWith("chapter_08"));
+		Assert.DoesNotContain(Profiles.current.journal.findedPages, page => page.StartsWith("chapter_02"));
 	}
 
 	static CompositionSequence[] PartsOnClock()
 	{
 		return (CompositionSequence[])typeof(ClockScreen).GetField("m_animFound", Private).GetValue(GameHarness.Find<ClockScreen>("clock_screen"));
-	}
-
-	// Through the developer console, as a tester types it.
-	static void Console(string line)
-	{
-		if (!global::Console.visible)
-		{
-			Host.PressKey(KeyCode.BackQuote);
-		}
-		Host.TypeText(line);
-		Host.PressKey(KeyCode.BackQuote);
 	}
 
 	// Play from the main menu into the first dreamworld, wake Benny, open the keyhole close-up.

@@ -79,7 +79,7 @@ public class ExtrasTests
 		string source = Path.Combine(folder, "Data", "extra_data", "concept_art");
 		Directory.CreateDirectory(source);
 		File.WriteAllText(Path.Combine(source, "imageConceptViewer_3.jpg"), "picture");
-		string target = Environment.GetFolderPath(Environment.SpecialFolder.MyPictures) + @"\imageConceptViewer_3.jpg";
+		string target = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyPictures), "imageConceptViewer_3.jpg");
 		try
 		{
 			Host.Click("btnCopy");
@@ -166,7 +166,7 @@ public class ExtrasTests
 	}
 
 	[Fact]
-	public void IngameMenuContinuesOpensOptionsAndLeavesForTheMainMenuAfterItsQuestion()
+	public void IngameMenuContinuesOpensOptionsAndLeavesForTheMainMenuAfterItsQuestionThenPlayComesBack()
 	{
 		GameHarness.Start();
 		ToClinicStreet();
@@ -196,6 +196,14 @@ public class ExtrasTests
 		Host.Wait(2);
 		Assert.Null(GameObject.Find("01_clinic_street"));
 		Assert.NotNull(GameObject.Find("main_menu"));
+
+		// Play again: the in-game panel stands over the level and its menu button works.
+		Host.Click("playButton");
+		Host.Wait(2);
+		Assert.Equal("01_clinic_street", App.screenStack.Top().name);
+		Assert.True(Host.Click("menuButton"));
+		Host.Wait(1);
+		Assert.Equal("ingame_menu", App.screenStack.Top().name);
 	}
 
 	[Fact]

@@ -12,14 +12,42 @@ using UnityEngine;
 /// </summary>
 public static class GameHarness
 {
+	/// <summary>
+	/// app.ini with the developer switch on: the console and gameLogs.xml.
+	/// </summary>
+	public const string CheatsIni = "language = EN\nCommandLineInit = 1953658213\n";
+
 	public static string Start(Action<GameObject> sceneContent = null, string appIni = "language = EN\n")
+	{
+		string folder = Folder(appIni);
+		Restart(folder, sceneContent);
+		return folder;
+	}
+
+	/// <summary>
+	/// A fresh data folder with this app.ini and no publisher logos.
+	/// </summary>
+	public static string Folder(string appIni)
 	{
 		string folder = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
 		Directory.CreateDirectory(Path.Combine(folder, "Data"));
 		File.WriteAllText(Path.Combine(folder, "app.ini"), appIni);
 		File.WriteAllText(Path.Combine(folder, "splash.ini"), "");
-		Restart(folder, sceneContent);
 		return folder;
+	}
+
+	/// <summary>
+	/// A line typed into the developer console, as a tester types it (an error logged before may
+	/// have opened the console already), then the console closed.
+	/// </summary>
+	public static void ConsoleLine(string line)
+	{
+		if (!global::Console.visible)
+		{
+			Host.PressKey(KeyCode.BackQuote);
+		}
+		Host.TypeText(line);
+		Host.PressKey(KeyCode.BackQuote);
 	}
 
 	/// <summary>

@@ -12,7 +12,7 @@ public class HintsTests
 	public void HintButtonCirclesTheWaitingTaskThenCoolsDown()
 	{
 		StartInClinicStreet("checkBoxExpert");
-		Cheat("addtool 02_shovel");
+		GameHarness.ConsoleLine("addtool 02_shovel");
 		Host.Wait(7);
 		Assert.True(Host.Click("zoneZoomSnow"));
 		Host.Wait(1);
@@ -38,7 +38,7 @@ public class HintsTests
 	public void TransitionScrollsToTheLinkThenHintScrollsBackAndPulsesTheToolSlot()
 	{
 		StartInClinicStreet("checkBoxExpert");
-		Cheat("addtool 24_flashlight");
+		GameHarness.ConsoleLine("addtool 24_flashlight");
 		App.LoadLevel("25_old_ship");
 		Host.Wait(1);
 		Scene ship = (Scene)App.screenStack.Top();
@@ -73,7 +73,7 @@ public class HintsTests
 		Assert.Equal("Nothing left to do here.", GameObject.Find("tipText").GetComponent<TextMesh>().text);
 		Assert.Equal(5, IngamePanel.instance.hintsCount);
 
-		Cheat("addtool 02_shovel");
+		GameHarness.ConsoleLine("addtool 02_shovel");
 		Assert.True(Host.Click("hintButton"));
 		IngamePanel panel = IngamePanel.instance;
 		Assert.True(panel.hintCircle.visible);
@@ -87,7 +87,7 @@ public class HintsTests
 	public void ToolHelpPictureCompletesWhenTurnedBack()
 	{
 		StartInClinicStreet("checkBoxExpert");
-		Cheat("addtool 02_shovel");
+		GameHarness.ConsoleLine("addtool 02_shovel");
 		Host.Wait(7);
 		Assert.True(Host.Click("item_slot_0"));
 		Assert.True(Host.Click("hintButton"));
@@ -155,7 +155,7 @@ public class HintsTests
 
 	static void StartInClinicStreet(string mode)
 	{
-		s_folder = GameHarness.Start(BuildScenes, "language = EN\nCommandLineInit = 1953658213\n");
+		s_folder = GameHarness.Start(BuildScenes, GameHarness.CheatsIni);
 		GameHarness.ToMainMenu("Bob");
 		Assert.True(Host.Click("playButton"));
 		Host.Wait(1);
@@ -164,17 +164,6 @@ public class HintsTests
 		Host.Wait(2);
 		Assert.True(Host.Click("skip_button"));
 		Host.Wait(3);
-	}
-
-	// A line typed into the developer console.
-	static void Cheat(string line)
-	{
-		if (!Console.visible)
-		{
-			Host.PressKey(KeyCode.BackQuote);
-		}
-		Host.TypeText(line);
-		Host.PressKey(KeyCode.BackQuote);
 	}
 
 	// What the panels' scenes hold: the inventory's nine slots (each under its own holder on the bar) and its

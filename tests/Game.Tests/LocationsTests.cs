@@ -6,7 +6,6 @@ using Xunit;
 
 public class LocationsTests
 {
-	const string Cheats = "language = EN\nCommandLineInit = 1953658213\n";
 	const string Street = "01_clinic_street";
 
 	// Job 11: the first visit's tip, a level link there and back, the scroll offset kept.
@@ -17,7 +16,7 @@ public class LocationsTests
 		Assert.Equal("The clinic at last.", GameHarness.Find<TextMesh>("tipText").text);
 		Assert.True(GameState.Has(Street + Scene.Suffix._visited));
 
-		GameHarness.Find<Scene>(Street).x = 250;
+		GameHarness.Find<Scene>(Street).x = 600;
 		Assert.True(Host.Click("portal_02_entrance"));
 		Host.Wait(1);
 		Assert.Equal("02_clinic_entrance", App.screenStack.Top().name);
@@ -28,7 +27,7 @@ public class LocationsTests
 		Host.Wait(1);
 		Scene street = GameHarness.Find<Scene>(Street);
 		Assert.Same(street, App.screenStack.Top());
-		Assert.Equal(250f, street.x);
+		Assert.Equal(600f, street.x);
 		// Not the first visit any more: no tip.
 		Assert.Equal(string.Empty, GameHarness.Find<TextMesh>("tipText").text);
 	}
@@ -39,7 +38,7 @@ public class LocationsTests
 	public void CarKeyOpensTheCarAndTheSawFliesToTheInventory()
 	{
 		StartOnClinicStreet();
-		Console("addtool 01_car_key");
+		GameHarness.ConsoleLine("addtool 01_car_key");
 		Assert.True(Host.Click("zoneZoomCar"));
 		Host.Wait(1);
 		Assert.Equal("01_zoom_car", App.screenStack.Top().name);
@@ -71,7 +70,7 @@ public class LocationsTests
 	public void WrongToolIsAnsweredAndGoesBackToTheInventory()
 	{
 		StartOnClinicStreet();
-		Console("addtool 02_shovel");
+		GameHarness.ConsoleLine("addtool 02_shovel");
 		Assert.True(Host.Click("zoneZoomCar"));
 		Host.Wait(1);
 
@@ -89,10 +88,31 @@ public class LocationsTests
 		Assert.Equal(new Vector3(0, 0, -25), icon.localPosition);
 	}
 
+	// Five tools on the four slots: the scroll buttons step the bar right, left and right again.
+	[Fact]
+	public void InventoryScrollsRightLeftAndRightAgain()
+	{
+		StartOnClinicStreet();
+		GameHarness.ConsoleLine("addtool 01_car_key 02_shovel 01_bell 24_flashlight 30_razor");
+		Host.Wait(2);
+		string first = ToolAt(0);
+
+		Assert.True(Host.Click("buttonScrollRight"));
+		Host.Wait(1);
+		string next = ToolAt(0);
+		Assert.NotEqual(first, next);
+		Assert.True(Host.Click("buttonScrollLeft"));
+		Host.Wait(1);
+		Assert.Equal(first, ToolAt(0));
+		Assert.True(Host.Click("buttonScrollRight"));
+		Host.Wait(1);
+		Assert.Equal(next, ToolAt(0));
+	}
+
 	// Main menu, Play, the mode's OK, the intro skipped, the tutorial declined: the first location.
 	static void StartOnClinicStreet()
 	{
-		GameHarness.Start(BuildScenes, Cheats);
+		GameHarness.Start(BuildScenes, GameHarness.CheatsIni);
 		GameHarness.ToMainMenu("Bob");
 		Host.Click("playButton");
 		Host.Wait(1);
@@ -104,15 +124,10 @@ public class LocationsTests
 		Host.Wait(1);
 	}
 
-	static void Console(string line)
+	// The tool in the slot at this place of the bar (slots move from place to place as it scrolls).
+	static string ToolAt(int place)
 	{
-		// An error logged earlier may have opened it already (App.DoLogError).
-		if (!global::Console.visible)
-		{
-			Host.PressKey(KeyCode.BackQuote);
-		}
-		Host.TypeText(line);
-		Host.PressKey(KeyCode.BackQuote);
+		return GameObject.Find("slot_parent" + place).GetComponentInChildren<InventorySlot>().tool.name;
 	}
 
 	static string SlotOf(string tool)
@@ -128,12 +143,12 @@ public class LocationsTests
 	}
 
 	// What the scenes hold: the inventory bar's four slots, each under a parent of its own along the
-	// bottom edge, and the spare slot "item_slot_ex" off the bar; the street's scroll range.
+	// bottom edge, and the spare slot "item_slot_ex" off the bar; the street's scroll range (x from -400 to 800).
 	static void BuildScenes(GameObject root)
 	{
 		if (root.name == Street)
 		{
-			SetField(root.GetComponent<Scene>(), typeof(Scene), "m_scrollLeftDistance", 400f);
+			SetField(root.GetComponent<Scene>(), typeof(Scene), "m_scrollLeftDistance", 800f);
 			SetField(root.GetComponent<Scene>(), typeof(Scene), "m_scrollRightDistance", 400f);
 		}
 		InventoryPanel panel = root.GetComponent<InventoryPanel>();

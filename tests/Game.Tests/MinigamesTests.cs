@@ -5,7 +5,6 @@ using Xunit;
 
 public class MinigamesTests
 {
-	const string Cheats = "language = EN\nCommandLineInit = 1953658213\n";
 
 	// The answer OnSkip moves queen i to (SetWinPos): [row, col].
 	static readonly int[,] s_queens = { { 1, 1 }, { 7, 6 }, { 5, 2 }, { 6, 0 }, { 0, 4 }, { 2, 3 }, { 3, 5 }, { 4, 7 } };
@@ -42,7 +41,7 @@ public class MinigamesTests
 		StartIn("06_mg_chess");
 		ApplyTool("06_chess", "zoneApplyChess");
 
-		ConsoleLine("win");
+		GameHarness.ConsoleLine("win");
 		Host.Wait(1.5f);
 
 		Assert.True(GameState.Has("06_mg_chess_complete"));
@@ -83,7 +82,7 @@ public class MinigamesTests
 	public void PlatformsLeversComeBackAfterLeavingAndAllUpWins()
 	{
 		StartIn("06_mg_platforms");
-		ConsoleLine("setstate 06_zoom_handle_inserted true");
+		GameHarness.ConsoleLine("setstate 06_zoom_handle_inserted true");
 		App.LoadLevel("06_mg_platforms");
 		Host.Wait(1);
 		Assert.True(MinigamePanel.visible);
@@ -116,6 +115,9 @@ public class MinigamesTests
 		App.LoadLevel("09_mg_masks");
 		Host.Wait(1);
 		Assert.False(GameHarness.Find<ActiveZone>("maskZone0").visible);
+		// A solved slot takes no drop.
+		Drag(MaskSlot(1), MaskSlot(0));
+		Assert.Equal(MaskSlot(0), (Vector2)GameHarness.Find<Sprite>("mask0").transform.position);
 
 		Drag(MaskSlot(1), MaskSlot(3));
 		Drag(MaskSlot(2), MaskSlot(4));
@@ -228,8 +230,8 @@ public class MinigamesTests
 		Assert.Equal(0, GameHarness.Find<Sprite>("number0").frame);
 
 		// With the other two digits known the block is gone on the next visit.
-		ConsoleLine("setstate 33_number_2 true");
-		ConsoleLine("setstate 33_number_7 true");
+		GameHarness.ConsoleLine("setstate 33_number_2 true");
+		GameHarness.ConsoleLine("setstate 33_number_7 true");
 		Assert.True(Host.Click("close_button"));
 		Host.Wait(1);
 		App.LoadScreen("33_zoom_picture");
@@ -247,10 +249,10 @@ public class MinigamesTests
 	public void SpiderMirrorsTurnedToTheBeamWinAndKeepTheirFrames()
 	{
 		StartIn("106_spiders");
-		ConsoleLine("setstate 106_apply_mirror_1 true");
-		ConsoleLine("setstate 106_apply_mirror_2 true");
-		ConsoleLine("setstate 106_apply_mirror_3 true");
-		ConsoleLine("addtool 106_fridge_handle 106_stone");
+		GameHarness.ConsoleLine("setstate 106_apply_mirror_1 true");
+		GameHarness.ConsoleLine("setstate 106_apply_mirror_2 true");
+		GameHarness.ConsoleLine("setstate 106_apply_mirror_3 true");
+		GameHarness.ConsoleLine("addtool 106_fridge_handle 106_stone");
 		App.LoadLevel("106_spiders");
 		Host.Wait(1);
 		Assert.True(MinigamePanel.visible);
@@ -504,7 +506,7 @@ public class MinigamesTests
 	// The level played by a new profile in the mode ModeSelect would have written.
 	static void StartIn(string level, int gameType = GameType.Medium)
 	{
-		GameHarness.Start(BuildLevel, Cheats);
+		GameHarness.Start(BuildLevel, GameHarness.CheatsIni);
 		GameHarness.ToMainMenu("Bob");
 		Profiles.current.options.gameType = gameType;
 		App.StartPlaying(level);
@@ -522,22 +524,11 @@ public class MinigamesTests
 	// The tool as the console gives it, taken from its inventory slot and used on the zone.
 	static void ApplyTool(string tool, string zone)
 	{
-		ConsoleLine("addtool " + tool);
+		GameHarness.ConsoleLine("addtool " + tool);
 		Host.Wait(1);
 		Assert.True(Host.Click("slot0"));
 		Assert.True(Host.Click(zone));
 		Host.Wait(1);
-	}
-
-	// A console line (an error logged before may have opened the console already).
-	static void ConsoleLine(string line)
-	{
-		if (!Console.visible)
-		{
-			Host.PressKey(KeyCode.BackQuote);
-		}
-		Host.TypeText(line);
-		Host.PressKey(KeyCode.BackQuote);
 	}
 
 	static void Lever(int i)

@@ -13,7 +13,7 @@ public class ShellTests
 	[Fact]
 	public void LanguageComesFromAppIniAndTablesFromLocalizationXmlOrResources()
 	{
-		string folder = Folder("language = FR\n");
+		string folder = GameHarness.Folder("language = FR\n");
 		File.WriteAllText(Path.Combine(folder, "localization.xml"),
 			"<Localization><table_common><string key=\"want_to_exit\">Quitter ?</string></table_common>"
 			+ "<table_tools><string key=\"01_car_key\">Clef</string></table_tools></Localization>");
@@ -22,7 +22,7 @@ public class ShellTests
 		Assert.Equal("Quitter ?", Localization.GetString("want_to_exit"));
 		Assert.Equal("Clef", Tools.Registered()["01_car_key"].localizedName);
 
-		GameHarness.Restart(Folder("language = XX\n"));
+		GameHarness.Restart(GameHarness.Folder("language = XX\n"));
 		Assert.Equal(Localization.Language.EN, Localization.currentLanguage);
 		Assert.Equal("Do you want to exit the game?", Localization.GetString("want_to_exit"));
 	}
@@ -48,7 +48,7 @@ public class ShellTests
 		Host.Wait(1);
 		Assert.NotNull(GameObject.Find("evmelin_logo"));
 
-		string folder = Folder("language = EN\n");
+		string folder = GameHarness.Folder("language = EN\n");
 		File.WriteAllText(Path.Combine(folder, "splash.ini"), "logo1 = a.png\nlogo2 = b.png\n");
 		File.WriteAllBytes(Path.Combine(folder, "a.png"), new byte[0]);
 		File.WriteAllBytes(Path.Combine(folder, "b.png"), new byte[0]);
@@ -92,7 +92,7 @@ public class ShellTests
 	}
 
 	[Fact]
-	public void ADamagedProfileIsReportedThenAnEmptyNameMakesNoProfile()
+	public void ADamagedProfileIsReportedThenTheNamePromptWaitsForAName()
 	{
 		string folder = GameHarness.Start();
 		File.WriteAllText(Path.Combine(Profiles.GetSavePath(), "Junk.profile"), "#$%^ not a profile");
@@ -105,9 +105,13 @@ public class ShellTests
 		Assert.Empty(Profiles.corruptProfiles);
 		Host.TypeText("");
 		Host.Wait(1);
-		Assert.NotNull(GameObject.Find("main_menu"));
+		Assert.Equal("newProfile", App.screenStack.Top().name);
 		Assert.Null(Profiles.current);
 		Assert.Equal("Junk.profile", Path.GetFileName(Assert.Single(Directory.GetFiles(Profiles.GetSavePath(), "*.profile"))));
+		Host.TypeText("Bob");
+		Host.Wait(1);
+		Assert.Equal("main_menu", App.screenStack.Top().name);
+		Assert.Equal("Bob", Profiles.current.name);
 	}
 
 	[Fact]
@@ -197,27 +201,21 @@ public class ShellTests
 	}
 
 	[Fact]
-	public void LosingTheFocusPausesAndGettingItBackResumes()
+	public void LosingTheFocusPausesAndMutesAndGettingItBackResumes()
 	{
 		GameHarness.Start();
 		GameHarness.ToMainMenu("Bob");
+		AudioItem music = AudioSystem.Instance.currentMusic;
 		Host.Focus(false);
 		Host.Wait(1);
 		Assert.Equal("pause_screen", App.screenStack.Top().name);
+		Assert.Equal(0f, music.volume);
 
 		Host.Focus(true);
 		Host.Wait(1);
 		Assert.Equal("main_menu", App.screenStack.Top().name);
 		Assert.Null(PauseScreen.instance);
-	}
-
-	static string Folder(string appIni)
-	{
-		string folder = Path.Combine(Path.GetTempPath(), "game-tests", System.Guid.NewGuid().ToString("N"));
-		Directory.CreateDirectory(Path.Combine(folder, "Data"));
-		File.WriteAllText(Path.Combine(folder, "app.ini"), appIni);
-		File.WriteAllText(Path.Combine(folder, "splash.ini"), "");
-		return folder;
+		Assert.True(music.volume > 0f);
 	}
 
 	static string Text(string screen)

@@ -1,3 +1,4 @@
+// Stand-in for the native WebM plugin (MediaPackLoader): compiled into the game, it keeps each video's play state.
 using System;
 using System.Collections.Generic;
 
