@@ -16,13 +16,24 @@ namespace UnityEngine
 		// Objects that are neither GameObjects nor components (textures, meshes, clips), held weakly: they live
 		// until destroyed or no longer referenced.
 		static readonly List<WeakReference> s_assets = new List<WeakReference>();
+		static int s_assetsPruneAt = 1024;
 
 		public Object()
 		{
 			if (!(this is GameObject) && !(this is Component))
 			{
+				if (s_assets.Count >= s_assetsPruneAt)
+				{
+					PruneAssets();
+					s_assetsPruneAt = Math.Max(1024, s_assets.Count * 2);
+				}
 				s_assets.Add(new WeakReference(this));
 			}
+		}
+
+		static void PruneAssets()
+		{
+			s_assets.RemoveAll(r => { Object o = (Object)r.Target; return o == null || o.m_destroyed; });
 		}
 
 		// A component shares its GameObject's name.
@@ -127,7 +138,7 @@ namespace UnityEngine
 		public static Object[] FindObjectsOfType(Type type)
 		{
 			List<Object> result = new List<Object>();
-			s_assets.RemoveAll(r => { Object o = (Object)r.Target; return o == null || o.m_destroyed; });
+			PruneAssets();
 			foreach (WeakReference r in s_assets)
 			{
 				Object asset = (Object)r.Target;

@@ -205,17 +205,22 @@ public class ShellTests
 	{
 		GameHarness.Start();
 		GameHarness.ToMainMenu("Bob");
+		AudioSystem.PlayMusic("forest");
+		Host.Wait(1);
 		AudioItem music = AudioSystem.Instance.currentMusic;
+		float heard = music.volume;
+		Assert.True(heard > 0f);
 		Host.Focus(false);
 		Host.Wait(1);
 		Assert.Equal("pause_screen", App.screenStack.Top().name);
 		Assert.Equal(0f, music.volume);
 
+		// Frozen while away, the music comes back as loud as it was.
 		Host.Focus(true);
+		Assert.Equal(heard, music.volume);
 		Host.Wait(1);
 		Assert.Equal("main_menu", App.screenStack.Top().name);
 		Assert.Null(PauseScreen.instance);
-		Assert.True(music.volume > 0f);
 	}
 
 	static string Text(string screen)
