@@ -357,13 +357,13 @@ public class HintScreen : Screen
 
     bool AutoCorrect(GameObject obj)
     {
-        // localEulerAngles lie in 0..360, so this accepts only angles just above zero on each
-        // axis. An angle like 359 is not accepted even though it is close.
-        if (obj.transform.localEulerAngles.x < 10)
-            if (obj.transform.localEulerAngles.y < 10)
-                if (obj.transform.localEulerAngles.z < 10)
+        // localEulerAngles lie in 0..360; an angle within 10 degrees of zero on either side is accepted.
+        if (Mathf.Abs(Mathf.DeltaAngle(0, obj.transform.localEulerAngles.x)) < 10)
+            if (Mathf.Abs(Mathf.DeltaAngle(0, obj.transform.localEulerAngles.y)) < 10)
+                if (Mathf.Abs(Mathf.DeltaAngle(0, obj.transform.localEulerAngles.z)) < 10)
                 {
-                    var start = obj.transform.localEulerAngles;
+                    var angles = obj.transform.localEulerAngles;
+                    var start = new Vector3(Mathf.DeltaAngle(0, angles.x), Mathf.DeltaAngle(0, angles.y), Mathf.DeltaAngle(0, angles.z));
                     RunAction(Vector3Action.Create("localEulerAngles", obj.transform, 0.2f, start, Vector3.zero));
                     return true;
                 }

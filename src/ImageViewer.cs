@@ -58,10 +58,10 @@ public class ImageViewer : MonoBehaviourEx
 
     private void DestroySprite(Sprite sp, int index)
     {
-	    if (m_images[index] != null && m_images[index].gameObject != null)
+	    if (sp != null && sp.gameObject != null)
 	    {
-		    Destroy(m_images[index].gameObject);
-		    m_images[index] = null;
+		    Destroy(sp.gameObject);
+		    if (m_images[index] == sp) m_images[index] = null;
 	    }
     }
 
@@ -115,9 +115,10 @@ public class ImageViewer : MonoBehaviourEx
 		m_images[m_index] = LoadSprite (imagePath);
 		SwitchSprites (m_images[m_index], m_images[m_index - 1]);
 
-		// 0.26 s lets the fade finish before the old sprite is destroyed. The lambda reads m_index
-		// when the timer fires, so a second click within that time destroys a different slot.
-		AddTimer (0.26f, t => { DestroySprite(m_images[m_index - 1], m_index - 1); });
+		// 0.26 s lets the fade finish before the sprite this click faded out is destroyed.
+		var hidden = m_images[m_index - 1];
+		var hiddenIndex = m_index - 1;
+		AddTimer (0.26f, t => { DestroySprite(hidden, hiddenIndex); });
 
 	}
 
@@ -130,7 +131,9 @@ public class ImageViewer : MonoBehaviourEx
 		m_images[m_index] = LoadSprite (imagePath);
 		SwitchSprites (m_images[m_index], m_images[m_index + 1]);
 
-		AddTimer (0.26f, t => { DestroySprite(m_images[m_index + 1], m_index + 1); });
+		var hidden = m_images[m_index + 1];
+		var hiddenIndex = m_index + 1;
+		AddTimer (0.26f, t => { DestroySprite(hidden, hiddenIndex); });
 
 	}
 }

@@ -41,5 +41,16 @@ namespace UnityEngine
 		{
 			return a + (b - a) * Clamp01(t);
 		}
+
+		// The shortest turn from current to target, in -180..180 degrees.
+		public static float DeltaAngle(float current, float target)
+		{
+			float delta = (target - current) % 360f;
+			if (delta < 0f)
+			{
+				delta += 360f;
+			}
+			return delta > 180f ? delta - 360f : delta;
+		}
 	}
 }

@@ -69,12 +69,22 @@ public class ExtrasTests
 		ImageViewer concept = GameHarness.Find<ImageViewer>("imageConceptViewer");
 		Host.Click("btnPrev");
 		Assert.Equal(0, concept.imageIndex);
+		// Quick steps back and forth: each fade-out destroys its own picture, the one shown stays.
+		Host.Click("btnNext");
+		Host.Click("btnPrev");
+		Host.Wait(1);
+		Assert.Equal("imageConceptViewer_1", concept.CurrentImage.texture.name);
+		Assert.Single(concept.GetComponentsInChildren<Sprite>(true));
 		Host.Click("btnNext");
 		Host.Click("btnNext");
 		Host.Click("btnNext");
 		Host.Wait(1);
+		Host.Click("btnPrev");
+		Host.Click("btnNext");
+		Host.Wait(1);
 		Assert.Equal(2, concept.imageIndex);
 		Assert.Equal("imageConceptViewer_3", concept.CurrentImage.texture.name);
+		Assert.Single(concept.GetComponentsInChildren<Sprite>(true));
 
 		string source = Path.Combine(folder, "Data", "extra_data", "concept_art");
 		Directory.CreateDirectory(source);

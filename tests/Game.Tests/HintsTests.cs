@@ -82,13 +82,16 @@ public class HintsTests
 	}
 
 	// With a tool in hand the button opens the tool's help picture; turned back to within 10 degrees
-	// it completes.
+	// of zero, from below as from above, it completes; at 40 degrees it stays.
 	[Fact]
 	public void ToolHelpPictureCompletesWhenTurnedBack()
 	{
 		StartInClinicStreet("checkBoxExpert");
 		GameHarness.ConsoleLine("addtool 02_shovel");
 		Host.Wait(7);
+		GameState.Set("gs_hint_screen_container_angle_x", -60f);
+		GameState.Set("gs_hint_screen_container_angle_y", -60f);
+		GameState.Set("gs_hint_screen_container_angle_z", 0f);
 		Assert.True(Host.Click("item_slot_0"));
 		Assert.True(Host.Click("hintButton"));
 		Host.Wait(1);
@@ -96,7 +99,11 @@ public class HintsTests
 
 		Transform container = GameObject.Find("container").transform;
 		Assert.False(GameObject.Find("flash").GetComponent<CompositionSequence>().visible);
-		Turn(container, 5);
+		Turn(container, -40);
+		Host.Wait(1);
+		Assert.Equal(-40, Signed(container.localEulerAngles.x), 0);
+		Assert.False(GameObject.Find("flash").GetComponent<CompositionSequence>().visible);
+		Turn(container, -5);
 		Host.Wait(1);
 		Assert.Equal(Vector3.zero, container.localEulerAngles);
 		Assert.True(GameObject.Find("flash").GetComponent<CompositionSequence>().visible);
