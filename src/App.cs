@@ -1968,7 +1968,14 @@ public class App : MonoBehaviourEx
 			DebugUtils.Log(ex.ToString());
 		}
 		
-		s_defaultSystemCursor = win32_proc_get_default_cursor();
+		try
+		{
+			s_defaultSystemCursor = win32_proc_get_default_cursor();
+		}
+		catch (Exception ex)
+		{
+			DebugUtils.Log(ex.ToString());
+		}
 		s_instance = this;
 
 		InitEx();
