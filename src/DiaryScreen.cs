@@ -194,6 +194,7 @@ public class DiaryScreen : Screen
 		// The back texture is captured with the page prefab hidden and the main texture with it
 		// visible, so the flipping 3D sheet shows the bare sheet on one side and the page content
 		// on the other.
+		ReleaseSheetTextures();
 		m_listRoot.material.SetTexture("_BackTex", GetRenderTexture(false));
 		m_listRoot.material.mainTexture = GetRenderTexture(true);
 		SetLayer(m_animationStatic, "Default");
@@ -313,6 +314,7 @@ public class DiaryScreen : Screen
 		m_paperRoot.gameObject.SetActiveRecursively(true);
 
 		SetLayer(m_animationStatic, "DiaryLayer");
+		ReleaseSheetTextures();
 		m_listRoot.material.mainTexture = GetRenderTexture(true);
 		m_listRoot.material.SetTexture("_BackTex", GetRenderTexture(false));
 		SetLayer(m_animationStatic, "Default");
@@ -439,6 +441,19 @@ public class DiaryScreen : Screen
 		}
 
 		return result;
+	}
+
+	private void ReleaseSheetTextures()
+	{
+		foreach(var tex in new Texture[]{ m_listRoot.material.mainTexture, m_listRoot.material.GetTexture("_BackTex") })
+		{
+			var old = tex as RenderTexture;
+			if(old != null)
+			{
+				old.Release();
+				Destroy(old);
+			}
+		}
 	}
 
 	private void SetLayer(Component anim, string layerName)
@@ -609,9 +624,9 @@ public class DiaryScreen : Screen
 
 	private void ValidateNavigations()
 	{
-		// The index stays -1 when no current page is stored, which leaves the left arrow
-		// available.
-		if(m_activePageIndex == 0)
+		// The index stays -1 when no current page is stored, which hides the left arrow
+		// as on the first page.
+		if(m_activePageIndex <= 0)
 		{
 			m_availableLeft = false;
 		}

@@ -21,5 +21,10 @@ namespace UnityEngine
 		{
 			return false;
 		}
+
+		// Frees the target's memory on the graphics card; there is none here.
+		public void Release()
+		{
+		}
 	}
 }
