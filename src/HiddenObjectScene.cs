@@ -160,8 +160,10 @@ public class HiddenObjectScene : Scene {
 
     AudioSystem.PlayRandomMusic();
 
-    // Profiles.current is dereferenced here without the null check used above.
-    Profiles.current.Save();
+    // Profiles.current is saved here under the same null check used above.
+    if (Profiles.current != null) {
+      Profiles.current.Save();
+    }
     OnStart();
   }
 
@@ -442,7 +444,9 @@ public class HiddenObjectScene : Scene {
 
     // m_returnPortal is set only when CreateReturnPortal ran, which needs a return location and a
     // panel instance.
-    m_returnPortal.ignoreMouse = true;
+    if (m_returnPortal != null) {
+      m_returnPortal.ignoreMouse = true;
+    }
   }
 
   private List<HOItem> GetBannedItemsForCurrentState() {
@@ -575,7 +579,7 @@ public class HiddenObjectScene : Scene {
     foreach (var task in taskList) {
       var findTask = task as FindObjectTask;
       Debug.Log(task + ":" + findTask);
-      if (findTask.complete) {
+      if (findTask == null || findTask.complete) {
         continue;
       }
 
