@@ -268,6 +268,10 @@ public partial class InventoryPanel : GenericPanel<InventoryPanel>
 						m_invCloseByClick = false;
                         DoClose();
 					}
+					else if (!m_open)
+					{
+						m_invCloseByClick = false;
+					}
 				}
 			}
 			m_mouseWasInsideInventory = m_mouseInsideInventory;
