@@ -179,7 +179,7 @@ namespace MG_Tools
             }
 
             // Flips the row from bottom-up to the map's top-down order.
-            p.y = RevertCoordY(p.y);
+            p.y = HEIGHT - 1 - p.y;
 
             return p;
         }
@@ -199,17 +199,17 @@ namespace MG_Tools
             // Probes half a cell plus 5 units past the centre to land in the next cell, e.g. with
             // cellWidth 50 that is 30 units to the side.
             if (dir == Direction.Left)
-                return new Point((int)((PositionOnField(tCurrentCoord).x - (cellWidth / 2 + 5)) / cellWidth), 
+                return new Point(Mathf.FloorToInt((PositionOnField(tCurrentCoord).x - (cellWidth / 2 + 5)) / cellWidth), 
                                  RevertCoordY((int)(PositionOnField(tCurrentCoord).y / cellHeight)));
             if (dir == Direction.Right)
                 return new Point((int)((PositionOnField(tCurrentCoord).x + cellWidth / 2 + 5) / cellWidth),
                                  RevertCoordY((int)(PositionOnField(tCurrentCoord).y / cellHeight)));
             if (dir == Direction.Up)
                 return new Point((int)((PositionOnField(tCurrentCoord).x) / cellWidth),
-                                 RevertCoordY((int)((PositionOnField(tCurrentCoord).y + cellHeight / 2 + 5) / cellHeight)));
+                                 HEIGHT - 1 - (int)((PositionOnField(tCurrentCoord).y + cellHeight / 2 + 5) / cellHeight));
             if (dir == Direction.Down)
                 return new Point((int)((PositionOnField(tCurrentCoord).x) / cellWidth),
-                                 RevertCoordY((int)((PositionOnField(tCurrentCoord).y - (cellHeight / 2 + 5)) / cellHeight)));
+                                 RevertCoordY(Mathf.FloorToInt((PositionOnField(tCurrentCoord).y - (cellHeight / 2 + 5)) / cellHeight)));
 
             // An unknown direction yields (0, 0), which is a valid cell, not an error.
             return new Point(0, 0);
