@@ -275,6 +275,7 @@ public class MainMenuScreen : Screen
 
 	private void OnPlayButton(MouseResponder button)
 	{
+		if(Profiles.current == null) { ShowNewProfileDialog(); return; }
 		// Value -1 means no difficulty has been chosen yet. The mode dialog must set it before the
 		// intro starts.
 		if(Profiles.current.options.gameType == -1)
@@ -350,6 +351,7 @@ public class MainMenuScreen : Screen
 
 	private void OnBonusPlayButton(MouseResponder button)
 	{
+		if(Profiles.current == null) { ShowNewProfileDialog(); return; }
 		if(Profiles.current.options.gameType == -1)
 		{
 			// Difficulty 0 is assumed when the bonus chapter starts without a chosen mode.
