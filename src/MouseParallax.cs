@@ -112,16 +112,15 @@ public class MouseParallax : MonoBehaviourEx
 		if (obj != null) {
 
 			if (m_layers.Contains (obj)) {
-				m_layers [1] = obj;
-				m_startPositions[obj]=obj.transform.localPosition;
+				m_startPositions[obj]=obj.transform.position;
 			
 			} else {
 				m_layers.Add (obj);
 				
 				if (!m_startPositions.ContainsKey (obj)) {
 					
-					Vector2	 temp=obj.transform.position;
-					// Only x and y are stored here, so the layer's start z becomes 0.
+					Vector3	 temp=obj.transform.position;
+					// The full position is stored, so the layer keeps its start z.
 					m_startPositions.Add (obj, temp);
 				}
 			}
