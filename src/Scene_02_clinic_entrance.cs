@@ -271,7 +271,7 @@ public class Scene_02_clinic_entrance : QuestScene
             m_loraTurnToUsIdle.StopAndHide();
         }
 
-        // Called on every validate, so the tutorial steps are registered again on each zoom close.
+        // Called on every validate; the tutorial steps are registered only once.
         AddTutorial();
     }
 
@@ -281,9 +281,11 @@ public class Scene_02_clinic_entrance : QuestScene
         // begun.
         if(GlobalHint.NeedCollectGameInfo || Tutorial.isComplete || Tutorial.currentStep < 1) return;
         tutorial = Tutorial.instance;
+        // Once the steps are registered, a validate only brings the tutorial back to this screen.
+        if (step1 != null) { tutorial.Start(this, false); return; }
 
-        // The locals shadow the fields step1 and step3, so the fields are never assigned.
-        TutorialStep step1 = new TutorialStep
+        // The fields step1 and step3 hold the registered steps.
+        step1 = new TutorialStep
         {
             number = 1, actionText = "02_can_talk_click",
             text = "02_can_talk",
@@ -292,7 +294,7 @@ public class Scene_02_clinic_entrance : QuestScene
             availableObjects = new System.Collections.Generic.HashSet<TutorialStep.TutorialActionObject>{ new TutorialStep.TutorialActionObject {alredyUsed = false, displayAction = TutorialStep.DisplayAction.Hide, stepAction = TutorialStep.StepAction.Complete, element = m_zoneFirstLauraDialog } }
         };
 
-        TutorialStep step3 = new TutorialStep
+        step3 = new TutorialStep
         {
             number = 3, actionText = "02_can_zoom_click",
             text = "02_can_zoom",
@@ -313,7 +315,7 @@ public class Scene_02_clinic_entrance : QuestScene
 
     void ShowTutorialZoomStep()
     {
-        if (!Tutorial.isComplete)
+        if (!Tutorial.isComplete && tutorial != null)
         {
             // Uses the tutorial field, which is set only if AddTutorial got past its early return.
             tutorial.RevertStep(3);
