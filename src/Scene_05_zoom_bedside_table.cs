@@ -74,6 +74,8 @@ public class Scene_05_zoom_bedside_table : ZoomSceneWide
                     apply_bell.complete = true;
                     GameState.Set(apply_bell.name);
                     m_zoneDoubleApply.Hide();
+                    m_zoneApplyBell.Hide();
+                    m_layerBell.Show();
                     m_zoneApplyKey.Show();
 
                     ShowTip("05_zoom_bedside_table_without_key");
@@ -86,6 +88,8 @@ public class Scene_05_zoom_bedside_table : ZoomSceneWide
                     apply_key.complete = true;
                     GameState.Set(apply_key.name);
                     m_zoneDoubleApply.Hide();
+                    m_zoneApplyKey.Hide();
+                    m_layerKey.Show();
                     m_zoneApplyBell.Show();
 
                     ShowTip("05_zoom_bedside_table_without_bell");
