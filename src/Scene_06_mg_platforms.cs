@@ -22,6 +22,7 @@ public class Scene_06_mg_platforms : MinigameScene {
 	[SerializeField] private Sprite m_layerSandman;
 
 	private Platform[] m_platforms;
+	private bool m_gameStarted;
 
 	public override void Awake(){
 		base.Awake ();
@@ -107,7 +108,7 @@ public class Scene_06_mg_platforms : MinigameScene {
 
 	public override void OnZoomClose (ZoomScene zoom)
 	{
-		if (GameState.Has("06_zoom_handle_inserted")) {
+		if (GameState.Has("06_zoom_handle_inserted") && !m_gameStarted && !GameState.Has("06_mg_platforms_are_in_right_poses")) {
 			GenericPanel<InventoryPanel>.Hide();
 			GenericPanel<MinigamePanel>.Show();
 			m_handles [2].Show ();
@@ -117,6 +118,7 @@ public class Scene_06_mg_platforms : MinigameScene {
 	}
 
 	private void StartGame(){
+		m_gameStarted = true;
 		foreach (ActiveZone a in m_handleZones) {
 			a.Show();
 		}
