@@ -48,6 +48,7 @@ public class Scene_08_zoom_boat : ZoomSceneWide {
 				m_layerBucket.Show();
 				PlayAnimWithSound(m_animBucket, m_sounds["apply_bucket"]);
 			} else {
+				m_layerBucket.Show();
 				m_animBucket.Rewind(true);
 			}
 		}, false);
