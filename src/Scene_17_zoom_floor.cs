@@ -101,6 +101,7 @@ public class Scene_17_zoom_floor : QuestScene
         
         AddTriggerTask(m_zoneFindChip, (task) => {
             m_zoneFindChip.Hide();
+            if (GameState.Has("17_zoom_floor_chip_found")) { m_layerChip.Hide(); return; }
             GameState.Set("17_zoom_floor_chip_found");
             // Setting the chip flag and then reloading the attic triggers the attic's load movie.
             IngamePanel.instance.GetClockPart(m_layerChip, 2, () => App.LoadLevel("17_tiny_attic"));
@@ -134,6 +135,12 @@ public class Scene_17_zoom_floor : QuestScene
             m_zoneFindChip.Show();
             
             m_layerChip.Show();
+        }
+        
+        if(GameState.Has("17_zoom_floor_chip_found"))
+        {
+            m_zoneFindChip.Hide();
+            m_layerChip.Hide();
         }
         
         if(GameState.Has("17_tiny_atic_battery_reduced")) m_layerBigBattery.Hide();
