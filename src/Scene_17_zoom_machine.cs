@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -22,6 +23,8 @@ public class Scene_17_zoom_machine : QuestScene
 
     [SerializeField] private ActiveZone m_zoneBeholder1hide;
     [SerializeField] private ActiveZone m_zoneBeholder1idle;
+
+    private readonly HashSet<CompositionElement> m_randRunning = new HashSet<CompositionElement>();
     
     public override void Awake()
     {
@@ -95,6 +98,8 @@ public class Scene_17_zoom_machine : QuestScene
             
             foreach (CompositionElement comp in m_animRandom.GetObjects<CompositionElement>(false))
             {
+                if (m_randRunning.Contains(comp))
+                    continue;
                 comp.manualUpdate = false;
                 PlayRand(comp);
             }
@@ -132,6 +137,7 @@ public class Scene_17_zoom_machine : QuestScene
     {
         if (!GameState.Has("17_zoom_sphere_screwdriver_found") || GameState.Has("17_zoom_sphere_inserted"))
         {
+            m_randRunning.Add(anim);
             AddTimer(Randomizer.Float(0, 3), (finish) =>
             {
                 anim.Show();
@@ -143,6 +149,10 @@ public class Scene_17_zoom_machine : QuestScene
                     PlayRand(anim);
                 });
             });
+        }
+        else
+        {
+            m_randRunning.Remove(anim);
         }
     }
 }
