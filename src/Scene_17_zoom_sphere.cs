@@ -110,7 +110,7 @@ public class Scene_17_zoom_sphere : ZoomSceneTall
 
 		AddApplyToolTask("17_sphere", m_zoneApplySphere, task =>
 		{
-			PlaySound(m_sounds["17_lab_ins_sphere"], true);
+			PlaySound(m_sounds["17_lab_ins_sphere"], false);
 			// The insert sound gets a one-second lead before the looping zoom ambience starts.
 			AddTimer(1f, delegate(Timer t) 
 			{
