@@ -116,6 +116,7 @@ public class Scene_23_Batiscaf : QuestScene
 		{
 			m_animBatiscafOne.Hide();
 			m_animBatiscafTwo.Hide();
+			m_layerTopOpen.Hide();
 			m_portal_batiscaf_close.Hide();
 			m_portal_water_surface.Show();
 		}
