@@ -249,6 +249,7 @@ public class Scene_33_hotel_room : QuestScene
 		if (GameState.Has("33_chapter_11_complite"))
 		{
 			m_zoneWindow.Hide();
+			m_layerChip.Hide();
 		}
 
 		// Both the clock part and the locket finish this location; the transition film then loads
