@@ -88,7 +88,7 @@ public class Scene_34_zoom_sink : ZoomSceneWide
         {
             // Finding both items alone is not enough; the close-up also needs the glass applied
             // before it disables itself.
-            if (GameState.Has("34_zoom_sink_apply_tasc_complite"))
+            if (GameState.Has("34_zoom_sink_apply_tasc_complite") && Beholder.IsFindBeholder(106))
                 DisableAt(ZoomDisablingTime);
         };
 
