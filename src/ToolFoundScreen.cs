@@ -103,7 +103,8 @@ public class ToolFoundScreen : Screen
 		AudioSystem.PlaySound("common/item_fly_to_panel_" + Randomizer.Int(1,3));
 		
 		FlyToPanel(obj, time, targetPos, onFinishCallback);
-		GenericPanel<InventoryPanel>.instance.AddTimer(time + 0.25f, (t) => { InventoryPanel.DoClose(); });
+		if (GenericPanel<InventoryPanel>.instance != null)
+			GenericPanel<InventoryPanel>.instance.AddTimer(time + 0.25f, (t) => { InventoryPanel.DoClose(); });
 	}
 	
 	public static void FlyToPanel(GameElement obj, float time, Vector3 targetPos, System.Action<ToolFoundScreen> onFinishCallback)
