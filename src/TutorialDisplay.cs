@@ -192,11 +192,14 @@ public class TutorialDisplay
 		{
 			m_actionText.text = Localization.GetString(actionText, "tutorial");
 			m_actionText.AlignWords(TEXT_ALIGMENT);
+			m_text.transform.localPosition = new Vector3(0, 110, -2);
 		}
 		else
 		{
-			// With no action prompt the message is shifted 60 units down in world space; the shift
-			// adds up if this runs again on the same display.
+			// With no action prompt the message is shifted 60 units down in world space from its
+			// default place, and any previous action text is cleared.
+			m_actionText.text = "";
+			m_text.transform.localPosition = new Vector3(0, 110, -2);
 			m_text.transform.position += new Vector3(0, -60f, 0);
 		}
 
