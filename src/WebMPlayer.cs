@@ -24,6 +24,8 @@ public class WebMPlayer
 	/// </summary>
 	~WebMPlayer()
 	{
+		// Textures can only be destroyed on the main thread, so the finalizer leaves it alone.
+		texture = null;
 		destroy();
 	}
 	
@@ -57,6 +59,11 @@ public class WebMPlayer
 	
 	public void destroy()
 	{
+		if (texture!=null)
+		{
+			UnityEngine.Object.Destroy(texture);
+			texture = null;
+		}
 		if (m_player_id!=-1)
 		{
 			MediaPackLoader.DestroyVideo(m_player_id);
