@@ -416,20 +416,23 @@ public class CharacterDialog : MonoBehaviourEx
         m_dialogText.renderer.enabled = false;
         m_dialogClickText.renderer.enabled = false;
 
-        // This needs m_currentFrame to be a valid index. When Finish is called before any frame
-        // was shown, for example by the skip button, the index is -1 and this throws.
-        DialogFrame currentFrame = m_frames[m_currentFrame];
-        GameElement currentBackground = currentFrame.background;
-
-        if (currentBackground)
+        // The current frame is cleaned up only when one was shown. When Finish is called before
+        // any frame was shown, for example by the skip button, the index is -1 and this is skipped.
+        if (m_currentFrame >= 0 && m_currentFrame < m_frames.Count)
         {
-            currentBackground.Hide();
-        }
+            DialogFrame currentFrame = m_frames[m_currentFrame];
+            GameElement currentBackground = currentFrame.background;
 
-        // Stop voices.
-        if (currentFrame.voice != null)
-        {
-            currentFrame.voice.Stop();
+            if (currentBackground)
+            {
+                currentBackground.Hide();
+            }
+
+            // Stop voices.
+            if (currentFrame.voice != null)
+            {
+                currentFrame.voice.Stop();
+            }
         }
 
         // The scene's audio and panels are restored before the finish subscribers run.
