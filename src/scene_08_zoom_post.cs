@@ -103,7 +103,7 @@ public class Scene_08_zoom_post : ZoomSceneTall
 			});
 
 		// The stored value is the index of the inserted sphere (1..3) held as a float. It is read
-		// once here, so a sphere inserted later in the same visit is returned under this number.
+		// here and updated on each insert, so the sphere taken out is the one last inserted.
 		int sphereNumber = 0;
 		if (GameState.Has("08_zoom_post_sphere_inserted"))
 			sphereNumber = (int)(float)GameState.Get("08_zoom_post_sphere_inserted", 1f);
@@ -167,6 +167,7 @@ public class Scene_08_zoom_post : ZoomSceneTall
 							// The sphere number is saved as a float; Start casts it back through
 							// float to int.
 							GameState.Set("08_zoom_post_sphere_inserted", (float)nIndex);
+							sphereNumber = nIndex;
 							foreach (var findTask in m_findSphereTasks)
 								RevertTask(findTask, findTask.trigger);
 						}
@@ -180,8 +181,8 @@ public class Scene_08_zoom_post : ZoomSceneTall
 
 	public override void OnLeave()
 	{
-		if (!GameState.Has("08_zoom_post_inserted")) m_zoneFindSphere.Hide();
-		if (GameState.Has("08_zoom_post_inserted")) m_zoneApplySphere.Hide();
+		if (!GameState.Has("08_zoom_post_sphere_inserted")) m_zoneFindSphere.Hide();
+		if (GameState.Has("08_zoom_post_sphere_inserted")) m_zoneApplySphere.Hide();
 		base.OnLeave();
 	}
 
