@@ -94,6 +94,7 @@ public class Scene_08_zoom_sphere : ZoomSceneTall
 
 					if (!task.complete)
 					{
+						sphereNumber = (int)(float)GameState.Get("08_zoom_sphere_inserted", 1f);
 						GameState.Remove("08_zoom_sphere_inserted");
 						GameState.Remove("hint_08_to_08_zoom_whirpool");
 						// The find task keeps its own list, so reverting the apply tasks here and
