@@ -479,6 +479,10 @@ public class scene_106_spiders : MinigameScene
         SetParams(this.m_animationBeams[1], new Vector3(1623, 583, -110), 111f, 1.05f);
         SetParams(this.m_animationBeams[2], new Vector3(1178, 403, -110), 42f, 1.611f);
         SetParams(this.m_animationBeams[3], new Vector3(684, 949, -110), 240f, 1.95f);
+
+        this.m_animationBeams[1].ShowAndPlay();
+        this.m_animationBeams[2].ShowAndPlay();
+        this.m_animationBeams[3].ShowAndPlay();
     }
 
     public override void OnComplete()
