@@ -109,6 +109,11 @@ public class Scene_10_zoom_bridge : ZoomSceneTall
                                                 }
 
                                                 m_zoneFindClockPart.Hide();
+                                                if (task.complete)
+                                                {
+                                                    m_layerClockPart.Hide();
+                                                    return;
+                                                }
                                                 // Input stays blocked while the clock part animates
                                                 // to the panel. The zoom closes after 2 s, and the
                                                 // swamp then reads the flag and starts the load
