@@ -52,8 +52,10 @@ public class QuestScene : Scene {
       Profiles.current.lastLevel = name;
     }
 
-    // Profiles.current is dereferenced here without the null check used above.
-    Profiles.current.Save();
+    // Profiles.current is saved here under the same null check used above.
+    if (Profiles.current != null) {
+      Profiles.current.Save();
+    }
 
     InventoryPanel.Reload(true);
     GenericPanel<InventoryPanel>.Show();
