@@ -109,6 +109,44 @@ public class LocationsTests
 		Assert.Equal(next, ToolAt(0));
 	}
 
+	// Job 15: a click on the bar's title closes it; once the pointer has left, hovering at the bottom
+	// edge opens it again.
+	[Fact]
+	public void InventoryClosedByItsTitleOpensAgainOnHover()
+	{
+		StartOnClinicStreet();
+		GameObject.Find("invTitle").transform.position = new Vector3(960, 10, -9000);
+		Host.MouseMove(960, 40);
+		Host.Wait(1);
+		Assert.True(InventoryPanel.instance.open);
+
+		Assert.True(Host.Click("invTitle"));
+		Assert.False(InventoryPanel.instance.open);
+		Host.MouseMove(960, 500);
+		Host.Wait(1);
+		Host.MouseMove(960, 40);
+		Host.Wait(1);
+		Assert.True(InventoryPanel.instance.open);
+	}
+
+	// Job 12: the chip taken on the floor sends the player to the attic; the floor opens again after.
+	[Fact]
+	public void FloorCloseUpOpensAgainAfterItsChipWasTaken()
+	{
+		StartOnClinicStreet();
+		GameHarness.ConsoleLine("setstate 17_tiny_attic_dialogue_movie_played true");
+		App.LoadLevel("17_zoom_floor");
+		Host.Wait(1);
+		Assert.True(Host.Click("zoneFindChip"));
+		Host.Wait(6);
+		Assert.Equal("17_tiny_attic", App.screenStack.Top().name);
+
+		App.LoadLevel("17_zoom_floor");
+		Host.Wait(3);
+		Assert.Equal("17_zoom_floor", App.screenStack.Top().name);
+		Assert.False(GameHarness.Find<ActiveZone>("zoneFindChip").visible);
+	}
+
 	// Main menu, Play, the mode's OK, the intro skipped, the tutorial declined: the first location.
 	static void StartOnClinicStreet()
 	{
