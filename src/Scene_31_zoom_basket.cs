@@ -60,8 +60,8 @@ public class Scene_31_zoom_basket : ZoomSceneWide
     this.m_animTakeSausage.StopAndHide();
     // Tips are attached to zones that stay hidden until their step is reached, so they only appear
     // once the player gets that far.
-    this.ShowTipOnClick((GameElement) this.m_zoneApplyKnife, ((string) "31_zoom_table_click_sausage"), ((string) "31_zoom_table_click_sausage_1"), ((string) "31_zoom_table_click_sausage_2"));
-    this.ShowTipOnClick((GameElement) this.m_zoneApplyPills, ((string) "31_zoom_table_click_sausage_after_cut"), ((string) "31_zoom_table_click_sausage_after_cut_1"));
+    this.ShowTipOnClick(this.m_zoneApplyKnife, "31_zoom_table_click_sausage", "31_zoom_table_click_sausage_1", "31_zoom_table_click_sausage_2");
+    this.ShowTipOnClick(this.m_zoneApplyPills, "31_zoom_table_click_sausage_after_cut", "31_zoom_table_click_sausage_after_cut_1");
   }
 
   public override void Start()
@@ -71,7 +71,7 @@ public class Scene_31_zoom_basket : ZoomSceneWide
     // When task.complete is true the step was already done before, so the end state is set at once
     // without the animation. Otherwise the same end state is set in onFinish after the animation
     // plays.
-    this.AddTriggerTask(this.m_zoneMoveSandwich, ((System.Action<Task>) (task =>
+    this.AddTriggerTask(this.m_zoneMoveSandwich, task =>
     {
       this.m_zoneMoveSandwich.Hide();
       // The lamp zone becomes clickable as soon as the sandwich is moved, not only after the
@@ -85,16 +85,16 @@ public class Scene_31_zoom_basket : ZoomSceneWide
       }
       else
       {
-        this.PlayAnimWithSound(this.m_animMoveSandwich, this.m_sounds["move_sandwich"]).onFinish += (System.Action<CompositionSequence>) (a =>
+        this.PlayAnimWithSound(this.m_animMoveSandwich, this.m_sounds["move_sandwich"]).onFinish += a =>
         {
           this.m_zoneMoveSausage.Show();
           this.m_animMoveSandwich.Hide();
           this.m_animMoveSausage.Show();
-        });
+        };
       }
-    })), new Cursor.Type?(Cursor.Type.HandAnimated));
-    this.AddFindToolTask("31_flashlight_lamp", ((Component) this.m_layerLamp).gameObject, this.m_zoneFindLamp, ((System.Action<Task>) (task => {})));
-    this.AddTriggerTask(this.m_zoneMoveSausage, ((System.Action<Task>) (task =>
+    }, Cursor.Type.HandAnimated);
+    this.AddFindToolTask("31_flashlight_lamp", this.m_layerLamp.gameObject, this.m_zoneFindLamp, task => {});
+    this.AddTriggerTask(this.m_zoneMoveSausage, task =>
     {
       this.m_zoneMoveSausage.Hide();
       if (task.complete)
@@ -104,14 +104,14 @@ public class Scene_31_zoom_basket : ZoomSceneWide
         this.m_animFatCutting.Show();
       }
       else
-        this.PlayAnimWithSound(this.m_animMoveSausage, this.m_sounds["move_sausage"]).onFinish += (System.Action<CompositionSequence>) (a =>
+        this.PlayAnimWithSound(this.m_animMoveSausage, this.m_sounds["move_sausage"]).onFinish += a =>
         {
           this.m_zoneApplyKnife.Show();
           this.m_animMoveSausage.Hide();
           this.m_animFatCutting.Show();
-        });
-    })), new Cursor.Type?(Cursor.Type.HandAnimated));
-    this.AddApplyToolTask("31_knife", ((GameElement) this.m_zoneApplyKnife), ((System.Action<Task>) (task =>
+        };
+    }, Cursor.Type.HandAnimated);
+    this.AddApplyToolTask("31_knife", this.m_zoneApplyKnife, task =>
     {
       this.m_zoneApplyKnife.Hide();
       if (task.complete)
@@ -121,14 +121,14 @@ public class Scene_31_zoom_basket : ZoomSceneWide
         this.m_animInsertPills.Show();
       }
       else
-        this.PlayAnimWithSound(this.m_animFatCutting, this.m_sounds["fat_cutting"]).onFinish += (System.Action<CompositionSequence>) (a =>
+        this.PlayAnimWithSound(this.m_animFatCutting, this.m_sounds["fat_cutting"]).onFinish += a =>
         {
           this.m_zoneApplyPills.Show();
           this.m_animFatCutting.Hide();
           this.m_animInsertPills.Show();
-        });
-    })), false);
-    this.AddApplyToolTask("30_sleeping_pills", ((GameElement) this.m_zoneApplyPills), ((System.Action<Task>) (task =>
+        };
+    }, false);
+    this.AddApplyToolTask("30_sleeping_pills", this.m_zoneApplyPills, task =>
     {
       this.m_zoneApplyPills.Hide();
       // Set before the branch, so the flag is recorded on replay as well as on first use.
@@ -140,7 +140,7 @@ public class Scene_31_zoom_basket : ZoomSceneWide
         this.m_animTakeSausage.Show();
       }
       else
-        this.PlayAnimWithSound(this.m_animInsertPills, this.m_sounds["apply_pills"]).onFinish += (System.Action<CompositionSequence>) (a =>
+        this.PlayAnimWithSound(this.m_animInsertPills, this.m_sounds["apply_pills"]).onFinish += a =>
         {
           this.m_zoneFindSausage.Show();
           this.m_animInsertPills.Hide();
@@ -148,21 +148,21 @@ public class Scene_31_zoom_basket : ZoomSceneWide
           // This tip is shown only on the animated path, so restoring a completed task shows no
           // tip.
           this.ShowTip("31_zoom_table_after_insert_pills");
-        });
-    })), false);
-    this.AddTriggerTask(this.m_zoneFindSausage, ((System.Action<Task>) (task =>
+        };
+    }, false);
+    this.AddTriggerTask(this.m_zoneFindSausage, task =>
     {
       this.m_zoneFindSausage.Hide();
       // The sausage is added to the inventory only after the fly-to-panel effect finishes, and the
       // panel is reloaded so it appears.
-      this.PlayAnimWithSound(this.m_animTakeSausage, this.m_sounds["take_sausage"]).onFinish += (System.Action<CompositionSequence>) (a => ToolFoundScreen.FlyToPanel((GameElement) this.m_sausage, (System.Action<ToolFoundScreen>) (tfs =>
+      this.PlayAnimWithSound(this.m_animTakeSausage, this.m_sounds["take_sausage"]).onFinish += a => ToolFoundScreen.FlyToPanel(this.m_sausage, tfs =>
       {
         Tools.Add("31_sleeping_sausage");
         InventoryPanel.Reload();
-      })));
+      });
       // Disables the zoom once the take animation and the zoom's own closing time have both
       // elapsed.
       this.DisableAt(this.m_animTakeSausage.duration + ZoomDisablingTime);
-    })), new Cursor.Type?(Cursor.Type.HandAnimated));
+    }, Cursor.Type.HandAnimated);
   }
 }

@@ -27,10 +27,10 @@ public class Scene_31_zoom_bed : ZoomSceneWide
     this.m_zoneClickFlashlight.Hide();
     this.m_layerLantern.Hide();
     this.m_layerShadow.Hide();
-    this.ShowTipOnClick((GameElement) this.m_zoneApplyFlashlight, ((string) "31_zoom_bed_click"), ((string) "31_zoom_bed_click_1"));
+    this.ShowTipOnClick(this.m_zoneApplyFlashlight, "31_zoom_bed_click", "31_zoom_bed_click_1");
     // The flashlight zone becomes available only after the panel has been found.
-    this.AddFindToolTask("07_panel", ((Component) this.m_layerPanel).gameObject, this.m_zoneFindPanel, ((System.Action<Task>) (task => this.m_zoneApplyFlashlight.Show())));
-    this.AddApplyToolTask("30_flashlight", ((GameElement) this.m_zoneApplyFlashlight), ((System.Action<Task>) (task =>
+    this.AddFindToolTask("07_panel", this.m_layerPanel.gameObject, this.m_zoneFindPanel, task => this.m_zoneApplyFlashlight.Show());
+    this.AddApplyToolTask("30_flashlight", this.m_zoneApplyFlashlight, task =>
     {
       this.m_zoneApplyFlashlight.Hide();
       this.m_zoneClickFlashlight.Show();
@@ -41,12 +41,12 @@ public class Scene_31_zoom_bed : ZoomSceneWide
       if (task.complete)
         return;
       this.PlaySound(this.m_sounds["apply_light"], false);
-    })), false);
-    this.AddTriggerTask(this.m_zoneClickFlashlight, ((System.Action<Task>) (task =>
+    }, false);
+    this.AddTriggerTask(this.m_zoneClickFlashlight, task =>
     {
       this.m_zoneClickFlashlight.Hide();
       GameState.Set("31_zoom_bed_flashlight_applied");
       this.Disable();
-    })), new Cursor.Type?(Cursor.Type.HandAnimated));
+    }, Cursor.Type.HandAnimated);
   }
 }

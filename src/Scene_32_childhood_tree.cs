@@ -81,7 +81,7 @@ public class Scene_32_childhood_tree : QuestScene
   public override void Awake()
   {
     base.Awake();
-    this.CreateLevelLink(this.m_portal_29ChildhoodHome, "29_childhood_home", new Cursor.Type?(Cursor.Type.MoveUp));
+    this.CreateLevelLink(this.m_portal_29ChildhoodHome, "29_childhood_home", Cursor.Type.MoveUp);
     this.CreateZoomLink(this.m_zoneZoomMailbox, "32_zoom_mailbox");
     this.CreateZoomLink(this.m_zoneZoomGround, "32_zoom_ground");
   }
@@ -98,7 +98,7 @@ public class Scene_32_childhood_tree : QuestScene
     this.m_animTimCryForHelp.StopAndHide();
     this.m_animTimThrowKey.StopAndHide();
     this.m_layerMailboxOpened.Hide();
-    this.ShowTipOnClick((GameElement) this.m_zoneDog, ((string) "32_click_dog"), ((string) "32_click_dog_1"), ((string) "32_click_dog_2"));
+    this.ShowTipOnClick(this.m_zoneDog, "32_click_dog", "32_click_dog_1", "32_click_dog_2");
     this.m_zoneTimCry.cursor = Cursor.Type.Zoom;
     this.m_zoneDog.cursor = Cursor.Type.HandAnimated;
     Beholder.AddBeholderEye(this.name, 95, this.m_zoneBeholder1hide, this.m_beholder1hide, this.m_beholder1come, this.m_zoneBeholder1idle, this.m_beholder1idle);
@@ -109,10 +109,10 @@ public class Scene_32_childhood_tree : QuestScene
     Beholder.SetLevelBeholdersCount(this.name, 4);
     // Plays one of m_animRandom at random intervals between 10 and 15 seconds.
     this.PlayRandomAnimation(10f, 15f, this.m_animRandom);
-    this.m_zoneTimCry.onMouseClick += new System.Action<MouseResponder>(this.OnTimClick);
-    this.m_zoneDog.onMouseClick += new System.Action<MouseResponder>(this.OnDogClick);
-    this.AddFindToolTask("32_ladder", ((Component) this.m_layerLadder).gameObject, this.m_zoneFindLadder, ((System.Action<Task>) (task => {})));
-    this.AddTriggerTask(this.m_zoneTim, ((System.Action<Task>) (task =>
+    this.m_zoneTimCry.onMouseClick += this.OnTimClick;
+    this.m_zoneDog.onMouseClick += this.OnDogClick;
+    this.AddFindToolTask("32_ladder", this.m_layerLadder.gameObject, this.m_zoneFindLadder, task => {});
+    this.AddTriggerTask(this.m_zoneTim, task =>
     {
       this.m_zoneTim.Hide();
       if (task.complete)
@@ -128,67 +128,67 @@ public class Scene_32_childhood_tree : QuestScene
       {
         // A dialogue movie is reused only for its subtitles. Its sprite opacity is set to 0 so
         // only the text shows.
-        Movie movie = this.PlayMovie(((string) "02_lora_dialogue"), 3f, ((string) "32_tim_throw_key.srt"));
+        Movie movie = this.PlayMovie("02_lora_dialogue", 3f, "32_tim_throw_key.srt");
         movie.gameObject.GetComponent<Sprite>().opacity = 0.0f;
         // The skip button ignores the parent opacity so it stays visible over the invisible movie.
         // Skipping jumps straight to the after-throw state. Both movie types are handled the same
         // way.
-        if ((UnityEngine.Object) (movie as StandaloneMovie) != (UnityEngine.Object) null)
+        if ((movie as StandaloneMovie) != null)
         {
           (movie as StandaloneMovie).skipButton.ignoreParentOpacity = true;
-          (movie as StandaloneMovie).skipButton.onMouseClick += (System.Action<MouseResponder>) (a =>
+          (movie as StandaloneMovie).skipButton.onMouseClick += a =>
           {
             this.m_zoneZoomGround.Show();
             this.m_zoneTimCry.Show();
             this.m_animTimThrowKey.Rewind(true);
             this.m_animTimCryForHelp.StopAndHide();
             this.m_layerKey.Show();
-            this.m_animTimOnTreeIdle.ShowAndPlay((string) null);
-          });
+            this.m_animTimOnTreeIdle.ShowAndPlay();
+          };
         }
-        else if ((UnityEngine.Object) (movie as StandaloneWebMMovie) != (UnityEngine.Object) null)
+        else if ((movie as StandaloneWebMMovie) != null)
         {
           (movie as StandaloneWebMMovie).skipButton.ignoreParentOpacity = true;
-          (movie as StandaloneWebMMovie).skipButton.onMouseClick += (System.Action<MouseResponder>) (a =>
+          (movie as StandaloneWebMMovie).skipButton.onMouseClick += a =>
           {
             this.m_zoneZoomGround.Show();
             this.m_zoneTimCry.Show();
             this.m_animTimThrowKey.Rewind(true);
             this.m_animTimCryForHelp.StopAndHide();
             this.m_layerKey.Show();
-            this.m_animTimOnTreeIdle.ShowAndPlay((string) null);
-          });
+            this.m_animTimOnTreeIdle.ShowAndPlay();
+          };
         }
         this.m_animTimOnTreeIdle.StopAndHide();
         // Uses = rather than +=, so any earlier onFinish handler on this sequence is replaced.
-        this.PlayAnimWithSound(this.m_animTimCryForHelp, this.m_sounds["tim_cry_1"]).onFinish = (System.Action<CompositionSequence>) (a =>
+        this.PlayAnimWithSound(this.m_animTimCryForHelp, this.m_sounds["tim_cry_1"]).onFinish = a =>
         {
           this.m_animTimCryForHelp.Hide();
-          this.PlayAnimWithSound(this.m_animTimThrowKey, this.m_sounds["throw_key"]).onFinish += (System.Action<CompositionSequence>) (b =>
+          this.PlayAnimWithSound(this.m_animTimThrowKey, this.m_sounds["throw_key"]).onFinish += b =>
           {
             this.m_zoneZoomGround.Show();
             this.m_zoneTimCry.Show();
             this.m_animTimThrowKey.Hide();
             this.m_layerKey.Show();
-            this.m_animTimOnTreeIdle.ShowAndPlay((string) null);
-          });
-        });
+            this.m_animTimOnTreeIdle.ShowAndPlay();
+          };
+        };
       }
-    })), new Cursor.Type?(Cursor.Type.Zoom));
-    this.AddTriggerTask(this.m_zoneTimDialogue, ((System.Action<Task>) (task =>
+    }, Cursor.Type.Zoom);
+    this.AddTriggerTask(this.m_zoneTimDialogue, task =>
     {
       this.m_zoneTimDialogue.Hide();
       GameState.Set("32_dialog_movie_played");
       if (task.complete)
         return;
-      Movie movie = this.PlayMovie("32_dialog_tim", 7.5f, "32_dialog_tim.srt", (System.Action) (() => this.PlayVoice(this.m_sounds["tim_dialog"])));
-      // Delegate.Combine appends handlers, so the voice stops first and then the disappear movie
-      // starts.
-      movie.onFinish = (System.Action) Delegate.Combine((Delegate) movie.onFinish, (Delegate) new System.Action(() => this.StopVoice(this.m_sounds["tim_dialog"])));
-      movie.onFinish = (System.Action) Delegate.Combine((Delegate) movie.onFinish, (Delegate) new System.Action(() =>
+      Movie movie = this.PlayMovie("32_dialog_tim", 7.5f, "32_dialog_tim.srt", () => this.PlayVoice(this.m_sounds["tim_dialog"]));
+      // Handlers run in the order they are added, so the voice stops first and then the
+      // disappear movie starts.
+      movie.onFinish += () => this.StopVoice(this.m_sounds["tim_dialog"]);
+      movie.onFinish += () =>
       {
-        Movie movie2 = this.PlayMovie("32_tim_disappear", 4f, (System.Action) (() => this.PlaySound(this.m_sounds["tim_disapper"])));
-        movie2.onFinish = (System.Action) Delegate.Combine((Delegate) movie2.onFinish, (Delegate) new System.Action(() =>
+        Movie movie2 = this.PlayMovie("32_tim_disappear", 4f, () => this.PlaySound(this.m_sounds["tim_disapper"]));
+        movie2.onFinish += () =>
         {
           // Forces the inventory panel to count as visible when the scene returns after the
           // cutscenes.
@@ -198,9 +198,9 @@ public class Scene_32_childhood_tree : QuestScene
           // Re-validating after the boy disappears applies the dialog-played state: the ground
           // zoom is shown again and the dialogue zone is hidden.
           this.ValidateLayers();
-        }));
-      }));
-    })), new Cursor.Type?(Cursor.Type.Zoom));
+        };
+      };
+    }, Cursor.Type.Zoom);
     // Applies the saved flags on entry. The same method runs again after any zoom closes.
     this.ValidateLayers();
   }
@@ -231,7 +231,7 @@ public class Scene_32_childhood_tree : QuestScene
       this.m_zoneTimCry.Hide();
       this.m_animTimOnTreeIdle.Hide();
       this.m_animDogIdle.Hide();
-      this.m_animTimOnGroundIdle.ShowAndPlay((string) null);
+      this.m_animTimOnGroundIdle.ShowAndPlay();
       this.m_zoneTimDialogue.Show();
     }
     // SetIfNot returns true only the first time, so the dog cutscene plays once. It runs after the
@@ -239,17 +239,17 @@ public class Scene_32_childhood_tree : QuestScene
     // result.
     if (GameState.Has("32_zoom_ground_sausage_applied") && GameState.SetIfNot("32_dog_disappeared"))
     {
-      Movie movie = this.PlayMovie("32_cutscene_dog", 15f, (System.Action) (() => this.PlaySound(this.m_sounds["dog_movie"])));
-      movie.onFinish = (System.Action) Delegate.Combine((Delegate) movie.onFinish, (Delegate) new System.Action(() =>
+      Movie movie = this.PlayMovie("32_cutscene_dog", 15f, () => this.PlaySound(this.m_sounds["dog_movie"]));
+      movie.onFinish += () =>
       {
         this.StopSound(this.m_sounds["dog_movie"]);
         this.m_zoneDog.Hide();
         this.m_zoneTimCry.Hide();
         this.m_animTimOnTreeIdle.Hide();
         this.m_animDogIdle.Hide();
-        this.m_animTimOnGroundIdle.ShowAndPlay((string) null);
+        this.m_animTimOnGroundIdle.ShowAndPlay();
         this.m_zoneTimDialogue.Show();
-      }));
+      };
     }
     // Between the sausage and the dialogue, the ground zoom is locked so the player has to talk to
     // the boy first.
@@ -268,34 +268,34 @@ public class Scene_32_childhood_tree : QuestScene
     this.m_animTimOnTreeIdle.StopAndHide();
     // Same subtitle-only trick as the throw scene, with a 2 second movie. Skip and finish both
     // bring back the tree idle animation and the clickable zone.
-    Movie movie = this.PlayMovie(((string) "02_lora_dialogue"), 2f, ((string) "32_tim_after_key.srt"));
+    Movie movie = this.PlayMovie("02_lora_dialogue", 2f, "32_tim_after_key.srt");
     movie.gameObject.GetComponent<Sprite>().opacity = 0.0f;
-    if ((UnityEngine.Object) (movie as StandaloneMovie) != (UnityEngine.Object) null)
+    if ((movie as StandaloneMovie) != null)
     {
       (movie as StandaloneMovie).skipButton.ignoreParentOpacity = true;
-      (movie as StandaloneMovie).skipButton.onMouseClick += (System.Action<MouseResponder>) (a =>
+      (movie as StandaloneMovie).skipButton.onMouseClick += a =>
       {
         this.m_animTimCryForHelp.StopAndHide();
-        this.m_animTimOnTreeIdle.ShowAndPlay((string) null);
+        this.m_animTimOnTreeIdle.ShowAndPlay();
         this.m_zoneTimCry.Show();
-      });
+      };
     }
-    else if ((UnityEngine.Object) (movie as StandaloneWebMMovie) != (UnityEngine.Object) null)
+    else if ((movie as StandaloneWebMMovie) != null)
     {
       (movie as StandaloneWebMMovie).skipButton.ignoreParentOpacity = true;
-      (movie as StandaloneWebMMovie).skipButton.onMouseClick += (System.Action<MouseResponder>) (a =>
+      (movie as StandaloneWebMMovie).skipButton.onMouseClick += a =>
       {
         this.m_animTimCryForHelp.StopAndHide();
-        this.m_animTimOnTreeIdle.ShowAndPlay((string) null);
+        this.m_animTimOnTreeIdle.ShowAndPlay();
         this.m_zoneTimCry.Show();
-      });
+      };
     }
-    this.PlayAnimWithSound(this.m_animTimCryForHelp, this.m_sounds["tim_cry"]).onFinish = (System.Action<CompositionSequence>) (a =>
+    this.PlayAnimWithSound(this.m_animTimCryForHelp, this.m_sounds["tim_cry"]).onFinish = a =>
     {
       this.m_animTimCryForHelp.StopAndHide();
-      this.m_animTimOnTreeIdle.ShowAndPlay((string) null);
+      this.m_animTimOnTreeIdle.ShowAndPlay();
       this.m_zoneTimCry.Show();
-    });
+    };
   }
 
   private void OnDogClick(MouseResponder mr)
@@ -312,17 +312,17 @@ public class Scene_32_childhood_tree : QuestScene
       // Picks one of the two hint lines at random.
       this.ShowTip(stringList[Randomizer.Int(0, 1)]);
     }
-    this.PlayAnimWithSound(this.m_animDogAction, this.m_sounds["dog_barking"]).onFinish = (System.Action<CompositionSequence>) (a =>
+    this.PlayAnimWithSound(this.m_animDogAction, this.m_sounds["dog_barking"]).onFinish = a =>
     {
       this.m_animDogAction.StopAndHide();
       // The barking animation is followed by two silent repeats, with a 0.25 second pause before
       // the second. Only after that does the dog return to idle and become clickable again.
-      this.PlayAnimWithSound(this.m_animDogAction, this.m_sounds["no_sound"]).onFinish = (System.Action<CompositionSequence>) (c => this.AddTimer(0.25f, (System.Action<Timer>) (timer => this.PlayAnimWithSound(this.m_animDogAction, this.m_sounds["no_sound"]).onFinish = (System.Action<CompositionSequence>) (b =>
+      this.PlayAnimWithSound(this.m_animDogAction, this.m_sounds["no_sound"]).onFinish = c => this.AddTimer(0.25f, timer => this.PlayAnimWithSound(this.m_animDogAction, this.m_sounds["no_sound"]).onFinish = b =>
       {
         this.m_animDogAction.StopAndHide();
-        this.m_animDogIdle.ShowAndPlay((string) null);
+        this.m_animDogIdle.ShowAndPlay();
         this.m_zoneDog.Show();
-      }))));
-    });
+      });
+    };
   }
 }

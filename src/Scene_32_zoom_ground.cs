@@ -32,8 +32,8 @@ public class Scene_32_zoom_ground : ZoomSceneWide
     this.m_zoneFindClockPart.Hide();
     this.m_layerClockPart.Hide();
     // This flag is read by the yard scene to hide its key layer.
-    this.AddFindToolTask("32_garage_key", ((Component) this.m_layerKey).gameObject, this.m_zoneFindKey, ((System.Action<Task>) (task => GameState.Set("32_zoom_ground_key_found"))));
-    this.AddApplyToolTask("31_sleeping_sausage", ((GameElement) this.m_zoneApplySausage), ((System.Action<Task>) (task =>
+    this.AddFindToolTask("32_garage_key", this.m_layerKey.gameObject, this.m_zoneFindKey, task => GameState.Set("32_zoom_ground_key_found"));
+    this.AddApplyToolTask("31_sleeping_sausage", this.m_zoneApplySausage, task =>
     {
       this.m_zoneApplySausage.Hide();
       GameState.Set("32_zoom_ground_sausage_applied");
@@ -45,13 +45,13 @@ public class Scene_32_zoom_ground : ZoomSceneWide
       // Closes the zoom at once, so the yard's OnZoomClose runs ValidateLayers and the dog
       // cutscene starts.
       this.CloseAt(0.0f);
-    })), false);
+    }, false);
     if (GameState.Has("32_dialog_movie_played"))
     {
       this.m_zoneFindClockPart.Show();
       this.m_layerClockPart.Show();
     }
-    this.AddTriggerTask(this.m_zoneFindClockPart, ((System.Action<Task>) (task =>
+    this.AddTriggerTask(this.m_zoneFindClockPart, task =>
     {
       // This flag belongs to another level's naming scheme, and SetIfNot keeps it from being
       // written twice.
@@ -60,12 +60,12 @@ public class Scene_32_zoom_ground : ZoomSceneWide
       // Closing is blocked while the clock part animates and the transition movie plays, because
       // the level then changes to 27_dump.
       this.SetCanClose(false);
-      IngamePanel.instance.GetClockPart(this.m_layerClockPart, 5, (System.Action) (() => this.PlayMovie("32_load_27", 9f, (System.Action) (() => this.PlaySound(this.m_sounds["32_load_27"]))).onFinish += (System.Action) (() =>
+      IngamePanel.instance.GetClockPart(this.m_layerClockPart, 5, () => this.PlayMovie("32_load_27", 9f, () => this.PlaySound(this.m_sounds["32_load_27"])).onFinish += () =>
       {
         this.StopSound(this.m_sounds["32_load_27"]);
         App.LoadLevel("27_dump");
-      })));
-    })), new Cursor.Type?(Cursor.Type.HandAnimated));
+      });
+    }, Cursor.Type.HandAnimated);
   }
 
   public override void OnLeave()

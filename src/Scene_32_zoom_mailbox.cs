@@ -71,8 +71,8 @@ public class Scene_32_zoom_mailbox : ZoomSceneWide
     this.m_layerPackageRopeCut.Hide();
     this.m_layerPackageShadow.Hide();
     this.m_layerValve.Hide();
-    this.ShowTipOnClick((GameElement) this.m_zoneCutPackage, ((string) "32_zoom_mailbox_package_click"));
-    this.AddTriggerTask(this.m_zoneOpenMailbox, ((System.Action<Task>) (task =>
+    this.ShowTipOnClick(this.m_zoneCutPackage, "32_zoom_mailbox_package_click");
+    this.AddTriggerTask(this.m_zoneOpenMailbox, task =>
     {
       this.m_zoneOpenMailbox.Hide();
       this.m_zoneCutPackage.Show();
@@ -88,8 +88,8 @@ public class Scene_32_zoom_mailbox : ZoomSceneWide
       if (task.complete)
         return;
       this.PlaySound(this.m_sounds["open_mailbox"], false);
-    })), new Cursor.Type?(Cursor.Type.HandAnimated));
-    this.AddTriggerTask(this.m_zoneFindPage, ((System.Action<Task>) (task =>
+    }, Cursor.Type.HandAnimated);
+    this.AddTriggerTask(this.m_zoneFindPage, task =>
     {
       this.m_zoneFindPage.Hide();
       this.m_maskPage.Hide();
@@ -104,8 +104,8 @@ public class Scene_32_zoom_mailbox : ZoomSceneWide
       }
       else
         this.ShowPostCard("chapter_08", (Action) (() => this.FlyToDiary(this.m_page, "chapter_08")));
-    })), new Cursor.Type?(Cursor.Type.HandAnimated));
-    this.AddApplyToolTask("30_razor", ((GameElement) this.m_zoneCutPackage), ((System.Action<Task>) (task =>
+    }, Cursor.Type.HandAnimated);
+    this.AddApplyToolTask("30_razor", this.m_zoneCutPackage, task =>
     {
       this.m_zoneCutPackage.Hide();
       this.m_zoneOpenPackage.Show();
@@ -119,8 +119,8 @@ public class Scene_32_zoom_mailbox : ZoomSceneWide
       if (task.complete)
         return;
       this.PlaySound(this.m_sounds["apply_razor"], false);
-    })), !GameState.Has("29_zoom_garbage_rope_cut"));
-    this.AddTriggerTask(this.m_zoneOpenPackage, ((System.Action<Task>) (task =>
+    }, !GameState.Has("29_zoom_garbage_rope_cut"));
+    this.AddTriggerTask(this.m_zoneOpenPackage, task =>
     {
       this.m_zoneOpenPackage.Hide();
       this.m_zoneFindValve.Show();
@@ -131,8 +131,8 @@ public class Scene_32_zoom_mailbox : ZoomSceneWide
       if (task.complete)
         return;
       this.PlaySound(this.m_sounds["open_mail"], false);
-    })), new Cursor.Type?(Cursor.Type.HandAnimated));
+    }, Cursor.Type.HandAnimated);
     // Finding the valve ends the zoom after its normal closing delay.
-    this.AddFindToolTask("32_valve", ((Component) this.m_layerValve).gameObject, this.m_zoneFindValve, ((System.Action<Task>) (task => this.DisableAt(ZoomDisablingTime))));
+    this.AddFindToolTask("32_valve", this.m_layerValve.gameObject, this.m_zoneFindValve, task => this.DisableAt(ZoomDisablingTime));
   }
 }
