@@ -432,7 +432,6 @@ public class DiaryScreen : Screen
 		var rt = new RenderTexture(App.ScreenWidth, App.ScreenHeight, 32, RenderTextureFormat.ARGB32);
 		cameraIn.targetTexture = rt;
 		cameraIn.Render();
-		var result = (RenderTexture)rt;
 		Destroy(seOwner);
 
 		if(withContent == false)
@@ -440,7 +439,7 @@ public class DiaryScreen : Screen
 			m_oldPrefab.gameObject.SetActiveRecursively(true);
 		}
 
-		return result;
+		return rt;
 	}
 
 	private void ReleaseSheetTextures()

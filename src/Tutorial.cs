@@ -147,17 +147,16 @@ public class Tutorial
 
     public void RegisterTutorialStep(TutorialStep step)
     {
-        var tempStep = step;
-        tempStep.onFinish += OnStepFinish;
-        tempStep.onTutorialObjectAction += OnStepElementAction;
-        tempStep.onStart += OnStepStart;
+        step.onFinish += OnStepFinish;
+        step.onTutorialObjectAction += OnStepElementAction;
+        step.onStart += OnStepStart;
         if (!m_steps.ContainsKey(step.number))
         {
-            m_steps.Add(step.number, tempStep);
+            m_steps.Add(step.number, step);
         }
         else
         {
-            m_steps[step.number] = tempStep;
+            m_steps[step.number] = step;
         }
     }
 
