@@ -2,8 +2,9 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Hidden-object scene with two openable shelves; items listed in a shelf's sprite list are
-/// highlighted on the task panel while that shelf is open.
+/// Hidden-object scene with two openable shelves. An open shelf covers other items, which the task
+/// panel marks as enclosed: the lower shelf's items under the upper shelf, the cardiogram and the
+/// pendant under the lower one.
 /// </summary>
 public class Scene_16_tiny_stairs_ho : HiddenObjectScene
 {

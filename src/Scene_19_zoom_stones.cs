@@ -59,8 +59,9 @@ public class Scene_19_zoom_stones : ZoomSceneWide
 
 			if (!task.complete)
 			{
-				// The plate is kept when "21_zoom_stone_digged" is unset and dropped otherwise;
-				// the same flag is passed to the task.
+				// The plate is kept when "21_zoom_stone_digged" is unset: the same flag makes the
+				// task a test, which leaves the plate in hand, so it goes back to its slot. Otherwise
+				// the task uses it up.
 				if (!GameState.Has("21_zoom_stone_digged"))
 					GenericPanel<InventoryPanel>.instance.DropActiveTool(true, true);
 
