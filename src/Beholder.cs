@@ -314,8 +314,10 @@ public static class Beholder
 					m_tableWindow.MoveTo(new Vector3(UI.leftSide+200, 890f), time);
 				}
 
-				// A new Timer component is added on every call. Repeated opens stack timers, and
-				// each timer later fires its own close.
+				// A new open cancels the timers of the earlier one, so the panel closes 3 s after the
+				// last open.
+				foreach (Timer oldTimer in m_beholderTable.GetComponents<Timer>())
+					oldTimer.Destroy();
 				Timer eyeAnim = m_beholderTable.AddComponent<Timer>();
 				// m_checkComplete is set by SetNewBeholderScore on the last find of a level. It is
 				// consumed here once, and the level's button is retired.

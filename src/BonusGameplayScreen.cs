@@ -147,8 +147,6 @@ public class BonusGameplayScreen : Screen
 			m_btnPause.Hide();
 			break;
 
-		// The Pause button is not hidden here; re-entering Music while a track plays shows Play
-		// alongside it.
 		case ExtrasMenuState.Music:
 			m_imageWallpaperstViewer.gameObject.SetActive(false);
 			m_imageConceptViewer.gameObject.SetActive(false);
@@ -156,6 +154,7 @@ public class BonusGameplayScreen : Screen
 			m_btnSet1.Hide();
 			m_btnCopy.Hide();
 			m_btnPlay.Show();
+			m_btnPause.Hide();
 			break;
 		}
 

@@ -348,7 +348,8 @@ public class DiaryScreen : Screen
 			
 			foreach(var ge in m_contents)
 			{
-				if(ge.name == newPageName)
+				// The stored name is a page ("chapter_08_1"); the entries are named by chapter.
+				if(ge.name == newPageName.Substring(0, newPageName.LastIndexOf('_')))
 				{
 					// The offsets place the glow beside the contents entry's text.
 					m_animationGlow.transform.localPosition = new Vector3(ge.x + 70, ge.y - 13, -5);

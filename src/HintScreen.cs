@@ -251,8 +251,8 @@ public class HintScreen : Screen
         if (m_isWin)
             return;
 
-        // Leaving the circle zone cancels the drag, so a release outside it still stops the drag,
-        // though the rotation sound keeps playing.
+        // Leaving the circle zone cancels the drag and stops the rotation sound, so a release
+        // outside it still stops the drag.
         if (m_circleZone.mouseOver) {
             if (Input.GetMouseButtonDown(0))
             {
@@ -269,6 +269,8 @@ public class HintScreen : Screen
         }
         else
         {
+            if (m_startDragPoint != null)
+                StopSound("common/hint_rotation");
             m_startDragPoint = null;
             m_startContainerRotation = null;
         }

@@ -174,12 +174,6 @@ public class IngamePanel : MouseResponder {
             m_hintButton.m_text.transform.localPosition += new Vector3(20, 0, 0);
         }
 
-        // The hints-left counter and its background are always removed here, whether or not
-        // unlimited mode is flagged, so the text shift runs in both blocks when the flag is set.
-        m_hintsLeft.gameObject.SetActive(false);
-        m_hintsLeftBg.Destroy();
-        m_hintButton.m_text.transform.localPosition += new Vector3(20, 0, 0);
-
         // Runs after the handlers are wired so the widgets match the saved state before any
         // notification arrives.
         ValidateStartState();
@@ -1154,8 +1148,6 @@ public class IngamePanel : MouseResponder {
                 }
             });
 
-            // Rereads the panel's current visibility instead of using the value saved when hiding.
-            IngamePanel.m_hoPanelWasVisible = HiddenObjectPanel.visible;
             if(IngamePanel.m_hoPanelWasVisible) {
                 HiddenObjectPanel.Show();
             }

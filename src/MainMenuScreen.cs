@@ -197,12 +197,11 @@ public class MainMenuScreen : Screen
 
 		camera.transform.LookAt(m_target.transform);
 
-		// The smooth time of 2 seconds keeps the drift slow. The z of the cast target is 0, so the
-		// camera is also pulled toward z 0.
+		// The smooth time of 2 seconds keeps the drift slow; the camera keeps its own z.
 		camera.transform.position = Vector3.SmoothDamp
 		(
 			camera.transform.position, 
-			(Vector3)m_cameraTargetPos, 
+			new Vector3(m_cameraTargetPos.x, m_cameraTargetPos.y, camera.transform.position.z), 
 			ref m_velocity, 
 			aliMinDur,
 			aliMaxDur

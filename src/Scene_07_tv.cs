@@ -356,8 +356,8 @@ public class Scene_07_tv : QuestScene {
 			InventoryPanel.DoOpen ();
 		}
 		
-		// The arrow and popup positions differ for widescreen; the clickable target is whichever
-		// inventory button is active now.
+		// The arrow and popup positions differ for widescreen; the clickable target is the lock
+		// button, which the step's start leaves shown.
 		TutorialStep step = new TutorialStep () {
 			number = 17,
 			actionText = "07_locket",
@@ -366,7 +366,7 @@ public class Scene_07_tv : QuestScene {
 			screen = this,
 			arrowsPos = new List<Vector2>(){App.widescreen?new Vector2(280,20):new Vector2(595,17)},
 			availableObjects = new HashSet<TutorialStep.TutorialActionObject>{
-				new TutorialStep.TutorialActionObject(){alredyUsed = false, displayAction = TutorialStep.DisplayAction.Hide, stepAction = TutorialStep.StepAction.Complete, element = GenericPanel<InventoryPanel>.instance.inventoryLocked ? GenericPanel<InventoryPanel>.instance.btnInventoryLocked : GenericPanel<InventoryPanel>.instance.btnInventoryUnlocked}
+				new TutorialStep.TutorialActionObject(){alredyUsed = false, displayAction = TutorialStep.DisplayAction.Hide, stepAction = TutorialStep.StepAction.Complete, element = GenericPanel<InventoryPanel>.instance.btnInventoryLocked}
 			}
 		};
 		
@@ -377,13 +377,7 @@ public class Scene_07_tv : QuestScene {
 		
 		step17 = step;
 		
-		// The listener goes on the button that matches the current lock state; toggling the lock
-		// later leaves the step on the other button.
-		if (GenericPanel<InventoryPanel>.instance.inventoryLocked) {
-			GenericPanel<InventoryPanel>.instance.btnInventoryLocked.onMouseClick += step17.OnElementAction;
-		} else {
-			GenericPanel<InventoryPanel>.instance.btnInventoryUnlocked.onMouseClick += step17.OnElementAction;
-		}
+		GenericPanel<InventoryPanel>.instance.btnInventoryLocked.onMouseClick += step17.OnElementAction;
 		
 		tutorial.RegisterTutorialStep (step17);
 		tutorial.Start (this, false);

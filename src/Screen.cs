@@ -410,9 +410,9 @@ public class Screen : GameElement
     protected CompositionSequence PlayAnimWithSound(CompositionSequence anim, string sound = "", bool cyclic = false)
     {
         anim.ShowAndPlay();
-        // With an empty sound name the animation plays silently; otherwise the sound stops when
-        // the animation finishes, which also ends a cyclic sound.
-        if (sound != string.Empty)
+        // With a null or empty sound name the animation plays silently; otherwise the sound stops
+        // when the animation finishes, which also ends a cyclic sound.
+        if (!string.IsNullOrEmpty(sound))
         {
             anim.onFinish += animParameter => 
             {
