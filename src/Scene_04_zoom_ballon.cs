@@ -38,9 +38,8 @@ public class Scene_04_zoom_ballon : ZoomSceneWide
 			{
 				if(!GameState.Has("04_apply_oxygen") && !GameState.Has("04_apply_valve"))
 				{
-					// Upper bound is assumed exclusive, picking one of the two no-pillow lines;
-					// with the valve applied only index 0 remains.
-					int type = Randomizer.Int(0, 2);
+					// Both bounds are inclusive, so this picks one of the two no-pillow lines.
+					int type = Randomizer.Int(0, 1);
 					ShowTip(tips[type]);
 				}
 				if(GameState.Has("04_apply_oxygen"))

@@ -53,10 +53,10 @@ public class Scene_102_zoom_boat : ZoomSceneWide {
 				}
 			})
 		);
-		// The zoom closes on completion only if eye 100 was found. Otherwise the idle-eye click
-		// below is the close path.
+		// The zoom closes on completion only if its eye 118 was found. Otherwise the idle-eye
+		// click below is the close path.
 		compositeTask.onComplete += _ => {
-			if (Beholder.IsFindBeholder(100)) {
+			if (Beholder.IsFindBeholder(118)) {
 				DisableAt(ZoomDisablingTime);
 			}
 		};

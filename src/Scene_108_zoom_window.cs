@@ -44,11 +44,13 @@ public class Scene_108_zoom_window : ZoomSceneWide {
 		ShowTipOnClick (m_zoneApplyStone, "108_zoom_window_click");
 		AddApplyToolTask ("106_stone", m_zoneApplyStone, task => {
 			m_zoneApplyStone.Hide ();
-			// Broken-glass layers show in both branches, so the broken state also holds on reopen.
+			// Broken-glass layers show in both branches, so the broken state also holds on reopen;
+			// the knife only while it is not held.
 			m_glass.Hide ();
 			m_glassBroken.Show ();
 			m_glassBrokenPieces.Show ();
-			m_layerKnife.Show ();
+			if (!Tools.Have("108_glass_knife"))
+				m_layerKnife.Show ();
 			if (!task.complete)
 			{
 				PlaySound (m_sounds ["apply_stone"], false);

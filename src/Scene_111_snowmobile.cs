@@ -79,7 +79,7 @@ public class Scene_111_snowmobile : QuestScene
         Beholder.SetLevelBeholdersCount(name, 3);
         
         AddFindToolTask("108_Kettle", m_layerKettle.gameObject, m_zoneFindKettle, null);
-        AddFindToolTask("102_sleeping_dart", m_layerDart.gameObject, m_zoneFindDart, null);
+        m_findDart = AddFindToolTask("102_sleeping_dart", m_layerDart.gameObject, m_zoneFindDart, null);
 
         AddFindToolTask("104_part_mirror", m_layerBrokenMirror.gameObject, m_zoneFindMirror,
                 (task) =>
@@ -158,8 +158,13 @@ public class Scene_111_snowmobile : QuestScene
         {
             m_openHatch.Show();
             m_hatchClosed.Hide();
-            m_layerDart.Show();
-            m_zoneFindDart.Show();
+            if (!m_findDart.complete)
+            {
+                m_layerDart.Show();
+                m_zoneFindDart.Show();
+            }
         }
     }  
+
+    private FindToolTask m_findDart;
 }

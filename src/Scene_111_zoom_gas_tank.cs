@@ -83,7 +83,7 @@ public class Scene_111_zoom_gas_tank : ZoomSceneTall
 
     /// <summary>
     /// This restores every layer and zone from the saved flags. The hose zone appears only when the
-    /// cover is open and the canister is set.
+    /// cover is open and the canister is set; once the gasoline is taken, canister and hose are gone.
     /// </summary>
     void ValidateLayers()
     {
@@ -122,6 +122,12 @@ public class Scene_111_zoom_gas_tank : ZoomSceneTall
             {
                 m_zoneHose.Show();
             }
+            m_layerHose.Hide();
+        }
+
+        if (GameState.Has("111_gastank_canister_taken") == true)
+        {
+            m_layerCanister.Hide();
             m_layerHose.Hide();
         }
     }

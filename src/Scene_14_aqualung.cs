@@ -34,17 +34,15 @@ public class Scene_14_aqualung : ZoomSceneWide {
         m_zoneApply.onMouseClick += a => {
             // An empty-handed click tells the player which piece is still missing.
             if (GenericPanel<InventoryPanel>.instance.activeTool == null) {
-                // With only the mask applied, the last branch names the missing mask; because
-                // flippers are checked first, the mask tip shows only when the mask is missing and
-                // flippers are applied.
+                // With one piece applied, the tip names the other.
                 if (!GameState.Has("14_zoom_aqualung_mask_applied") && !GameState.Has("14_zoom_aqualung_flippers_applied")) {
                     ShowTip("14_zoom_aqualung_withoust_all", true);
                 }
                 else if (GameState.Has("14_zoom_aqualung_flippers_applied")) {
-                    ShowTip("14_zoom_aqualung_without_flippers", true);
+                    ShowTip("14_zoom_aqualung_without_mask", true);
                 }
                 else {
-                    ShowTip("14_zoom_aqualung_without_mask", true);
+                    ShowTip("14_zoom_aqualung_without_flippers", true);
                 }
             }
         };

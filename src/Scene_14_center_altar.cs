@@ -159,8 +159,8 @@ public class Scene_14_center_altar : QuestScene {
         }
 
         // The left zoom stays reachable after its button so its remaining pickups can still be
-        // taken; the right one hides.
-        if (GameState.Has("14_zoom_right_button_pushed")) {
+        // taken; the right one hides once its button is pushed and its pliers are found.
+        if (GameState.Has("14_zoom_right_button_pushed") && GameState.Has("14_zoom_left_pliers_found")) {
             m_zoneZoomRight.Hide();
         }
     }

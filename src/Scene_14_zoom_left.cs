@@ -50,8 +50,7 @@ public class Scene_14_zoom_left : ZoomSceneTall {
             GameState.Set("14_zoom_left_handle_applyed");
         });
 
-        // The zoom closes once both the ice axe is taken and the button is pushed; the chip is not
-        // part of that condition.
+        // The zoom closes once the ice axe is taken, the chip is found and the button is pushed.
         var find_ice_axe = AddFindToolTask("14_ice_axe", m_layerIceAxe.gameObject, m_zoneFindIceAxe, (task) => {
             GameState.SetIfNot("14_zoom_left_ice_axe_found");            
         });
@@ -85,7 +84,7 @@ public class Scene_14_zoom_left : ZoomSceneTall {
             GameState.SetIfNot("14_zoom_left_open_plate");
         }, Cursor.Type.HandAnimated);
 
-        AddTriggerTask(m_zoneFindChip, (task) => {
+        var find_chip = AddTriggerTask(m_zoneFindChip, (task) => {
             m_zoneFindChip.Hide();
 
             if (!task.complete)
@@ -117,7 +116,7 @@ public class Scene_14_zoom_left : ZoomSceneTall {
             }
         }, Cursor.Type.HandAnimated);
 
-        MakeCompositeTask("comp_task", find_ice_axe, push_button).onComplete += (a) => {
+        MakeCompositeTask("comp_task", find_ice_axe, find_chip, push_button).onComplete += (a) => {
             DisableAt(ZoomDisablingTime);
         };
     }

@@ -176,9 +176,11 @@ public class Scene_18_road : QuestScene
 			m_zoneTimDialog.Show();
 		}
 
+		// The chip shows with the road close-up until it is found; the block below hides it then.
 		if (GameState.Has("18_road_dialog_tim_played"))
 		{
 			m_zoneZoomRoad.Show();
+			m_layerChip.Show();
 		}
 
 		// Once the chip is found, every pass through here starts the movie and then leaves for

@@ -57,9 +57,7 @@ public class Scene_18_zoom_post : ZoomSceneTall
 			GameState.Set("18_zoom_post_cable_applied");
 			m_layerCable.Show();
 
-			// This checks the scene's own "complete", not task.complete, unlike the other handlers
-			// here.
-			if (!complete)
+			if (!task.complete)
 				PlaySound(m_sounds["apply_hose"]);
 					
 		});

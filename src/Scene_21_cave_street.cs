@@ -84,7 +84,8 @@ public class Scene_21_cave_street : QuestScene
 		AddTriggerTask(m_zoneClickBenny,(task)=>
 		{
 			m_zoneClickBenny.Hide();
-			m_zoneZoomStone.Show();
+			if (!GameState.Has("21_zoom_stone_disabled"))
+				m_zoneZoomStone.Show();
 			m_zoneClickCave.Show();
 			m_zoneFindRag.Show();	
 			m_zoneBeholder1hide.Show();

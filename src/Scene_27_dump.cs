@@ -173,7 +173,8 @@ public class Scene_27_dump : QuestScene
 			else
 			{
 				m_animBenny.Hide();
-				m_zoneZoomBox.Show();
+				if (!GameState.Has("27_zoom_box_disabled"))
+					m_zoneZoomBox.Show();
 				m_zoneZoomBook.Show();
 				m_layerBook.Show();
 				m_animBookOpen.Show();

@@ -25,9 +25,9 @@ public class Scene_27_zoom_box : ZoomSceneWide
 		AddTriggerTask(m_zoneFindChip, (task) =>
 		{
 			m_zoneFindChip.Hide();
+			// A replay only hides the chip; the clock part is given once.
+			if (task.complete) { m_layerChip.Hide(); return; }
 			DisableAt(2.0f);
-			// SetIfNot keeps the flag from being set twice when the zone is clicked again after a
-			// reload.
 			GameState.SetIfNot("27_zoom_box_chip_find");
 			IngamePanel.instance.GetClockPart(m_layerChip, ClockPart.Type.Chip, ()=> {});
 		}, Cursor.Type.HandAnimated);

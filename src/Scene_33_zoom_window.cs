@@ -58,13 +58,13 @@ public class Scene_33_zoom_window : QuestScene
 		                        	{
 										PlaySound(m_sounds["apply_steaming_water"], false);			
 										m_animNumbers.ShowAndPlay();
-										// The digit flag is set only when the reveal finishes, so
-										// the safe check below may not yet see it on first use.
+										// The digit flag is set now, so the safe check below
+										// sees it on first use.
+										GameState.Set("33_number_7");
 										m_animNumbers.onFinish += (CompositionSequence finish) => 
 										{
 											m_animNumbers.Hide();
 											m_layerNumbers.Show();
-											GameState.Set("33_number_7");
 											ShowTip("33_zoom_window_click_to_number", true);
 										};
 		                        	}
