@@ -7,11 +7,13 @@ using Xunit;
 public class HintsTests
 {
 	// Job 16: in a close-up with a tool task waiting, the hint circles the task's zone, spends one of the
-	// five hints and cools down 30 s, drained at half speed outside casual.
+	// five hints (counted beside the button outside unlimited mode) and cools down 30 s, drained at half
+	// speed outside casual.
 	[Fact]
 	public void HintButtonCirclesTheWaitingTaskThenCoolsDown()
 	{
 		StartInClinicStreet("checkBoxExpert");
+		Assert.NotNull(GameObject.Find("hintsLeft"));
 		GameHarness.ConsoleLine("addtool 02_shovel");
 		Host.Wait(7);
 		Assert.True(Host.Click("zoneZoomSnow"));
@@ -136,6 +138,24 @@ public class HintsTests
 		GameHarness.Restart(s_folder, BuildScenes);
 		Host.Wait(8);
 		Assert.Equal(1, Tutorial.currentStep);
+	}
+
+	// Job 17: tutorial step 17 in 07_tv locks the inventory bar and asks for a click on its lock; a click on
+	// the lock shown finishes the step, whatever the lock state before.
+	[Fact]
+	public void TutorialStepOnTheInventoryLockFinishesOnTheLockShown()
+	{
+		StartInClinicStreet("checkBoxCasual");
+		Assert.True(Host.Click("yes"));
+		Host.Wait(2);
+		GameHarness.ConsoleLine("setstate tutorial_current_step 17");
+		GameHarness.ConsoleLine("setstate 07_tv_bell_found true");
+		App.LoadLevel("07_tv");
+		Host.Wait(2);
+
+		Assert.True(GenericPanel<InventoryPanel>.instance.btnInventoryLocked.visible);
+		Assert.True(Host.Click("btnInventoryLocked"));
+		Assert.Equal(18, Tutorial.currentStep);
 	}
 
 	// Turns the help picture by dragging on its circle until its rotation eases to `angle` on both axes.

@@ -147,6 +147,163 @@ public class LocationsTests
 		Assert.False(GameHarness.Find<ActiveZone>("zoneFindChip").visible);
 	}
 
+	// Jobs 12 and 15: an animation played with no sound still ends its task. The steel plate cuts the dry
+	// grass in 19_zoom_stones, which flies to the inventory; on 19_cliff Tim's zone comes back after his scream.
+	[Fact]
+	public void CutDryGrassFliesToTheInventoryAndTimCanBeClickedAgain()
+	{
+		StartOnClinicStreet();
+		GameHarness.ConsoleLine("addtool 18_steel_plate");
+		App.LoadLevel("19_zoom_stones");
+		Host.Wait(1);
+		Assert.True(Host.Click(SlotOf("18_steel_plate")));
+		Assert.True(Host.Click("zoneApplyMetalPalte"));
+		Host.Wait(3);
+		Assert.True(Tools.Have("19_dry_grass"));
+
+		App.LoadLevel("19_cliff");
+		Host.Wait(1);
+		Assert.True(Host.Click("zoneTim"));
+		Host.Wait(2);
+		Assert.True(GameHarness.Find<ActiveZone>("zoneTim").visible);
+	}
+
+	// Job 12: a clock part is given once and never lost: the left altar close-up stays open while its
+	// chip lies there, though the ice axe was taken after the button; the dump's box, opened again
+	// after its chip, gives no second part.
+	[Fact]
+	public void ClockPartsAreGivenOnceAndNotLost()
+	{
+		StartOnClinicStreet();
+		GameHarness.ConsoleLine("setstate 14_zoom_left_trigger_zoneOpenPlate true");
+		GameHarness.ConsoleLine("setstate 14_zoom_left_trigger_zonePushButton true");
+		GameHarness.ConsoleLine("setstate 14_zoom_left_apply_zoneApplyHandle_28_handle true");
+		App.LoadLevel("14_center_altar");
+		Host.Wait(1);
+		Assert.True(Host.Click("zoneZoomLeft"));
+		Host.Wait(1);
+		Assert.True(Host.Click("zoneFindIceAxe"));
+		Host.Wait(3);
+		Assert.Equal("14_zoom_left", App.screenStack.Top().name);
+		Assert.True(Host.Click("zoneFindChip"));
+		Host.Wait(4);
+		Assert.True(GameState.Has("clock_parts_found_6"));
+		Assert.Equal("14_center_altar", App.screenStack.Top().name);
+
+		GameHarness.ConsoleLine("setstate 27_dump_trigger_zoneClickSandman true");
+		GameHarness.ConsoleLine("setstate 27_dump_trigger_zoneClickDrema true");
+		App.LoadLevel("27_dump");
+		Host.Wait(1);
+		Assert.True(Host.Click("zoneZoomBox"));
+		Host.Wait(1);
+		Assert.True(Host.Click("zoneFindChip"));
+		Host.Wait(4);
+		Assert.True(GameState.Has("clock_parts_found_7"));
+		Assert.Equal("27_dump", App.screenStack.Top().name);
+		// The new parts seen on the clock, the box opened again: the clock gets no new part.
+		GameHarness.ConsoleLine("setstate clock_visited true");
+		App.LoadScreen("27_zoom_box");
+		Host.Wait(4);
+		Assert.Equal(true, GameState.Get("clock_visited"));
+	}
+
+	// Job 12: a close-up that disabled itself keeps its link hidden when its location replays the
+	// trigger that first showed the link: the dump's box after its chip, the cave street's stone after
+	// the plate.
+	[Fact]
+	public void CloseUpLinksStayHiddenAfterTheCloseUpDisabledItself()
+	{
+		StartOnClinicStreet();
+		GameHarness.ConsoleLine("setstate 27_dump_trigger_zoneClickSandman true");
+		GameHarness.ConsoleLine("setstate 27_dump_trigger_zoneClickDrema true");
+		App.LoadLevel("27_dump");
+		Host.Wait(1);
+		Assert.True(Host.Click("zoneZoomBox"));
+		Host.Wait(1);
+		Assert.True(Host.Click("zoneFindChip"));
+		Host.Wait(4);
+		Assert.True(GameState.Has("27_zoom_box_disabled"));
+		App.LoadLevel("27_dump");
+		Host.Wait(1);
+		Assert.True(GameHarness.Find<ActiveZone>("zoneZoomBook").visible);
+		Assert.False(GameHarness.Find<ActiveZone>("zoneZoomBox").visible);
+
+		GameHarness.ConsoleLine("setstate 21_cave_street_trigger_zoneClickBenny true");
+		GameHarness.ConsoleLine("addtool 18_steel_plate");
+		App.LoadLevel("21_cave_street");
+		Host.Wait(1);
+		Assert.True(Host.Click("zoneZoomStone"));
+		Host.Wait(1);
+		Assert.True(Host.Click("zoneFindMedallionPart"));
+		Host.Wait(2);
+		Assert.True(Host.Click(SlotOf("18_steel_plate")));
+		Assert.True(Host.Click("zoneApplyMetalPlate"));
+		Host.Wait(4);
+		Assert.True(GameState.Has("21_zoom_stone_disabled"));
+		App.LoadLevel("21_cave_street");
+		Host.Wait(1);
+		Assert.True(GameHarness.Find<ActiveZone>("zoneFindRag").visible);
+		Assert.False(GameHarness.Find<ActiveZone>("zoneZoomStone").visible);
+	}
+
+	// Jobs 12 and 15: the right altar close-up's button pushed first, its link stays until its pliers
+	// are taken; then the close-up closes itself and the link goes.
+	[Fact]
+	public void RightAltarCloseUpStaysReachableUntilItsPliersAreTaken()
+	{
+		StartOnClinicStreet();
+		GameHarness.ConsoleLine("setstate 14_zoom_right_apply_zoneApplyFireSign_14_fire_sign true");
+		GameHarness.ConsoleLine("setstate 14_zoom_right_trigger_zoneOpenPanel true");
+		App.LoadLevel("14_center_altar");
+		Host.Wait(1);
+		Assert.True(Host.Click("zoneZoomRight"));
+		Host.Wait(1);
+		Assert.True(Host.Click("zonePushButton"));
+		Host.Wait(2);
+		Assert.Equal("13_dreamworld_3", App.screenStack.Top().name);
+
+		App.LoadLevel("14_center_altar");
+		Host.Wait(1);
+		Assert.True(Host.Click("zoneZoomRight"));
+		Host.Wait(1);
+		Assert.Equal("14_zoom_right", App.screenStack.Top().name);
+		Assert.True(Host.Click("zoneFindPliers"));
+		Host.Wait(4);
+		Assert.True(Tools.Have("08_boltcutters"));
+		Assert.Equal("14_center_altar", App.screenStack.Top().name);
+		Assert.False(GameHarness.Find<ActiveZone>("zoneZoomRight").visible);
+	}
+
+	// Job 12: the boat close-up closes itself only once its own eye is found, whatever other eye was
+	// found before; its link is gone after. (Opened as a level: its location has eyes of the same
+	// zone names.)
+	[Fact]
+	public void BoatCloseUpWaitsForItsOwnEye()
+	{
+		StartOnClinicStreet();
+		GameHarness.ConsoleLine("setstate find_beholder_100 true");
+		GameHarness.ConsoleLine("addtool 102_sleeping_dart");
+		App.LoadLevel("102_zoom_boat");
+		Host.Wait(1);
+		Assert.True(Host.Click("zoneFindOarlock"));
+		Host.Wait(2);
+		Assert.True(Host.Click(SlotOf("102_sleeping_dart")));
+		Assert.True(Host.Click("zoneApplySleepingDart"));
+		Host.Wait(4);
+		Assert.True(Tools.Have("102_tranquilizer"));
+		Assert.False(GameState.Has("102_zoom_boat_disabled"));
+
+		Assert.True(Host.Click("zoneHide"));
+		Host.Wait(2);
+		Assert.True(Host.Click("zoneIdle"));
+		Host.Wait(3);
+		Assert.True(Beholder.IsFindBeholder(118));
+		Assert.True(GameState.Has("102_zoom_boat_disabled"));
+		App.LoadLevel("102_dreamworld_green");
+		Host.Wait(1);
+		Assert.False(GameHarness.Find<ActiveZone>("zoneZoomBoat").visible);
+	}
+
 	// Main menu, Play, the mode's OK, the intro skipped, the tutorial declined: the first location.
 	static void StartOnClinicStreet()
 	{
