@@ -169,8 +169,8 @@ public class LocationsTests
 	}
 
 	// Job 12: a clock part is given once and never lost: the left altar close-up stays open while its
-	// chip lies there, though the ice axe was taken after the button; the dump's box, opened again
-	// after its chip, gives no second part.
+	// chip lies there, though the ice axe was taken after the button; the dump's box link stays hidden
+	// after its chip, and the box, opened again, gives no second part.
 	[Fact]
 	public void ClockPartsAreGivenOnceAndNotLost()
 	{
@@ -200,6 +200,10 @@ public class LocationsTests
 		Host.Wait(4);
 		Assert.True(GameState.Has("clock_parts_found_7"));
 		Assert.Equal("27_dump", App.screenStack.Top().name);
+		App.LoadLevel("27_dump");
+		Host.Wait(1);
+		Assert.True(GameHarness.Find<ActiveZone>("zoneZoomBook").visible);
+		Assert.False(GameHarness.Find<ActiveZone>("zoneZoomBox").visible);
 		// The new parts seen on the clock, the box opened again: the clock gets no new part.
 		GameHarness.ConsoleLine("setstate clock_visited true");
 		App.LoadScreen("27_zoom_box");
@@ -208,26 +212,11 @@ public class LocationsTests
 	}
 
 	// Job 12: a close-up that disabled itself keeps its link hidden when its location replays the
-	// trigger that first showed the link: the dump's box after its chip, the cave street's stone after
-	// the plate.
+	// trigger that first showed the link: the cave street's stone after the plate.
 	[Fact]
-	public void CloseUpLinksStayHiddenAfterTheCloseUpDisabledItself()
+	public void CloseUpLinkStaysHiddenAfterTheCloseUpDisabledItself()
 	{
 		StartOnClinicStreet();
-		GameHarness.ConsoleLine("setstate 27_dump_trigger_zoneClickSandman true");
-		GameHarness.ConsoleLine("setstate 27_dump_trigger_zoneClickDrema true");
-		App.LoadLevel("27_dump");
-		Host.Wait(1);
-		Assert.True(Host.Click("zoneZoomBox"));
-		Host.Wait(1);
-		Assert.True(Host.Click("zoneFindChip"));
-		Host.Wait(4);
-		Assert.True(GameState.Has("27_zoom_box_disabled"));
-		App.LoadLevel("27_dump");
-		Host.Wait(1);
-		Assert.True(GameHarness.Find<ActiveZone>("zoneZoomBook").visible);
-		Assert.False(GameHarness.Find<ActiveZone>("zoneZoomBox").visible);
-
 		GameHarness.ConsoleLine("setstate 21_cave_street_trigger_zoneClickBenny true");
 		GameHarness.ConsoleLine("addtool 18_steel_plate");
 		App.LoadLevel("21_cave_street");
