@@ -26,8 +26,8 @@ public class JournalPicture : Sprite
     {
         get { return m_Texture; }
         set {
-            Init(null, m_Texture);
             m_Texture = value;
+            Init(null, m_Texture);
         }
     }
 

@@ -59,19 +59,16 @@ public class ToolFoundScreen : Screen
 	
 	private static void DoShow(Tool tool, int pieceID, System.Action<ToolFoundScreen> onFinishCallback)
 	{
-		if(m_afterHO)
+		m_pendingTools.Enqueue(new ToolInfo(tool, pieceID));
+		m_pendingCallback = onFinishCallback;
+	
+		if(m_showDelay > 0)
 		{
-			m_pendingTools.Enqueue(new ToolInfo(tool, pieceID));
-			m_pendingCallback = onFinishCallback;
-		
-			if(m_showDelay > 0)
-			{
-				App.LoadScreen("tool_found_screen", m_showDelay);
-				m_showDelay = -1;
-			}
-			else
-				App.LoadScreen("tool_found_screen");
+			App.LoadScreen("tool_found_screen", m_showDelay);
+			m_showDelay = -1;
 		}
+		else
+			App.LoadScreen("tool_found_screen");
 	}
 	
 	public static void FlyToPanel(GameElement obj, System.Action<ToolFoundScreen> onFinishCallback)

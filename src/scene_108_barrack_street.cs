@@ -103,7 +103,7 @@ public class Scene_108_barrack_street : QuestScene
 
         Beholder.AddBeholderEye(name, 201, this.m_zoneComeBeh1, this.m_layerHideBeh1, this.m_layerComeBeh1, this.m_zoneTakeBeh1, this.m_layerIdleBeh1);
         Beholder.AddBeholderEye(name, 202, this.m_zoneComeBeh2, this.m_layerHideBeh2, this.m_layerComeBeh2, this.m_zoneTakeBeh2, this.m_layerIdleBeh2);
-        // The count of 3 also covers the eye registered by scene 107.
+        // The count of 3 also covers eye 203, registered by 108_zoom_generator.
         Beholder.SetLevelBeholdersCount(name, 3);
 
         this.ShowTipOnClick(this.m_zoneTipDor, "108_barrack_street_door_click");

@@ -287,7 +287,9 @@ namespace MG_Tools
 			{
                 listCells.Add(component);
 			}
-			
+			// No cells yet (GenerateMap makes them): no grid to build.
+			if (listCells.Count == 0)
+				return;
 			
 			int width = 0;
 			int height = 0;

@@ -293,6 +293,22 @@ public class LocationsTests
 		Assert.False(GameHarness.Find<ActiveZone>("zoneZoomBoat").visible);
 	}
 
+	// Job 15: a tool given after a hidden-object round without the round's flag (the chain saw of
+	// 20_landsleep) is shown on the found-item screen; its OK flies it to the inventory.
+	[Fact]
+	public void ChainSawAfterTheRoundIsShownOnTheFoundItemScreen()
+	{
+		StartOnClinicStreet();
+		GameHarness.ConsoleLine("setstate 20_ho_completed true");
+		App.LoadLevel("20_landsleep");
+		Host.Wait(1);
+		Assert.Equal("tool_found_screen", App.screenStack.Top().name);
+		Assert.True(Host.Click("buttonOk"));
+		Host.Wait(2);
+		Assert.Equal("20_landsleep", App.screenStack.Top().name);
+		Assert.NotNull(SlotOf("20_chain_saw"));
+	}
+
 	// Main menu, Play, the mode's OK, the intro skipped, the tutorial declined: the first location.
 	static void StartOnClinicStreet()
 	{
